@@ -1,0 +1,143 @@
+using UnityEngine;
+/// <summary>
+/// Same layout as the mesh label, but each character is a pooled clone of the template.
+/// </summary>
+[ExecuteInEditMode]
+public class CSSpriteRenderAtlasLabel : MonoBehaviour
+{
+    public CSSpriteRender template;
+    [Header("0:Center 1:Left 2:Right(Sprie Editor中的设置是center)")] public int anchor;
+    public CSSpriteAtlasChar spriteAtlas;
+    public float SpaceX = 0;
+    private System.Collections.Generic.List<CSSpriteRender> poolList = new System.Collections.Generic.List<CSSpriteRender>();
+    [HideInInspector] [SerializeField] private string mText;
+    private int count;
+    private float totalWidth;
+
+    public string text
+    {
+        get
+        {
+            return mText;
+        }
+        set
+        {
+            if (mText == value)
+            {
+                return;
+            }
+            mText = value;
+            Fill();
+        }
+    }
+
+    public float TotalWidth => totalWidth;
+
+    public int Count => count;
+    private void Awake()
+    {
+        Fill();
+    }
+
+
+    public void Fill()
+    {
+        count = 0;
+        totalWidth = 0f;
+        if(template.gameObject.activeSelf)
+        {
+            template.gameObject.SetActive(false);
+        }
+        // Goes over whichever is longer, text or pool, so leftover pooled glyphs get hidden.
+        for (var i = 0; i < Mathf.Max(mText.Length, poolList.Count); i++)
+        {
+            if (i >= mText.Length)
+            {
+                if (poolList[i].gameObject.activeSelf)
+                {
+                    poolList[i].gameObject.SetActive(false);
+                }
+                continue;
+            }
+
+            var code = mText[i];
+            var sprite = spriteAtlas.GetSpriteChar(code);
+            // A character missing from the atlas is skipped, but its pooled slot keeps its old
+            // sprite and active state.
+            if (sprite == null)
+            {
+                continue;
+            }
+            GameObject go;
+            CSSpriteRender script;
+            if (i < poolList.Count)
+            {
+                go = poolList[i].gameObject;
+                script = poolList[i];
+            }
+            else
+            {
+                go = GameObject.Instantiate(template.gameObject, Vector3.zero, Quaternion.identity, transform);
+                go.transform.localRotation = Quaternion.identity;
+                go.transform.localScale = Vector3.one;
+                go.hideFlags = HideFlags.DontSave;
+                script = go.GetComponent<CSSpriteRender>();
+                poolList.Add(script);
+            }
+
+            script.sprite = sprite;
+            // SpaceX is added after every glyph, the last one included, so anchoring is off by one
+            // SpaceX.
+            totalWidth = TotalWidth + sprite.bounds.size.x + SpaceX;
+            if (!go.activeSelf)
+            {
+                go.SetActive(true);
+            }
+            count = Count + 1;
+        }
+        UpdatePos();
+    }
+
+    private void UpdatePos()
+    {
+        if (Count == 0)
+        {
+            return;
+        }
+        var offset = 0f;
+        if (anchor == 0)
+        {
+            offset = -TotalWidth * 0.5f;
+        }
+        else if (anchor == 1)
+        {
+            offset = 0;
+        }
+        else if (anchor == 2)
+        {
+            offset = -TotalWidth;
+        }
+        var total = 0f;
+
+        // Positions the first Count pool entries; this only lines up with the visible glyphs when
+        // no character was skipped.
+        for (var i = 0; i < Count; i++)
+        {
+            var item = poolList[i];
+            item.transform.localPosition = new Vector3(offset + total + item.sprite.bounds.size.x * 0.5F, 0, 0);
+            total += item.sprite.bounds.size.x + SpaceX;
+        }
+    }
+
+    public void Clear()
+    {
+        foreach (var item in poolList)
+        {
+            if (item != null)
+            {
+                DestroyImmediate(item.gameObject);
+            }
+        }
+        poolList.Clear();
+    }
+}

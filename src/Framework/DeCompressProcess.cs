@@ -1,0 +1,11 @@
+using Framework;
+namespace Framework
+{
+    /// <summary>
+    /// Adds nothing, so it finishes at once in the zip chain.
+    /// </summary>
+    public class DeCompressProcess : IHotUpdateProcess
+    {
+    }
+
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+
+namespace Framework
+{
+	/// <summary>
+	/// Stack of reusable instances, one per type argument.
+	/// </summary>
+	public  static class ObjectPool<T> where T : new()
+	{
+		public static Stack<T> objects = new Stack<T>();
+
+		public static T Alloc()
+		{
+
+			if (objects.Count > 0)
+			{
+				lock(objects)
+				{
+					return objects.Pop();
+				}
+			}
+			else
+			{
+				// OnAlloc runs only on newly created objects, never on ones popped from the stack.
+				T e = new T();
+				var poolObj = e as IPoolObject;
+				if(poolObj != null)
+					poolObj.OnAlloc();
+				return e;
+			}		
+		}
+
+		public static void Recycle(T obj)
+		{
+			var poolObj = obj as IPoolObject;
+			if (poolObj != null)
+			{
+				// If OnRecycle returns false, the object is dropped and not pooled.
+				if(!poolObj.OnRecycle()) return;
+			}
+			lock(objects)
+			{
+				objects.Push(obj);
+			}
+		}
+	}
+}
