@@ -384,7 +384,7 @@ public class MuInterfaceWin : MuInterface
         GUIUtility.systemCopyBuffer = text;
     }
 
-    public override void ShowSZXKCenter()
+    public override void ShowALSATROCenter()
     {
         
     }

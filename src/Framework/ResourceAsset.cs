@@ -295,7 +295,7 @@ namespace Framework
             }
         }
 
-        public static void ClearMemory()
+        public override void ClearMemory()
         {
             InstatiateManager.DestoryPool();
             AssetMananger.ClearMemory();
@@ -343,6 +343,16 @@ namespace Framework
         public override string LoadFileText(string path, Encoding encoding = null)
         {
             return BundlesFile.LoadText(path, encoding);
+        }
+
+        public override void SaveFile(string path, byte[] bytes)
+        {
+            PersistantDataFile.Save(BundlesFile.BUNDLES_DIR + path, bytes);
+        }
+
+        public override void SaveFile(string path, string text)
+        {
+            PersistantDataFile.SaveText(BundlesFile.BUNDLES_DIR + path, text);
         }
 
         public override BaseRequest LoadBundle(string path)

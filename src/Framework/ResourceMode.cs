@@ -14,5 +14,7 @@ namespace Framework
         Editor = 0,
         Package,
         HotUpdate,
+        SimulationMode,
+        Web,
     }
 }

@@ -11,13 +11,11 @@ namespace Framework
     /// TCP client driven by polling. Update must run every frame, and every callback runs
     /// synchronously inside Update, Send or Connect on the caller's thread.
     /// </summary>
-    public class NetManager
+    public class TcpConnection
     {
-        public static NetManager instance = null;
         Socket m_Socket;
-        ByteBuffer m_Buffer = new ByteBuffer(1024 * 8);
-        Action<int, short, IntPtr, int> m_onReceiveAction = null;
-        Action m_onDisconnectAction = null;
+        public INetReceiver receiver = null;
+        public Action onDisconnect = null;
 
         // body length (4) + message id (4) + flag (2)
         const int HeaderSize = 10;
@@ -134,16 +132,6 @@ namespace Framework
                 Debug.LogException(e);
                 Disconnect();
             }
-        }
-
-        public void SetOnReceiveAction(Action<int, short, IntPtr, int> action)
-        {
-            m_onReceiveAction = action;
-        }
-
-        public void SetOnDisconnectAction(Action action)
-        {
-            m_onDisconnectAction = action;
         }
 
         void UpdateConnecting()
@@ -267,21 +255,10 @@ namespace Framework
 
         void Deliver(int msgId, short flag, byte[] body)
         {
-            if (m_onReceiveAction == null)
+            if (receiver == null)
                 return;
 
-            // The body is pinned so its address stays fixed during the callback. After the handle
-            // is freed the pointer is invalid, so receivers must copy the bytes inside the
-            // callback.
-            GCHandle handle = GCHandle.Alloc(body, GCHandleType.Pinned);
-            try
-            {
-                m_onReceiveAction(msgId, flag, handle.AddrOfPinnedObject(), body.Length);
-            }
-            finally
-            {
-                handle.Free();
-            }
+            receiver.OnReceive(msgId, flag, body, body.Length);
         }
 
         void Disconnect()
@@ -289,8 +266,8 @@ namespace Framework
             // Close runs before notifying, so the callback sees IsConnect() as false and may
             // reconnect.
             Close();
-            if (m_onDisconnectAction != null)
-                m_onDisconnectAction();
+            if (onDisconnect != null)
+                onDisconnect();
         }
     }
 }

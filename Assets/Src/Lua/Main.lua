@@ -1,0 +1,2 @@
+-- The Lua entry module that Main requires.
+print("Lua module Main running")
