@@ -10,9 +10,9 @@ using static XLua.LuaDLL.Lua;
 namespace XLua
 {
     /// <summary>
-    /// Moves values between C# and one Lua VM. Generated code may add members in another partial
-    /// (typed pushers, the register-class trigger field); that partial must not declare a static
-    /// constructor of its own.
+    /// Moves values between C# and one Lua VM. Generated code adds members in another partial: the
+    /// typed pushers and a static field that starts the register class (LuaEnv runs this type's
+    /// static initializer before it reads the initer list; this partial declares no static constructor).
     /// </summary>
     public partial class ObjectTranslator
     {
