@@ -12,6 +12,7 @@ public class Main : MonoCallback
     private int coreVersion = 1;
 
     public static Main instance = null;
+    public static UnityObject Major = null;            //主角
     public int CoreVersion { get { return coreVersion; } }
 
     //-----------------------------------------

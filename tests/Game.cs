@@ -19,7 +19,9 @@ public sealed class Game : IDisposable
     public Game(string mainLua = "started = (started or 0) + 1")
     {
         PlayerLoop.Reset();
-        root = Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString("N")).Replace('\\', '/');
+        // One folder for the whole run, emptied for each test: the code caches its data paths.
+        root = Path.Combine(Path.GetTempPath(), "program-tests", Environment.ProcessId.ToString()).Replace('\\', '/');
+        if (Directory.Exists(root)) Directory.Delete(root, true);
         Directory.CreateDirectory(root);
         Directory.SetCurrentDirectory(root);
         Application.dataPath = root + "/Assets";
@@ -77,6 +79,5 @@ public sealed class Game : IDisposable
         ResourceAsset.Clear();
         PlayerLoop.Reset();
         Directory.SetCurrentDirectory(m_StartDir);
-        try { Directory.Delete(root, true); } catch (IOException) { }
     }
 }

@@ -1,4 +1,3 @@
-using Spine;
 
 using UnityEngine;
 namespace Framework

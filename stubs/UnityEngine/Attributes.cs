@@ -73,3 +73,9 @@ namespace UnityEngine
         public int order { get; set; }
     }
 }
+
+namespace UnityEngine.Scripting
+{
+    [AttributeUsage(AttributeTargets.All)]
+    public class PreserveAttribute : Attribute { }
+}

@@ -155,7 +155,15 @@ namespace UnityEngine
         public Vector2Int(int x, int y) { this.x = x; this.y = y; }
         public static Vector2Int zero { get { return new Vector2Int(0, 0); } }
         public static Vector2Int one { get { return new Vector2Int(1, 1); } }
+        public static Vector2Int up { get { return new Vector2Int(0, 1); } }
+        public static Vector2Int down { get { return new Vector2Int(0, -1); } }
+        public static Vector2Int left { get { return new Vector2Int(-1, 0); } }
+        public static Vector2Int right { get { return new Vector2Int(1, 0); } }
         public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
+        public int sqrMagnitude { get { return x * x + y * y; } }
+        public void Set(int x, int y) { this.x = x; this.y = y; }
+        public static float Distance(Vector2Int a, Vector2Int b) { return (a - b).magnitude; }
+        public static Vector2Int operator -(Vector2Int v) { return new Vector2Int(-v.x, -v.y); }
         public static Vector2Int operator +(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x + b.x, a.y + b.y); }
         public static Vector2Int operator -(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x - b.x, a.y - b.y); }
         public static Vector2Int operator *(Vector2Int a, int d) { return new Vector2Int(a.x * d, a.y * d); }

@@ -1,0 +1,437 @@
+// Stand-in for the Unity engine (a host program, not rebuilt): shaders, materials, textures, meshes,
+// renderers, cameras and command buffers as plain holders of state. Nothing is drawn; what the code
+// produces (mesh data, line points, material values, recorded commands) is kept so it can be read.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
+        static readonly Dictionary<int, object> s_Globals = new Dictionary<int, object>();
+
+        public static int PropertyToID(string name)
+        {
+            lock (s_Ids)
+            {
+                int id;
+                if (!s_Ids.TryGetValue(name, out id)) s_Ids[name] = id = s_Ids.Count + 1;
+                return id;
+            }
+        }
+        public static Shader Find(string name) { return new Shader { name = name }; }
+        public static void SetGlobalFloat(int nameID, float value) { s_Globals[nameID] = value; }
+        public static void SetGlobalFloat(string name, float value) { SetGlobalFloat(PropertyToID(name), value); }
+        public static void SetGlobalVector(int nameID, Vector4 value) { s_Globals[nameID] = value; }
+        public static void SetGlobalVector(string name, Vector4 value) { SetGlobalVector(PropertyToID(name), value); }
+        public static void SetGlobalColor(int nameID, Color value) { s_Globals[nameID] = value; }
+        public static void SetGlobalColor(string name, Color value) { SetGlobalColor(PropertyToID(name), value); }
+    }
+
+    /// <summary>Named shader values, kept by property id.</summary>
+    public class MaterialPropertyBlock
+    {
+        internal readonly Dictionary<int, object> m_Values = new Dictionary<int, object>();
+        public bool isEmpty { get { return m_Values.Count == 0; } }
+        public void Clear() { m_Values.Clear(); }
+        public void SetFloat(int nameID, float value) { m_Values[nameID] = value; }
+        public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
+        public void SetColor(int nameID, Color value) { m_Values[nameID] = value; }
+        public void SetColor(string name, Color value) { SetColor(Shader.PropertyToID(name), value); }
+        public void SetVector(int nameID, Vector4 value) { m_Values[nameID] = value; }
+        public void SetVector(string name, Vector4 value) { SetVector(Shader.PropertyToID(name), value); }
+        public void SetTexture(int nameID, Texture value) { m_Values[nameID] = value; }
+        public void SetTexture(string name, Texture value) { SetTexture(Shader.PropertyToID(name), value); }
+        public void SetFloatArray(int nameID, float[] values) { m_Values[nameID] = (float[])values.Clone(); }
+        public void SetFloatArray(string name, float[] values) { SetFloatArray(Shader.PropertyToID(name), values); }
+        public void SetFloatArray(string name, List<float> values) { SetFloatArray(Shader.PropertyToID(name), values.ToArray()); }
+        public float GetFloat(int nameID) { object v; return m_Values.TryGetValue(nameID, out v) && v is float ? (float)v : 0f; }
+        public Color GetColor(int nameID) { object v; return m_Values.TryGetValue(nameID, out v) && v is Color ? (Color)v : default(Color); }
+        public Vector4 GetVector(int nameID) { object v; return m_Values.TryGetValue(nameID, out v) && v is Vector4 ? (Vector4)v : default(Vector4); }
+    }
+
+    public class Material : Object
+    {
+        readonly MaterialPropertyBlock m_Block = new MaterialPropertyBlock();
+        readonly HashSet<string> m_Keywords = new HashSet<string>();
+        public Shader shader { get; set; }
+        public int renderQueue { get; set; } = 2000;
+        public bool enableInstancing { get; set; }
+
+        public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+        public Material(Material source)
+        {
+            shader = source.shader;
+            name = source.name;
+            renderQueue = source.renderQueue;
+            CopyPropertiesFromMaterial(source);
+        }
+        public void CopyPropertiesFromMaterial(Material source)
+        {
+            foreach (KeyValuePair<int, object> kv in source.m_Block.m_Values) m_Block.m_Values[kv.Key] = kv.Value;
+            foreach (string k in source.m_Keywords) m_Keywords.Add(k);
+        }
+
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public bool HasProperty(int nameID) { return m_Block.m_Values.ContainsKey(nameID); }
+        public bool HasProperty(string name) { return HasProperty(Shader.PropertyToID(name)); }
+        public void SetFloat(int nameID, float value) { m_Block.SetFloat(nameID, value); }
+        public void SetFloat(string name, float value) { m_Block.SetFloat(name, value); }
+        public void SetInt(int nameID, int value) { m_Block.SetFloat(nameID, value); }
+        public void SetInt(string name, int value) { m_Block.SetFloat(name, value); }
+        public void SetColor(int nameID, Color value) { m_Block.SetColor(nameID, value); }
+        public void SetColor(string name, Color value) { m_Block.SetColor(name, value); }
+        public void SetVector(int nameID, Vector4 value) { m_Block.SetVector(nameID, value); }
+        public void SetVector(string name, Vector4 value) { m_Block.SetVector(name, value); }
+        public void SetTexture(int nameID, Texture value) { m_Block.SetTexture(nameID, value); }
+        public void SetTexture(string name, Texture value) { m_Block.SetTexture(name, value); }
+        public float GetFloat(int nameID) { return m_Block.GetFloat(nameID); }
+        public float GetFloat(string name) { return m_Block.GetFloat(Shader.PropertyToID(name)); }
+        public int GetInt(string name) { return (int)GetFloat(name); }
+        public Color GetColor(int nameID) { return m_Block.GetColor(nameID); }
+        public Color GetColor(string name) { return m_Block.GetColor(Shader.PropertyToID(name)); }
+        public Vector4 GetVector(int nameID) { return m_Block.GetVector(nameID); }
+        public Vector4 GetVector(string name) { return m_Block.GetVector(Shader.PropertyToID(name)); }
+        public Texture GetTexture(int nameID) { object v; return m_Block.m_Values.TryGetValue(nameID, out v) ? v as Texture : null; }
+        public Texture GetTexture(string name) { return GetTexture(Shader.PropertyToID(name)); }
+        public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
+        public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
+        public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
+    }
+
+    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
+    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; }
+        public TextureWrapMode wrapMode { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
+        internal byte[] m_Data;
+        public void Apply() { }
+    }
+
+    public static class ImageConversion
+    {
+        /// <summary>Keeps the bytes and reads the size from a PNG header.</summary>
+        public static bool LoadImage(this Texture2D tex, byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+            tex.m_Data = data;
+            tex.width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+            tex.height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            return true;
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public int depth { get; set; }
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
+        public static void ReleaseTemporary(RenderTexture temp) { }
+        public bool Create() { return true; }
+        public void Release() { }
+    }
+
+    public class Mesh : Object
+    {
+        Vector3[] m_Vertices = new Vector3[0];
+        public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = value ?? new Vector3[0]; } }
+        public int[] triangles { get; set; } = new int[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public Vector2[] uv2 { get; set; } = new Vector2[0];
+        public Vector3[] normals { get; set; } = new Vector3[0];
+        public Color[] colors { get; set; } = new Color[0];
+        public Color32[] colors32 { get; set; } = new Color32[0];
+        public int vertexCount { get { return m_Vertices.Length; } }
+        public int subMeshCount { get; set; } = 1;
+        public Bounds bounds { get; set; }
+        public void Clear()
+        {
+            m_Vertices = new Vector3[0];
+            triangles = new int[0];
+            uv = new Vector2[0];
+            uv2 = new Vector2[0];
+            normals = new Vector3[0];
+            colors = new Color[0];
+            colors32 = new Color32[0];
+        }
+        public void SetVertices(List<Vector3> inVertices) { vertices = inVertices.ToArray(); }
+        public void SetTriangles(int[] tris, int submesh) { triangles = tris; }
+        public void SetTriangles(List<int> tris, int submesh) { triangles = tris.ToArray(); }
+        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else uv2 = uvs.ToArray(); }
+        public void SetColors(List<Color> inColors) { colors = inColors.ToArray(); }
+        public void SetColors(List<Color32> inColors) { colors32 = inColors.ToArray(); }
+        public void MarkDynamic() { }
+        public void RecalculateNormals() { }
+        public void RecalculateBounds()
+        {
+            if (m_Vertices.Length == 0) { bounds = new Bounds(); return; }
+            Bounds b = new Bounds(m_Vertices[0], Vector3.zero);
+            foreach (Vector3 v in m_Vertices) b.Encapsulate(v);
+            bounds = b;
+        }
+    }
+
+    public class MeshFilter : Component
+    {
+        Mesh m_Mesh;
+        public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
+        public Mesh mesh { get { return m_Mesh ?? (m_Mesh = new Mesh()); } set { m_Mesh = value; } }
+    }
+
+    public class Renderer : Component
+    {
+        Material[] m_Materials = new Material[0];
+        MaterialPropertyBlock m_Block;
+        bool m_Instanced;
+        public bool enabled { get; set; } = true;
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public bool receiveShadows { get; set; } = true;
+        public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
+
+        public Material sharedMaterial
+        {
+            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+            set { m_Materials = new[] { value }; }
+        }
+        public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value ?? new Material[0]; } }
+        /// <summary>As Unity: the first read gives the renderer its own copies of its materials.</summary>
+        public Material material { get { return materials.Length > 0 ? m_Materials[0] : null; } set { m_Materials = new[] { value }; m_Instanced = true; } }
+        public Material[] materials
+        {
+            get
+            {
+                if (!m_Instanced)
+                {
+                    m_Materials = Array.ConvertAll(m_Materials, m => m == null ? null : new Material(m) { name = m.name + " (Instance)" });
+                    m_Instanced = true;
+                }
+                return (Material[])m_Materials.Clone();
+            }
+            set { m_Materials = value ?? new Material[0]; m_Instanced = true; }
+        }
+        public void SetPropertyBlock(MaterialPropertyBlock properties) { m_Block = properties; }
+        public void GetPropertyBlock(MaterialPropertyBlock dest)
+        {
+            dest.Clear();
+            if (m_Block != null) foreach (KeyValuePair<int, object> kv in m_Block.m_Values) dest.m_Values[kv.Key] = kv.Value;
+        }
+        public virtual Bounds bounds
+        {
+            get
+            {
+                MeshFilter f = GetComponent<MeshFilter>();
+                Mesh m = f != null ? f.sharedMesh : null;
+                Bounds local = m != null ? m.bounds : new Bounds();
+                return new Bounds(transform.TransformPoint(local.center), Vector3.Scale(local.size, transform.lossyScale));
+            }
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Transform[] bones { get; set; } = new Transform[0];
+        public Transform rootBone { get; set; }
+        public Mesh sharedMesh { get; set; }
+        public void BakeMesh(Mesh mesh)
+        {
+            if (sharedMesh == null) return;
+            mesh.vertices = sharedMesh.vertices;
+            mesh.triangles = sharedMesh.triangles;
+        }
+    }
+
+    public class LineRenderer : Renderer
+    {
+        Vector3[] m_Positions = new Vector3[0];
+        public bool useWorldSpace { get; set; } = true;
+        public float startWidth { get; set; } = 1f;
+        public float endWidth { get; set; } = 1f;
+        public float widthMultiplier { get; set; } = 1f;
+        public Color startColor { get; set; } = Color.white;
+        public Color endColor { get; set; } = Color.white;
+        public int positionCount
+        {
+            get { return m_Positions.Length; }
+            set { Array.Resize(ref m_Positions, value); }
+        }
+        public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
+        public Vector3 GetPosition(int index) { return m_Positions[index]; }
+        public void SetPositions(Vector3[] positions) { m_Positions = (Vector3[])positions.Clone(); }
+        public int GetPositions(Vector3[] positions)
+        {
+            Array.Copy(m_Positions, positions, Math.Min(positions.Length, m_Positions.Length));
+            return m_Positions.Length;
+        }
+    }
+
+    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+    public class Camera : Behaviour
+    {
+        readonly List<KeyValuePair<Rendering.CameraEvent, Rendering.CommandBuffer>> m_Buffers = new List<KeyValuePair<Rendering.CameraEvent, Rendering.CommandBuffer>>();
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public Color backgroundColor { get; set; }
+        public RenderTexture targetTexture { get; set; }
+        public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
+        public int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
+        public float aspect { get { return pixelWidth / (float)pixelHeight; } }
+
+        /// <summary>The first enabled camera tagged MainCamera.</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (Object o in FindObjectsOfType(typeof(Camera)))
+                {
+                    Camera c = (Camera)o;
+                    if (c.enabled && c.CompareTag("MainCamera")) return c;
+                }
+                return null;
+            }
+        }
+
+        public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.Scale(new Vector3(1, 1, -1)) * transform.worldToLocalMatrix; } }
+        public Matrix4x4 projectionMatrix
+        {
+            get
+            {
+                if (orthographic)
+                {
+                    float h = orthographicSize, w = h * aspect;
+                    return Matrix4x4.Ortho(-w, w, -h, h, nearClipPlane, farClipPlane);
+                }
+                return Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
+            }
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector4 clip = projectionMatrix * worldToCameraMatrix * new Vector4(position.x, position.y, position.z, 1f);
+            float w = Mathf.Abs(clip.w) < 1E-08f ? 1f : clip.w;
+            Vector3 view = transform.InverseTransformPoint(position);
+            return new Vector3((clip.x / w + 1f) * 0.5f, (clip.y / w + 1f) * 0.5f, view.z);
+        }
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 v = WorldToViewportPoint(position);
+            return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
+        }
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            Matrix4x4 inv = (projectionMatrix * worldToCameraMatrix).inverse;
+            Vector3 near = inv.MultiplyPoint(new Vector3(position.x * 2f - 1f, position.y * 2f - 1f, -1f));
+            Vector3 far = inv.MultiplyPoint(new Vector3(position.x * 2f - 1f, position.y * 2f - 1f, 1f));
+            Vector3 dir = (far - near).normalized;
+            float along = position.z / Mathf.Max(Vector3.Dot(dir, transform.forward), 1E-06f);
+            return transform.position + (orthographic ? near - transform.position + dir * position.z : dir * along);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
+        }
+        public Ray ViewportPointToRay(Vector3 position)
+        {
+            Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            Vector3 far = ViewportToWorldPoint(new Vector3(position.x, position.y, farClipPlane));
+            return new Ray(near, far - near);
+        }
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            return ViewportPointToRay(new Vector3(position.x / pixelWidth, position.y / pixelHeight, 0f));
+        }
+
+        public void AddCommandBuffer(Rendering.CameraEvent evt, Rendering.CommandBuffer buffer)
+        {
+            m_Buffers.Add(new KeyValuePair<Rendering.CameraEvent, Rendering.CommandBuffer>(evt, buffer));
+        }
+        public void RemoveCommandBuffer(Rendering.CameraEvent evt, Rendering.CommandBuffer buffer)
+        {
+            m_Buffers.RemoveAll(b => b.Key == evt && b.Value == buffer);
+        }
+        public Rendering.CommandBuffer[] GetCommandBuffers(Rendering.CameraEvent evt)
+        {
+            return m_Buffers.FindAll(b => b.Key == evt).ConvertAll(b => b.Value).ToArray();
+        }
+    }
+
+    public static class Graphics
+    {
+        public static void ExecuteCommandBuffer(Rendering.CommandBuffer buffer) { }
+        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum CameraEvent { BeforeDepthTexture, AfterDepthTexture, BeforeForwardOpaque = 4, AfterForwardOpaque = 5, BeforeImageEffects = 18, AfterImageEffects = 19, AfterEverything = 20 }
+
+    /// <summary>Records what the code asks it to draw, as text lines a test can read.</summary>
+    public class CommandBuffer : IDisposable
+    {
+        public readonly List<string> commands = new List<string>();
+        public string name { get; set; } = "";
+        public int sizeInBytes { get { return commands.Count; } }
+        public void Clear() { commands.Clear(); }
+        public void Release() { commands.Clear(); }
+        public void Dispose() { commands.Clear(); }
+        public void ClearRenderTarget(bool clearDepth, bool clearColor, Color backgroundColor, float depth = 1f)
+        {
+            commands.Add("ClearRenderTarget " + clearDepth + " " + clearColor + " " + backgroundColor);
+        }
+        public void DrawRenderer(Renderer renderer, Material material, int submeshIndex = 0, int shaderPass = -1)
+        {
+            commands.Add("DrawRenderer " + (renderer != null ? renderer.name : "null") + " " + (material != null ? material.name : "null"));
+        }
+        public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int submeshIndex = 0, int shaderPass = -1)
+        {
+            commands.Add("DrawMesh " + (mesh != null ? mesh.name : "null"));
+        }
+        public void DrawMeshInstanced(Mesh mesh, int submeshIndex, Material material, int shaderPass, Matrix4x4[] matrices, int count, MaterialPropertyBlock properties)
+        {
+            commands.Add("DrawMeshInstanced " + (mesh != null ? mesh.name : "null") + " " + count);
+        }
+        public void SetRenderTarget(RenderTargetIdentifier rt) { commands.Add("SetRenderTarget " + rt); }
+        public void SetViewProjectionMatrices(Matrix4x4 view, Matrix4x4 proj) { commands.Add("SetViewProjectionMatrices"); }
+    }
+
+    public static class CommandBufferPool
+    {
+        public static CommandBuffer Get(string name) { return new CommandBuffer { name = name }; }
+        public static CommandBuffer Get() { return new CommandBuffer(); }
+        public static void Release(CommandBuffer buffer) { buffer.Clear(); }
+    }
+
+    public struct RenderTargetIdentifier
+    {
+        readonly string m_Name;
+        public RenderTargetIdentifier(Texture tex) { m_Name = tex != null ? tex.name : "null"; }
+        public static implicit operator RenderTargetIdentifier(Texture tex) { return new RenderTargetIdentifier(tex); }
+        public override string ToString() { return m_Name; }
+    }
+}
