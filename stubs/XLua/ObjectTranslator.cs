@@ -44,8 +44,6 @@ function h.objmeta(meta, methods, getters, setters, rget, rset, gc, tostr, eq, c
         if v ~= nil then return v end
         v = getters[k]
         if v ~= nil then return v(self) end
-        v = rawget(meta, k)
-        if v ~= nil then return v end
         local kind, f = rget(k)
         if kind == 1 then methods[k] = f return f end
         if kind == 2 then getters[k] = f return f(self) end

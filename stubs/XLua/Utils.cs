@@ -33,7 +33,7 @@ namespace XLua
 
         /// <summary>
         /// Installs the instance metatable of type and pops the four tables. __index looks in methods,
-        /// then getters (getter(self)), then the metatable itself, then reflection; __newindex uses
+        /// then getters (getter(self)), then reflection; __newindex uses
         /// setters (setter(self, value)), then reflection. The indexer arguments are not used.
         /// </summary>
         public static void EndObjectRegister(Type type, IntPtr L, ObjectTranslator translator, lua_CSFunction csIndexer,
@@ -66,19 +66,19 @@ namespace XLua
             translator.FinishClassTable(L, type);
         }
 
-        /// <summary>t[name] = func for the table at idx (LUA_REGISTRYINDEX, as some enum wraps pass, means CLS_IDX).</summary>
+        /// <summary>t[name] = func for the table at idx.</summary>
         public static void RegisterFunc(IntPtr L, int idx, string name, lua_CSFunction func)
         {
-            idx = lua_absindex(L, idx == LUA_REGISTRYINDEX ? CLS_IDX : idx);
+            idx = lua_absindex(L, idx);
             lua_pushstring(L, name);
             ObjectTranslatorPool.Instance.Find(L).PushCSFunction(L, func);
             lua_rawset(L, idx);
         }
 
-        /// <summary>t[name] = obj for the table at idx (LUA_REGISTRYINDEX means CLS_IDX).</summary>
+        /// <summary>t[name] = obj for the table at idx.</summary>
         public static void RegisterObject(IntPtr L, ObjectTranslator translator, int idx, string name, object obj)
         {
-            idx = lua_absindex(L, idx == LUA_REGISTRYINDEX ? CLS_IDX : idx);
+            idx = lua_absindex(L, idx);
             lua_pushstring(L, name);
             translator.Push(L, obj);
             lua_rawset(L, idx);

@@ -21,21 +21,21 @@ namespace XLua.CSObjectWrap
 			System.Type type = typeof(JAOSDKManager);
 			Utils.BeginObjectRegister(type, L, translator, 0, 15, 0, 0);
 			
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "InitSDK", _m_InitSDK);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Activate", _m_Activate);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Register", _m_Register);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Login", _m_Login);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "SendMobileCode", _m_SendMobileCode);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "MobileLogin", _m_MobileLogin);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "AuthToken", _m_AuthToken);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "AutoLogin", _m_AutoLogin);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "BindIdCard", _m_BindIdCard);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "ReportGameData", _m_ReportGameData);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Pay", _m_Pay);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "AuthCurrentToken", _m_AuthCurrentToken);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "RefreshCurrentToken", _m_RefreshCurrentToken);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "GetCurrentUserInfo", _m_GetCurrentUserInfo);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "ClearUserInfo", _m_ClearUserInfo);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "InitSDK", _m_InitSDK);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Activate", _m_Activate);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Register", _m_Register);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Login", _m_Login);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "SendMobileCode", _m_SendMobileCode);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "MobileLogin", _m_MobileLogin);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "AuthToken", _m_AuthToken);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "AutoLogin", _m_AutoLogin);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "BindIdCard", _m_BindIdCard);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "ReportGameData", _m_ReportGameData);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Pay", _m_Pay);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "AuthCurrentToken", _m_AuthCurrentToken);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "RefreshCurrentToken", _m_RefreshCurrentToken);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "GetCurrentUserInfo", _m_GetCurrentUserInfo);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "ClearUserInfo", _m_ClearUserInfo);
 			
 			Utils.EndObjectRegister(type, L, translator, null, null,
 			    null, null, null);
