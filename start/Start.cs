@@ -12,6 +12,8 @@ public static class Start
         Application.isEditor = true;
         SceneManager.AddScene("Launch", () => { });
         SceneManager.AddScene("Main", BuildMainScene);
+        SceneManager.sceneLoaded += (scene, mode) =>
+            Debug.Log("start: scene " + scene.buildIndex + " '" + scene.name + "' loaded; Main awake, resources in " + ResourceAsset.instance.mode + " mode");
         Debug.Log("start: editor play mode, loading scene 1");
         SceneManager.LoadScene(1);
         PlayerLoop.Run();

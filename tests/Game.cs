@@ -48,6 +48,35 @@ public sealed class Game : IDisposable
         Write(path, m.ToArray());
     }
 
+    /// <summary>
+    /// An installed, unpacked data set for hot-update mode: version, bundle list, manifest and the
+    /// bundles themselves under persistent data (as the Windows build keeps them).
+    /// </summary>
+    public void Install(params (string bundle, (string name, string content)[] assets)[] bundles)
+    {
+        ((MuInterfaceWin)MuInterface.Instance).InstallVersion = null;
+        ((MuInterfaceWin)MuInterface.Instance).LocalVersion = null;
+        Write("Assets/StreamingAssets/ewthdg.gkjh", "1.1.5.0");
+        StringBuilder list = new StringBuilder("Bundles|0|0123456789abcdef0123456789abcdef|1|5");
+        StringBuilder manifest = new StringBuilder();
+        foreach (var b in bundles)
+        {
+            list.Append('\n').Append(b.bundle).Append("|0|0123456789abcdef0123456789abcdef|1|5");
+            manifest.Append(b.bundle).Append('\n');
+            WriteBundle("Persistent/Bundles/" + b.bundle, b.assets);
+        }
+        Write("Persistent/ksfagga.sljnfoa", list.ToString());
+        WriteBundle("Persistent/Bundles/Bundles", ("assetbundlemanifest", manifest.ToString()));
+    }
+
+    /// <summary>Boots in hot-update mode over the installed data set and waits for Lua to start.</summary>
+    public Main BootInstalled()
+    {
+        Main main = Boot(m => ((ResourceAsset)m.resource).downloadConfig.serverUrl = "http://127.0.0.1:1/");
+        Assert.True(StepUntil(() => LuaManager.GetGlobal<int>("started") == 1));
+        return main;
+    }
+
     public Main Boot(Action<Main> configure = null)
     {
         Start.BuildMainScene();

@@ -9,14 +9,8 @@ public class SoundTests
     {
         using (Game game = new Game())
         {
-            ((MuInterfaceWin)MuInterface.Instance).InstallVersion = null;
-            ((MuInterfaceWin)MuInterface.Instance).LocalVersion = null;
-            game.Write("Assets/StreamingAssets/ewthdg.gkjh", "1.1.5.0");
-            game.Write("Persistent/ksfagga.sljnfoa", "Bundles|0|0123456789abcdef0123456789abcdef|1|5\nsound.u3d|0|0123456789abcdef0123456789abcdef|1|5");
-            game.WriteBundle("Persistent/Bundles/Bundles", ("assetbundlemanifest", "sound.u3d"));
-            game.WriteBundle("Persistent/Bundles/sound.u3d", ("hit.wav", "RIFF"));
-            game.Boot(m => ((ResourceAsset)m.resource).downloadConfig.serverUrl = "http://127.0.0.1:1/");
-            Assert.True(game.StepUntil(() => LuaManager.GetGlobal<int>("started") == 1));
+            game.Install(("sound.u3d", new[] { ("hit.wav", "RIFF") }));
+            game.BootInstalled();
 
             AudioManager audio = AudioManager.instance;
             SoundGroup group = audio.CreateGroup(1, "effects");

@@ -166,10 +166,12 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour)
                 && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
             {
+                // The engine's own components keep their state natively: all of it is copied.
+                bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) yield return f;
+                    if (f.IsPublic || engine || f.IsDefined(typeof(SerializeField), false)) yield return f;
                 }
             }
         }
