@@ -14,7 +14,6 @@ namespace DG.Tweening
     {
         internal float m_Duration, m_Elapsed;
         internal bool m_Active = true;
-        public bool IsActive() { return m_Active; }
         public void Kill(bool complete = false)
         {
             if (complete && m_Active) Apply(1f);

@@ -31,16 +31,12 @@ namespace UnityEngine
         /// <summary>The editor flag; the program's start sets it for editor play mode.</summary>
         public static bool isEditor { get; set; }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static RuntimePlatform platform { get { return isEditor ? RuntimePlatform.LinuxEditor : RuntimePlatform.LinuxPlayer; } }
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static string companyName { get; set; } = "DefaultCompany";
         public static string productName { get; set; } = "Program";
-        public static string identifier { get { return "com." + companyName + "." + productName; } }
         public static string version { get; set; } = "1.0";
-        public static string unityVersion { get { return "2021.3.0f1"; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         static string Slashes(string p) { return p.Replace('\\', '/'); }
@@ -66,7 +62,6 @@ namespace UnityEngine
             }
             set { s_PersistentDataPath = value; }
         }
-        public static string temporaryCachePath { get { return Slashes(Path.Combine(Path.GetTempPath(), companyName, productName)); } }
 
         public static void Quit() { Quit(0); }
         public static void Quit(int exitCode)
@@ -100,16 +95,12 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedTime { get; internal set; }
-        public static float fixedUnscaledTime { get { return fixedTime; } }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)Now; } }
-        public static double realtimeSinceStartupAsDouble { get { return Now; } }
-        public static float timeSinceLevelLoad { get { return time; } }
 
         internal static void BeginFrame()
         {
@@ -126,7 +117,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
 
         static void Write(LogType type, object message)
         {
@@ -137,10 +127,8 @@ namespace UnityEngine
         }
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
         public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
@@ -201,16 +189,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
         public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Save();
-        }
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
         public static void Save()
         {
             if (s_Values == null) return;
@@ -228,42 +206,24 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class QualitySettings
     {
         public static int vSyncCount { get; set; }
-        public static int antiAliasing { get; set; }
-        public static int pixelLightCount { get; set; }
-        public static int GetQualityLevel() { return 0; }
-        public static void SetQualityLevel(int index) { }
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get { return 96f; } }
         public static int sleepTimeout { get; set; }
         public static bool fullScreen { get; set; }
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
     }
 
     public static class SystemInfo
     {
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
-        public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static int processorCount { get { return Environment.ProcessorCount; } }
-        public static int graphicsMemorySize { get { return 0; } }
     }
 }
 
@@ -273,8 +233,6 @@ namespace UnityEngine.Profiling
     {
         public static bool enabled { get; set; }
         public static long GetTotalReservedMemoryLong() { return GC.GetTotalMemory(false) + Environment.WorkingSet; }
-        public static long GetTotalAllocatedMemoryLong() { return GC.GetTotalMemory(false); }
-        public static long GetMonoUsedSizeLong() { return GC.GetTotalMemory(false); }
         public static void BeginSample(string name) { }
         public static void BeginSample(string name, Object targetObject) { }
         public static void EndSample() { }

@@ -26,9 +26,7 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public float spatialBlend { get; set; }
         public float time
         {
             get { return m_Playing ? Time.time - m_StartTime : 0f; }
@@ -54,14 +52,8 @@ namespace UnityEngine
             m_Playing = true;
             m_StartTime = Time.time;
         }
-        public void PlayDelayed(float delay)
-        {
-            m_Playing = true;
-            m_StartTime = Time.time + delay;
-        }
         public void Stop() { m_Playing = false; }
         public void Pause() { m_Playing = false; }
-        public void UnPause() { m_Playing = true; }
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }

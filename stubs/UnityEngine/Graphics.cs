@@ -33,7 +33,6 @@ namespace UnityEngine
     public class MaterialPropertyBlock
     {
         internal readonly Dictionary<int, object> m_Values = new Dictionary<int, object>();
-        public bool isEmpty { get { return m_Values.Count == 0; } }
         public void Clear() { m_Values.Clear(); }
         public void SetFloat(int nameID, float value) { m_Values[nameID] = value; }
         public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
@@ -96,9 +95,6 @@ namespace UnityEngine
         public Vector4 GetVector(string name) { return m_Block.GetVector(Shader.PropertyToID(name)); }
         public Texture GetTexture(int nameID) { object v; return m_Block.m_Values.TryGetValue(nameID, out v) ? v as Texture : null; }
         public Texture GetTexture(string name) { return GetTexture(Shader.PropertyToID(name)); }
-        public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
     }
 
     public enum FilterMode { Point, Bilinear, Trilinear }
@@ -111,7 +107,6 @@ namespace UnityEngine
         public virtual int width { get; set; }
         public virtual int height { get; set; }
         public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public class Texture2D : Texture
@@ -140,7 +135,6 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
-        public static void ReleaseTemporary(RenderTexture temp) { }
         public bool Create() { return true; }
         public void Release() { }
     }
@@ -174,8 +168,6 @@ namespace UnityEngine
         public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else uv2 = uvs.ToArray(); }
         public void SetColors(List<Color> inColors) { colors = inColors.ToArray(); }
         public void SetColors(List<Color32> inColors) { colors32 = inColors.ToArray(); }
-        public void MarkDynamic() { }
-        public void RecalculateNormals() { }
         public void RecalculateBounds()
         {
             if (m_Vertices.Length == 0) { bounds = new Bounds(); return; }
@@ -198,11 +190,7 @@ namespace UnityEngine
         MaterialPropertyBlock m_Block;
         bool m_Instanced;
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool receiveShadows { get; set; } = true;
-        public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
 
         public Material sharedMaterial
         {
@@ -226,11 +214,6 @@ namespace UnityEngine
             set { m_Materials = value ?? new Material[0]; m_Instanced = true; }
         }
         public void SetPropertyBlock(MaterialPropertyBlock properties) { m_Block = properties; }
-        public void GetPropertyBlock(MaterialPropertyBlock dest)
-        {
-            dest.Clear();
-            if (m_Block != null) foreach (KeyValuePair<int, object> kv in m_Block.m_Values) dest.m_Values[kv.Key] = kv.Value;
-        }
         public virtual Bounds bounds
         {
             get
@@ -250,23 +233,12 @@ namespace UnityEngine
         public Transform[] bones { get; set; } = new Transform[0];
         public Transform rootBone { get; set; }
         public Mesh sharedMesh { get; set; }
-        public void BakeMesh(Mesh mesh)
-        {
-            if (sharedMesh == null) return;
-            mesh.vertices = sharedMesh.vertices;
-            mesh.triangles = sharedMesh.triangles;
-        }
     }
 
     public class LineRenderer : Renderer
     {
         Vector3[] m_Positions = new Vector3[0];
-        public bool useWorldSpace { get; set; } = true;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public float widthMultiplier { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
         public int positionCount
         {
             get { return m_Positions.Length; }
@@ -274,12 +246,6 @@ namespace UnityEngine
         }
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
         public Vector3 GetPosition(int index) { return m_Positions[index]; }
-        public void SetPositions(Vector3[] positions) { m_Positions = (Vector3[])positions.Clone(); }
-        public int GetPositions(Vector3[] positions)
-        {
-            Array.Copy(m_Positions, positions, Math.Min(positions.Length, m_Positions.Length));
-            return m_Positions.Length;
-        }
     }
 
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
@@ -293,8 +259,6 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; }
         public RenderTexture targetTexture { get; set; }
         public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
@@ -373,10 +337,6 @@ namespace UnityEngine
         {
             m_Buffers.RemoveAll(b => b.Key == evt && b.Value == buffer);
         }
-        public Rendering.CommandBuffer[] GetCommandBuffers(Rendering.CameraEvent evt)
-        {
-            return m_Buffers.FindAll(b => b.Key == evt).ConvertAll(b => b.Value).ToArray();
-        }
     }
 
     public static class Graphics
@@ -396,7 +356,6 @@ namespace UnityEngine.Rendering
     {
         public readonly List<string> commands = new List<string>();
         public string name { get; set; } = "";
-        public int sizeInBytes { get { return commands.Count; } }
         public void Clear() { commands.Clear(); }
         public void Release() { commands.Clear(); }
         public void Dispose() { commands.Clear(); }

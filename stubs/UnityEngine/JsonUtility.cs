@@ -16,6 +16,5 @@ namespace UnityEngine
             try { return JsonSerializer.Deserialize(json, type, s_Options); }
             catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message); }
         }
-        public static string ToJson(object obj) { return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), s_Options); }
     }
 }

@@ -68,7 +68,6 @@ namespace UnityEngine.Networking
         }
 
         public void SetRequestHeader(string name, string value) { m_Headers[name] = value; }
-        public string GetRequestHeader(string name) { string v; return m_Headers.TryGetValue(name, out v) ? v : null; }
 
         /// <summary>Applies UNITY_URL_MAP: the first prefix that matches is replaced.</summary>
         public static string MapUrl(string url)

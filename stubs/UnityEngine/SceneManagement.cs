@@ -24,8 +24,6 @@ namespace UnityEngine.SceneManagement
         public string name { get { return m_Data == null ? null : m_Data.name; } }
         public int buildIndex { get { return m_Data == null ? -1 : m_Data.buildIndex; } }
         public bool isLoaded { get { return m_Data != null && m_Data.isLoaded; } }
-        public int rootCount { get { return m_Data == null ? 0 : m_Data.roots.Count; } }
-        public bool IsValid() { return m_Data != null; }
         public GameObject[] GetRootGameObjects() { return m_Data == null ? new GameObject[0] : m_Data.roots.ToArray(); }
         public override bool Equals(object other) { return other is Scene && ((Scene)other).m_Data == m_Data; }
         public override int GetHashCode() { return m_Data == null ? 0 : m_Data.GetHashCode(); }
@@ -86,22 +84,7 @@ namespace UnityEngine.SceneManagement
         }
 
         public static int sceneCount { get { return s_Loaded.Count; } }
-        public static int sceneCountInBuildSettings { get { return s_BuildScenes.Count; } }
-        public static Scene GetActiveScene() { return new Scene(activeSceneRef); }
         public static Scene GetSceneAt(int index) { return new Scene(s_Loaded[index]); }
-        public static Scene GetSceneByName(string name)
-        {
-            return new Scene(s_Loaded.Find(s => s.name == name));
-        }
-        public static bool SetActiveScene(Scene scene)
-        {
-            SceneData data = s_Loaded.Find(s => new Scene(s) == scene);
-            if (data == null) return false;
-            SceneData old = s_Active;
-            s_Active = data;
-            if (activeSceneChanged != null) activeSceneChanged(new Scene(old), scene);
-            return true;
-        }
 
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Queue(BuildIndex(sceneBuildIndex), mode, new AsyncOperation()); }
