@@ -129,6 +129,7 @@ public class Main : MonoCallback
     protected override void LateUpdate()
     {
         audio.LateUpdate();
+        base.LateUpdate();
     }
 
     public static void TestNewFunc(bool flag) {

@@ -13,12 +13,18 @@ public class StartTests
         using (Game game = new Game())
         {
             float seen = -1;
-            Main main = game.Boot(m => m.updateWithTime = (time, unscaled) => seen = time);
+            int late = 0;
+            Main main = game.Boot(m =>
+            {
+                m.updateWithTime = (time, unscaled) => seen = time;
+                m.lateUpdate = () => late++;
+            });
             Assert.Equal(ResourceMode.Package, ResourceAsset.instance.mode);
             Assert.NotNull(AudioManager.instance.GetTransform());
             Assert.Equal(1, LuaManager.GetGlobal<int>("started"));
             game.Step(2);
             Assert.Equal(Time.time, seen);
+            Assert.Equal(3, late);
             Assert.False(main.restart);
         }
     }
