@@ -56,6 +56,30 @@ public class LuaBridgeTests
     }
 
     [Fact]
+    public void LuaBuildsAHudTitleThroughItsWrap()
+    {
+        using (Game game = new Game())
+        {
+            game.Boot();
+            object[] r = Lua(@"local T, B = CS.Framework.HUDTilteType, CS.Framework.HUDBloodType
+                  local title = CS.Framework.HUDTitleInfo()
+                  title.m_tf = CS.UnityEngine.GameObject('Hero').transform
+                  title:BeginTitle()
+                  title:PushTitle('Hero', T.PlayerName, 0)
+                  local line = title:PushCustomColorTitle('Guild', T.PlayerCorp, CS.UnityEngine.Color32(255, 0, 0, 255), 0)
+                  title:PushBlood(B.Blood_Red, T.Blood, 50, 100)
+                  title:EndTitle()
+                  local blood = title:GetBloodType()
+                  title:Clear()
+                  return line, blood, title:GetBloodType(), title.m_tf.name");
+            Assert.Equal(1L, Convert.ToInt64(r[0]));
+            Assert.Equal(HUDBloodType.Blood_Red, r[1]);
+            Assert.Equal(HUDBloodType.Blood_None, r[2]);
+            Assert.Equal("Hero", r[3]);
+        }
+    }
+
+    [Fact]
     public void EnumsReadAndCastFromNumbersAndNames()
     {
         using (Game game = new Game())

@@ -37,6 +37,7 @@ namespace XLua.CSObjectWrap
 			translator.DelayWrapLoader(typeof(Framework.MoveToPlayer), FrameworkMoveToPlayerWrap.__Register);
 			translator.DelayWrapLoader(typeof(Framework.RoleShadow), FrameworkRoleShadowWrap.__Register);
 			translator.DelayWrapLoader(typeof(Framework.RoleHeadBuffer), FrameworkRoleHeadBufferWrap.__Register);
+			translator.DelayWrapLoader(typeof(Framework.HUDTitleInfo), FrameworkHUDTitleInfoWrap.__Register);
 		}
 		
 		static void wrapInit4(LuaEnv luaenv, ObjectTranslator translator)
