@@ -14,10 +14,11 @@ namespace Framework
         {
             // A zero size returns the shared empty array, which Recycle never stores.
             if (size == 0) return Array.Empty<byte>();
-            // Sets every bit below the highest one, then adds one: 5 becomes 8 and 100 becomes
-            // 128.
+            // Rounds up to a power of two: one less, every bit below the highest set, plus one, so
+            // 5 becomes 8, 8 stays 8 and 100 becomes 128.
             if (powOf2)
             {
+                size--;
                 size |= (size >> 1);
                 size |= (size >> 2);
                 size |= (size >> 4);

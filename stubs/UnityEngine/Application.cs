@@ -172,10 +172,10 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>As in Unity, a set value reaches the file on Save (or on quit).</summary>
         static void Set(string key, object value)
         {
             Values[key] = value;
-            Save();
         }
         static T Get<T>(string key, T defaultValue)
         {

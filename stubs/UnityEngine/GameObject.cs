@@ -21,9 +21,11 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, null) { }
-        public GameObject(string name, params Type[] components) : this(name, false, null)
+        /// <summary>A Transform type among the components (RectTransform) becomes the object's transform.</summary>
+        public GameObject(string name, params Type[] components)
+            : this(name, false, Array.Find(components, t => typeof(Transform).IsAssignableFrom(t)))
         {
-            foreach (Type t in components) AddComponent(t);
+            foreach (Type t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
         internal GameObject(string name, bool asset, Type transformType)
         {
