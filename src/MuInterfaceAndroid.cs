@@ -331,7 +331,7 @@ public class MuInterfaceAndroid : MuInterface
         dic.Add("SourcePath", srcPath);
         dic.Add("TargetPath", targetPath);
 
-        return string.Empty;
+        return MiniJSON.Json.Serialize(dic);
     }
 
     private string EncodeItemInfo(BuyItemInfo info)

@@ -25,6 +25,10 @@ public class MuInterfaceDefault : MuInterface
     {
 
     }
+    public override void DeleteAccount()
+    {
+
+    }
     public override void Logout()
     {
 
@@ -378,7 +382,7 @@ public class MuInterfaceDefault : MuInterface
         GUIUtility.systemCopyBuffer = text;
     }
 
-    public override void ShowSZXKCenter()
+    public override void ShowALSATROCenter()
     {
        
     }
@@ -480,6 +484,16 @@ public class MuInterfaceDefault : MuInterface
         return "";
     }
 
+    public override string GetSDKGameID()
+    {
+        return "";
+    }
+
+    public override string GetGameIndex()
+    {
+        return "";
+    }
+
     public override bool IsNeedRuntimeUpdate()
     {
         return false;
@@ -506,6 +520,14 @@ public class MuInterfaceDefault : MuInterface
     }
 
     public override void GetSession()
+    {
+    }
+
+    public override void ResSdkRespData(string data)
+    {
+    }
+
+    public override void ResConfigData(string data)
     {
     }
 

@@ -97,6 +97,11 @@ public class MuInterfaceIOS : MuInterface
         return string.Empty;
     }
 
+    public override T GetVersion<T>()
+    {
+        return default(T);
+    }
+
     public override void Py(PyParams data)
     {
         
@@ -211,6 +216,11 @@ public class MuInterfaceIOS : MuInterface
     {
         return string.Empty;
     }
+
+    public override T GetServerConfigData<T>()
+    {
+        return default(T);
+    }
     
     public override string GetServerVersionURL()
     {
@@ -233,6 +243,11 @@ public class MuInterfaceIOS : MuInterface
     }
     
     public override void LogoutAccount()
+    {
+        
+    }
+
+    public override void DeleteAccount()
     {
         
     }
@@ -439,7 +454,7 @@ public class MuInterfaceIOS : MuInterface
         return 0;
     }
 
-    public override void ShowSZXKCenter()
+    public override void ShowALSATROCenter()
     {
     }
 
@@ -540,6 +555,16 @@ public class MuInterfaceIOS : MuInterface
         return "";
     }
 
+    public override string GetSDKGameID()
+    {
+        return "";
+    }
+
+    public override string GetGameIndex()
+    {
+        return "";
+    }
+
     public override bool IsNeedRuntimeUpdate()
     {
         return false;
@@ -564,6 +589,14 @@ public class MuInterfaceIOS : MuInterface
     }
 
     public override void GetSession()
+    {
+    }
+
+    public override void ResSdkRespData(string data)
+    {
+    }
+
+    public override void ResConfigData(string data)
     {
     }
 

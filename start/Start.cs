@@ -21,7 +21,8 @@ public static class Start
 
     /// <summary>
     /// Scene 1: the GameObject Main with its four back ends, set while it is inactive as the scene
-    /// file would, then activated so that Awake sees them.
+    /// file would, then activated so that Awake sees them; and "(Android_Callback)", the receiver of
+    /// the platform SDK's native results.
     /// </summary>
     public static void BuildMainScene()
     {
@@ -35,5 +36,6 @@ public static class Start
         main.uiRoot = new GameObject("UIRoot").transform;
         main.uiRoot.SetParent(go.transform, false);
         go.SetActive(true);
+        new GameObject("(Android_Callback)").AddComponent<MUCallback>();
     }
 }

@@ -117,6 +117,7 @@ namespace UnityEngine
 
     public static class Debug
     {
+        public static bool developerConsoleVisible { get; set; }
 
         static void Write(LogType type, object message)
         {

@@ -156,9 +156,9 @@ namespace XLua.CSObjectWrap
 			    
 			    string password = LuaAPI.lua_tostring(L, 3);
 			    
-			    string repassword = LuaAPI.lua_tostring(L, 4);
+			    string idName = LuaAPI.lua_tostring(L, 4);
 			    
-			    string nickname = LuaAPI.lua_tostring(L, 5);
+			    string idCard = LuaAPI.lua_tostring(L, 5);
 			    
 			    SDKCallback callback = translator.GetDelegate<SDKCallback>(L, 6);
 				
@@ -166,7 +166,7 @@ namespace XLua.CSObjectWrap
 				
 				
 				{
-					__cl_gen_to_be_invoked.Register( account, password, repassword, nickname, callback );
+					__cl_gen_to_be_invoked.Register( account, password, idName, idCard, callback );
 					
 					
 					
@@ -370,13 +370,13 @@ namespace XLua.CSObjectWrap
             
             
 			    
-			    string name = LuaAPI.lua_tostring(L, 2);
+			    string uid = LuaAPI.lua_tostring(L, 2);
 			    
-			    string idNumber = LuaAPI.lua_tostring(L, 3);
+			    string token = LuaAPI.lua_tostring(L, 3);
 			    
-			    string token = LuaAPI.lua_tostring(L, 4);
+			    string idCard = LuaAPI.lua_tostring(L, 4);
 			    
-			    string uid = LuaAPI.lua_tostring(L, 5);
+			    string idName = LuaAPI.lua_tostring(L, 5);
 			    
 			    SDKCallback callback = translator.GetDelegate<SDKCallback>(L, 6);
 				
@@ -384,7 +384,7 @@ namespace XLua.CSObjectWrap
 				
 				
 				{
-					__cl_gen_to_be_invoked.BindIdCard( name, idNumber, token, uid, callback );
+					__cl_gen_to_be_invoked.BindIdCard( uid, token, idCard, idName, callback );
 					
 					
 					
@@ -410,21 +410,21 @@ namespace XLua.CSObjectWrap
             
             
 			    
-			    string roleId = LuaAPI.lua_tostring(L, 2);
+			    string uid = LuaAPI.lua_tostring(L, 2);
 			    
-			    string serverId = LuaAPI.lua_tostring(L, 3);
+			    string token = LuaAPI.lua_tostring(L, 3);
 			    
-			    string serverName = LuaAPI.lua_tostring(L, 4);
+			    string sid = LuaAPI.lua_tostring(L, 4);
 			    
-			    string roleName = LuaAPI.lua_tostring(L, 5);
+			    string sname = LuaAPI.lua_tostring(L, 5);
 			    
-			    string roleLevel = LuaAPI.lua_tostring(L, 6);
+			    string rname = LuaAPI.lua_tostring(L, 6);
 			    
-			    string vipLevel = LuaAPI.lua_tostring(L, 7);
+			    string rid = LuaAPI.lua_tostring(L, 7);
 			    
-			    int unionType = LuaAPI.xlua_tointeger(L, 8);
+			    int level = LuaAPI.xlua_tointeger(L, 8);
 			    
-			    string unionRoleId = LuaAPI.lua_tostring(L, 9);
+			    string dataType = LuaAPI.lua_tostring(L, 9);
 			    
 			    SDKCallback callback = translator.GetDelegate<SDKCallback>(L, 10);
 				
@@ -432,7 +432,7 @@ namespace XLua.CSObjectWrap
 				
 				
 				{
-					__cl_gen_to_be_invoked.ReportGameData( roleId, serverId, serverName, roleName, roleLevel, vipLevel, unionType, unionRoleId, callback );
+					__cl_gen_to_be_invoked.ReportGameData( uid, token, sid, sname, rname, rid, level, dataType, callback );
 					
 					
 					
@@ -458,35 +458,35 @@ namespace XLua.CSObjectWrap
             
             
 			    
-			    string gameid = LuaAPI.lua_tostring(L, 2);
+			    string uid = LuaAPI.lua_tostring(L, 2);
 			    
-			    string channelSdk = LuaAPI.lua_tostring(L, 3);
+			    string token = LuaAPI.lua_tostring(L, 3);
 			    
-			    string amount = LuaAPI.lua_tostring(L, 4);
+			    string sid = LuaAPI.lua_tostring(L, 4);
 			    
-			    string orderid = LuaAPI.lua_tostring(L, 5);
+			    string rid = LuaAPI.lua_tostring(L, 5);
 			    
-			    string subject = LuaAPI.lua_tostring(L, 6);
+			    string sname = LuaAPI.lua_tostring(L, 6);
 			    
-			    string desc = LuaAPI.lua_tostring(L, 7);
+			    string rname = LuaAPI.lua_tostring(L, 7);
 			    
-			    string rolename = LuaAPI.lua_tostring(L, 8);
+			    string productId = LuaAPI.lua_tostring(L, 8);
 			    
-			    string serverid = LuaAPI.lua_tostring(L, 9);
+			    string productName = LuaAPI.lua_tostring(L, 9);
 			    
-			    string servername = LuaAPI.lua_tostring(L, 10);
+			    string originMoney = LuaAPI.lua_tostring(L, 10);
 			    
-			    string roleid = LuaAPI.lua_tostring(L, 11);
+			    string money = LuaAPI.lua_tostring(L, 11);
 			    
-			    string rolelevel = LuaAPI.lua_tostring(L, 12);
+			    string coins = LuaAPI.lua_tostring(L, 12);
 			    
-			    string vipLevel = LuaAPI.lua_tostring(L, 13);
+			    string gameOrderId = LuaAPI.lua_tostring(L, 13);
 			    
-			    string extInfo = LuaAPI.lua_tostring(L, 14);
+			    string attach = LuaAPI.lua_tostring(L, 14);
 			    
-			    string unionType = LuaAPI.lua_tostring(L, 15);
+			    string gameCallbackUrl = LuaAPI.lua_tostring(L, 15);
 			    
-			    string unionRoleId = LuaAPI.lua_tostring(L, 16);
+			    string from = LuaAPI.lua_tostring(L, 16);
 			    
 			    SDKCallback callback = translator.GetDelegate<SDKCallback>(L, 17);
 				
@@ -494,7 +494,7 @@ namespace XLua.CSObjectWrap
 				
 				
 				{
-					__cl_gen_to_be_invoked.Pay( gameid, channelSdk, amount, orderid, subject, desc, rolename, serverid, servername, roleid, rolelevel, vipLevel, extInfo, unionType, unionRoleId, callback );
+					__cl_gen_to_be_invoked.Pay( uid, token, sid, rid, sname, rname, productId, productName, originMoney, money, coins, gameOrderId, attach, gameCallbackUrl, from, callback );
 					
 					
 					
