@@ -131,8 +131,8 @@ public class SdkTests
             Main main = game.Boot();
             try
             {
-                LuaManager.lua.DoString(@"Event = { CallBack_SendSession = 'session' }
-                    EventManager = { Dispatch = function(e) dispatched = e end }
+                LuaManager.lua.DoString(@"Event = { CallBack_SendSession = 'session', Call_OnPayCall = 'pay' }
+                    EventManager = { Dispatch = function(e, v) dispatched, value = e, v end }
                     CS.MuInterface.Instance:BindLoginSucListener(function(info) login = info end)");
                 GameObject receiver = GameObject.Find("(Android_Callback)");
                 receiver.SendMessage("OnAndroidLoginSuc", "{\"userid\":\"u1\",\"name\":\"Amy\",\"token\":\"t1\",\"type\":\"guest\",\"channel\":102}");
@@ -142,6 +142,14 @@ public class SdkTests
                 receiver.SendMessage("SendSession", "sess-9");
                 Assert.Equal("sess-9", main.SdkSession);
                 Assert.Equal("session", LuaManager.GetGlobal<string>("dispatched"));
+
+                // A pay result waits for the Lua Main table; numeric text arrives as a number.
+                receiver.SendMessage("OnPayCall", " 42 ");
+                Assert.Equal("session", LuaManager.GetGlobal<string>("dispatched"));
+                LuaManager.lua.DoString("Main = Main or {}");
+                receiver.SendMessage("OnPayCall", " 42 ");
+                Assert.Equal("pay", LuaManager.GetGlobal<string>("dispatched"));
+                Assert.Equal(42.0, LuaManager.GetGlobal<double>("value"));
             }
             finally { MuInterface.Instance.RemoveLoginSucListener(); }
         }
