@@ -19,8 +19,8 @@ namespace Framework
     		var skins = skeleton.GetComponentsInChildren<SkinnedMeshRenderer>();
             for (int i = 0; i < skins.Length; i++) { 
                 // Renderers whose parent's name contains "wing", in any letter case, get no
-                // outline.
-                if(! skins[i].transform.parent.name.ToLower().Contains("wing"))
+                // outline; a renderer at the root gets one.
+                if(! skins[i].transform.parent || ! skins[i].transform.parent.name.ToLower().Contains("wing"))
                     AddOutLine(skins[i], color, FactorScale, renderQueue, shaderName);
             }
         }
@@ -68,7 +68,7 @@ namespace Framework
             Material[] mats = skin.materials;
             // Only the last slot is inspected, matching where AddOutLine appends; an outline
             // material in any other slot stays.
-            if (mats[skin.materials.Length - 1].shader.name.Contains("OutLine"))
+            if (mats.Length > 0 && mats[mats.Length - 1].shader.name.Contains("OutLine"))
             {
                 findMat = true;
             }

@@ -27,4 +27,12 @@ namespace UnityEngine.Events
         public void RemoveAllListeners() { m_Calls = null; }
         public void Invoke(T0 arg0) { if (m_Calls != null) m_Calls(arg0); }
     }
+
+    [Serializable]
+    public class UnityEvent<T0, T1>
+    {
+        UnityAction<T0, T1> m_Calls;
+        public void AddListener(UnityAction<T0, T1> call) { m_Calls += call; }
+        public void Invoke(T0 arg0, T1 arg1) { if (m_Calls != null) m_Calls(arg0, arg1); }
+    }
 }

@@ -3,6 +3,7 @@
 // produces (mesh data, line points, material values, recorded commands) is kept so it can be read.
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -10,6 +11,29 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
         static readonly Dictionary<int, object> s_Globals = new Dictionary<int, object>();
+        static readonly Dictionary<string, Shader> s_Loaded = new Dictionary<string, Shader>();
+        internal string[] m_Passes = new string[0];
+        internal readonly HashSet<int> m_Properties = new HashSet<int>();
+
+        /// <summary>
+        /// A shader asset: its ShaderLab source gives its name, its declared properties and its
+        /// passes' names. Once loaded, Shader.Find finds it by that name.
+        /// </summary>
+        internal static Shader FromSource(string source, string assetName)
+        {
+            Match m = Regex.Match(source, "Shader\\s+\"([^\"]+)\"");
+            Shader s = new Shader { name = m.Success ? m.Groups[1].Value : assetName };
+            foreach (Match p in Regex.Matches(source, "(\\w+)\\s*\\(\\s*\"[^\"]*\"\\s*,")) s.m_Properties.Add(PropertyToID(p.Groups[1].Value));
+            string[] passes = Regex.Split(source, "\\bPass\\s*\\{");
+            s.m_Passes = new string[passes.Length - 1];
+            for (int i = 1; i < passes.Length; i++)
+            {
+                Match n = Regex.Match(passes[i], "\\bName\\s+\"([^\"]+)\"");
+                s.m_Passes[i - 1] = n.Success ? n.Groups[1].Value : "";
+            }
+            lock (s_Loaded) s_Loaded[s.name] = s;
+            return s;
+        }
 
         public static int PropertyToID(string name)
         {
@@ -20,7 +44,13 @@ namespace UnityEngine
                 return id;
             }
         }
-        public static Shader Find(string name) { return new Shader { name = name }; }
+        /// <summary>A loaded shader asset of that name, else a placeholder shader with no passes.</summary>
+        public static Shader Find(string name)
+        {
+            Shader s;
+            lock (s_Loaded) if (s_Loaded.TryGetValue(name, out s) && s) return s;
+            return new Shader { name = name };
+        }
         public static void SetGlobalFloat(int nameID, float value) { s_Globals[nameID] = value; }
         public static void SetGlobalFloat(string name, float value) { SetGlobalFloat(PropertyToID(name), value); }
         public static void SetGlobalVector(int nameID, Vector4 value) { s_Globals[nameID] = value; }
@@ -74,7 +104,11 @@ namespace UnityEngine
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public bool HasProperty(int nameID) { return m_Block.m_Values.ContainsKey(nameID); }
+        public bool HasProperty(int nameID) { return m_Block.m_Values.ContainsKey(nameID) || (shader != null && shader.m_Properties.Contains(nameID)); }
+        public int FindPass(string passName)
+        {
+            return shader == null ? -1 : Array.FindIndex(shader.m_Passes, p => string.Equals(p, passName, StringComparison.OrdinalIgnoreCase));
+        }
         public bool HasProperty(string name) { return HasProperty(Shader.PropertyToID(name)); }
         public void SetFloat(int nameID, float value) { m_Block.SetFloat(nameID, value); }
         public void SetFloat(string name, float value) { m_Block.SetFloat(name, value); }
@@ -115,6 +149,33 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
         internal byte[] m_Data;
         public void Apply() { }
+
+        /// <summary>
+        /// Places the textures left to right in rows as wide as this atlas (or the widest texture),
+        /// then sizes the atlas to the powers of two that hold them. The rects are in UV space.
+        /// Pixels are not copied.
+        /// </summary>
+        public Rect[] PackTextures(Texture2D[] textures, int padding)
+        {
+            int rowWidth = width, x = 0, y = 0, rowHeight = 0, usedWidth = 0;
+            foreach (Texture2D t in textures) rowWidth = Mathf.Max(rowWidth, t.width);
+            Rect[] rects = new Rect[textures.Length];
+            for (int i = 0; i < textures.Length; i++)
+            {
+                Texture2D t = textures[i];
+                if (x > 0 && x + t.width > rowWidth) { x = 0; y += rowHeight + padding; rowHeight = 0; }
+                rects[i] = new Rect(x, y, t.width, t.height);
+                usedWidth = Mathf.Max(usedWidth, x + t.width);
+                rowHeight = Mathf.Max(rowHeight, t.height);
+                x += t.width + padding;
+            }
+            width = PowerOfTwo(usedWidth);
+            height = PowerOfTwo(y + rowHeight);
+            for (int i = 0; i < rects.Length; i++)
+                rects[i] = new Rect(rects[i].x / width, rects[i].y / height, rects[i].width / width, rects[i].height / height);
+            return rects;
+        }
+        static int PowerOfTwo(int n) { int p = 1; while (p < n) p <<= 1; return p; }
     }
 
     public static class ImageConversion
@@ -213,6 +274,7 @@ namespace UnityEngine
             }
             set { m_Materials = value ?? new Material[0]; m_Instanced = true; }
         }
+        public void GetSharedMaterials(List<Material> m) { m.Clear(); m.AddRange(m_Materials); }
         public void SetPropertyBlock(MaterialPropertyBlock properties) { m_Block = properties; }
         public virtual Bounds bounds
         {

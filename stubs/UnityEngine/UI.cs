@@ -6,5 +6,10 @@ namespace UnityEngine.UI
     {
         public Color color { get; set; } = Color.white;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
+        public virtual Material material { get; set; }
     }
+
+    public class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic { }
 }

@@ -15,8 +15,8 @@ namespace XLua.CSObjectWrap
             // below.
             Utils.BeginObjectRegister(type, L, translator, 0, 1, 9, 9, -1);
             Utils.RegisterFunc(L, -3, "SetTarget", new lua_CSFunction(_m_SetTarget));
-            // Lua keys are case-sensitive, so Alive and alive are separate entries reaching
-            // separate C# storage.
+            // Lua keys are case-sensitive, so Alive and alive are separate entries; both reach
+            // the field alive.
             Utils.RegisterFunc(L, -2, "Alive", new lua_CSFunction(_g_get_Alive));
             Utils.RegisterFunc(L, -2, "shadowMat", new lua_CSFunction(_g_get_shadowMat));
             Utils.RegisterFunc(L, -2, "alive", new lua_CSFunction(_g_get_alive));
@@ -70,7 +70,7 @@ namespace XLua.CSObjectWrap
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
                 Framework.RoleShadow self = (Framework.RoleShadow)translator.FastGetCSObj(L, 1);
-                // A nil argument arrives as a null Transform and is stored as the target.
+                // A nil argument arrives as a null Transform, which SetTarget ignores.
                 UnityEngine.Transform target = (UnityEngine.Transform)translator.GetObject(L, 2, typeof(UnityEngine.Transform));
                 self.SetTarget(target);
                 return 0;

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Framework
+{
+    /// <summary>
+    /// Written from its callers (the doors and the drawbridge), missing from the first commit.
+    /// </summary>
+    public static class Vector3Ex
+    {
+        // 两点距离的平方
+        public static float SquareDistance(this Vector3 a, Vector3 b)
+        {
+            return (a - b).sqrMagnitude;
+        }
+    }
+}
