@@ -17,11 +17,10 @@ public class SceneTests
     }
 
     /// <summary>A GameObject with a component whose fields are set while it is inactive, as a scene would.</summary>
-    static T Place<T>(string name, Action<T> fields, Transform parent = null) where T : Component
+    static T Place<T>(string name, Action<T> fields) where T : Component
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
-        if (parent) go.transform.SetParent(parent, false);
         T c = go.AddComponent<T>();
         fields(c);
         go.SetActive(true);
@@ -368,7 +367,7 @@ public class SceneTests
 
             AnimalManager.SetAnimGroupHide(true);
             Assert.True(game.StepUntil(hidden));
-            game.StepUntil(() => false, 0.5);
+            Run(game, 0.5f);
             Assert.True(hidden());
             AnimalManager.SetAnimGroupHide(false);
             Assert.True(game.StepUntil(shown));
