@@ -10,6 +10,7 @@ namespace UnityEngine.UI
         public Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
+        public virtual Material material { get; set; }
     }
 
     /// <summary>
@@ -45,4 +46,8 @@ namespace UnityEngine.UI
         public List<OptionData> options { get; set; } = new List<OptionData>();
         public void RefreshShownValue() { }
     }
+
+    public class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic { }
 }
