@@ -90,14 +90,12 @@ namespace EvneNor
 
             voiceData = new ClientVoiceState();
             ITMGContext.GetInstance().SetLogLevel(0, 0);
-            // isInit is set before Init returns, so a failed Init is not retried by Login, and the
-            // listeners below stay unregistered.
-            isInit = true;
             int result = ITMGContext.GetInstance().Init(str_appId, str_userId);
             if (result != QAVError.OK)
             {
                 return;
             }
+            isInit = true;
 
             // Guards against adding each handler twice on a repeat init; LogoutAccount clears the
             // flag when it removes them.
@@ -143,7 +141,7 @@ namespace EvneNor
                 {
                     InitVoiceSDK();
                 }
-                else
+                if (!isInit)
                 {
                     return;
                 }

@@ -25,15 +25,15 @@ namespace XLua.CSObjectWrap
                     null, null);
 
 		    Utils.BeginClassRegister(type, L, null, 7, 0, 0);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_CHECK_MIC_STATUS_MIC_AVAILABLE", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_MIC_AVAILABLE);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_CHECK_MIC_STATUS_ERROR_FUNC", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_ERROR_FUNC);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_CHECK_MIC_STATUS_NO_GRANTED", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_NO_GRANTED);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_CHECK_MIC_STATUS_INVALID_MIC", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_INVALID_MIC);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_CHECK_MIC_STATUS_JNI_ERROR", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_JNI_ERROR);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_CHECK_MIC_STATUS_NOT_INIT", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_NOT_INIT);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_CHECK_MIC_STATUS_MIC_AVAILABLE", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_MIC_AVAILABLE);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_CHECK_MIC_STATUS_ERROR_FUNC", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_ERROR_FUNC);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_CHECK_MIC_STATUS_NO_GRANTED", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_NO_GRANTED);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_CHECK_MIC_STATUS_INVALID_MIC", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_INVALID_MIC);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_CHECK_MIC_STATUS_JNI_ERROR", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_JNI_ERROR);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_CHECK_MIC_STATUS_NOT_INIT", TencentMobileGaming.ITMG_CHECK_MIC_STATUS.ITMG_CHECK_MIC_STATUS_NOT_INIT);
 			
 			
-			Utils.RegisterFunc(L, LuaAPI.LUA_REGISTRYINDEX, "__CastFrom", __CastFrom);
+			Utils.RegisterFunc(L, Utils.CLS_IDX, "__CastFrom", __CastFrom);
             Utils.EndClassRegister(type, L, translator);
         }
         

@@ -25,10 +25,10 @@ namespace XLua.CSObjectWrap
                     null, null);
 
 		    Utils.BeginClassRegister(type, L, null, 2, 0, 0);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_CUSTOMDATA_AV_SUB_EVENT_UPDATE", TencentMobileGaming.ITMG_CUSTOMDATA_SUB_EVENT.ITMG_CUSTOMDATA_AV_SUB_EVENT_UPDATE);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_CUSTOMDATA_AV_SUB_EVENT_UPDATE", TencentMobileGaming.ITMG_CUSTOMDATA_SUB_EVENT.ITMG_CUSTOMDATA_AV_SUB_EVENT_UPDATE);
 			
 			
-			Utils.RegisterFunc(L, LuaAPI.LUA_REGISTRYINDEX, "__CastFrom", __CastFrom);
+			Utils.RegisterFunc(L, Utils.CLS_IDX, "__CastFrom", __CastFrom);
             Utils.EndClassRegister(type, L, translator);
         }
         

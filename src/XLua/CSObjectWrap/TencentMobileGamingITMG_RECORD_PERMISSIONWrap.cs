@@ -25,13 +25,13 @@ namespace XLua.CSObjectWrap
                     null, null);
 
 		    Utils.BeginClassRegister(type, L, null, 5, 0, 0);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_PERMISSION_GRANTED", TencentMobileGaming.ITMG_RECORD_PERMISSION.ITMG_PERMISSION_GRANTED);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_PERMISSION_Denied", TencentMobileGaming.ITMG_RECORD_PERMISSION.ITMG_PERMISSION_Denied);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_PERMISSION_NotDetermined", TencentMobileGaming.ITMG_RECORD_PERMISSION.ITMG_PERMISSION_NotDetermined);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"ITMG_PERMISSION_ERROR", TencentMobileGaming.ITMG_RECORD_PERMISSION.ITMG_PERMISSION_ERROR);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_PERMISSION_GRANTED", TencentMobileGaming.ITMG_RECORD_PERMISSION.ITMG_PERMISSION_GRANTED);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_PERMISSION_Denied", TencentMobileGaming.ITMG_RECORD_PERMISSION.ITMG_PERMISSION_Denied);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_PERMISSION_NotDetermined", TencentMobileGaming.ITMG_RECORD_PERMISSION.ITMG_PERMISSION_NotDetermined);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"ITMG_PERMISSION_ERROR", TencentMobileGaming.ITMG_RECORD_PERMISSION.ITMG_PERMISSION_ERROR);
 			
 			
-			Utils.RegisterFunc(L, LuaAPI.LUA_REGISTRYINDEX, "__CastFrom", __CastFrom);
+			Utils.RegisterFunc(L, Utils.CLS_IDX, "__CastFrom", __CastFrom);
             Utils.EndClassRegister(type, L, translator);
         }
         

@@ -25,14 +25,14 @@ namespace XLua.CSObjectWrap
                     null, null);
 
 		    Utils.BeginClassRegister(type, L, null, 6, 0, 0);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"AUDIO_ROUTE_RECV_INQUIRE_ERROR", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_RECV_INQUIRE_ERROR);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"AUDIO_ROUTE_NOT_RECV_FROM_ANYONE", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_NOT_RECV_FROM_ANYONE);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"AUDIO_ROUTE_RECV_FROM_ALL", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_RECV_FROM_ALL);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"AUDIO_ROUTE_RECV_BLACK_LIST", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_RECV_BLACK_LIST);
-			Utils.RegisterObject(L, translator, LuaAPI.LUA_REGISTRYINDEX,"AUDIO_ROUTE_RECV_WHITE_LIST", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_RECV_WHITE_LIST);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"AUDIO_ROUTE_RECV_INQUIRE_ERROR", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_RECV_INQUIRE_ERROR);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"AUDIO_ROUTE_NOT_RECV_FROM_ANYONE", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_NOT_RECV_FROM_ANYONE);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"AUDIO_ROUTE_RECV_FROM_ALL", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_RECV_FROM_ALL);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"AUDIO_ROUTE_RECV_BLACK_LIST", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_RECV_BLACK_LIST);
+			Utils.RegisterObject(L, translator, Utils.CLS_IDX,"AUDIO_ROUTE_RECV_WHITE_LIST", TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE.AUDIO_ROUTE_RECV_WHITE_LIST);
 			
 			
-			Utils.RegisterFunc(L, LuaAPI.LUA_REGISTRYINDEX, "__CastFrom", __CastFrom);
+			Utils.RegisterFunc(L, Utils.CLS_IDX, "__CastFrom", __CastFrom);
             Utils.EndClassRegister(type, L, translator);
         }
         

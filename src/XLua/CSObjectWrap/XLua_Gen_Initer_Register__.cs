@@ -50,10 +50,28 @@ namespace XLua.CSObjectWrap
 			translator.DelayWrapLoader(typeof(Framework.HotUpdatePorcessMgr), FrameworkHotUpdatePorcessMgrWrap.__Register);
 			translator.DelayWrapLoader(typeof(Framework.HotUpdateManager), FrameworkHotUpdateManagerWrap.__Register);
 			translator.DelayWrapLoader(typeof(Framework.PersistantDataFile), FrameworkPersistantDataFileWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.QAVContext), TencentMobileGamingQAVContextWrap.__Register);
 		}
 		
 		static void wrapInit5(LuaEnv luaenv, ObjectTranslator translator)
 		{
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMGRoom), TencentMobileGamingITMGRoomWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.QAVAudioCtrl), TencentMobileGamingQAVAudioCtrlWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.QAVAuthBuffer), TencentMobileGamingQAVAuthBufferWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMGAudioCtrl), TencentMobileGamingITMGAudioCtrlWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMGRecordingType), TencentMobileGamingITMGRecordingTypeWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMGRoomManager), TencentMobileGamingITMGRoomManagerWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMGRoomType), TencentMobileGamingITMGRoomTypeWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.QAVAudioRecordCtrl), TencentMobileGamingQAVAudioRecordCtrlWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMGAudioRecordCtrl), TencentMobileGamingITMGAudioRecordCtrlWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMGRangeAudioMode), TencentMobileGamingITMGRangeAudioModeWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMG_MAIN_EVENT_TYPE), TencentMobileGamingITMG_MAIN_EVENT_TYPEWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMG_CHECK_MIC_STATUS), TencentMobileGamingITMG_CHECK_MIC_STATUSWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMG_RECORD_PERMISSION), TencentMobileGamingITMG_RECORD_PERMISSIONWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMG_CUSTOMDATA_SUB_EVENT), TencentMobileGamingITMG_CUSTOMDATA_SUB_EVENTWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_RECV_TYPE), TencentMobileGamingITMG_SERVER_AUDIO_ROUTE_RECV_TYPEWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMG_SERVER_AUDIO_ROUTE_SEND_TYPE), TencentMobileGamingITMG_SERVER_AUDIO_ROUTE_SEND_TYPEWrap.__Register);
+			translator.DelayWrapLoader(typeof(TencentMobileGaming.ITMG_MAIN_EVNET_TYPE_ROOM_MANAGEMENT_OPERATOR), TencentMobileGamingITMG_MAIN_EVNET_TYPE_ROOM_MANAGEMENT_OPERATORWrap.__Register);
 			translator.DelayWrapLoader(typeof(JAOSDKManager), JAOSDKManagerWrap.__Register);
 			translator.DelayWrapLoader(typeof(Framework.RectTransformEx), FrameworkRectTransformExWrap.__Register);
 		}
