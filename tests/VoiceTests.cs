@@ -17,8 +17,8 @@ public class VoiceTests
         Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);   // as Unity makes it before the game starts
         // The SDK is one per process: a fresh context and listener hubs for each test.
         QAVContext.GetInstance().Uninit();
-        foreach (object sdk in new object[] { QAVContext.GetInstance(), QAVContext.GetInstance().GetPttCtrl() })
-            foreach (FieldInfo f in (sdk is ITMGContext ? typeof(ITMGContext) : typeof(ITMGPTT)).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+        foreach (var (sdk, type) in new (object, Type)[] { (QAVContext.GetInstance(), typeof(ITMGContext)), (QAVContext.GetInstance().GetPttCtrl(), typeof(ITMGPTT)) })
+            foreach (FieldInfo f in type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
                 if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(sdk, null);
         foreach (PropertyInfo hub in typeof(YvVoiceListener).GetProperties()) hub.SetValue(null, null);
         return game;
