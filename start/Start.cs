@@ -10,6 +10,8 @@ public static class Start
     static void Main(string[] args)
     {
         Application.isEditor = true;
+        // Project settings: the URP renderer asset lists the effect renderer feature.
+        UnityEngine.Rendering.Universal.UniversalRenderPipeline.asset.scriptableRendererData.rendererFeatures.Add(ScriptableObject.CreateInstance<EffectRenderFeature>());
         SceneManager.AddScene("Launch", () => { });
         SceneManager.AddScene("Main", BuildMainScene);
         SceneManager.sceneLoaded += (scene, mode) =>

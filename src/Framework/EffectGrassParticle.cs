@@ -55,7 +55,7 @@ namespace Framework
             // Submits only the first curIndex matrices. The counter is then reset, so callers must
             // resend points every frame.
             EffectCommonBuffer.Instance.AddCommandBuffer(10008L, "GrassEffectBuffer", meshFilter.sharedMesh,
-                material, matrix4s, curIndex);
+                material, matrix4s, curIndex, null);
             curIndex = 0;
         }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LurkerGameLib;
 using System.Collections.Generic;
 
 namespace Framework

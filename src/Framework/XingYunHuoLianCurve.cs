@@ -4,7 +4,7 @@ using System;
 
 namespace Framework
 {
-    public class XingYunHuoLianCurve : MonoBehaviour
+    public class XingYunHuoLianDanDao : MonoBehaviour
     {
         public Transform transObj;
 
@@ -101,17 +101,17 @@ namespace Framework
         {
             targetTrans = target;
             distance = Vector3.Distance(transform.position, targetTrans.position);
-            InitTargetData(action);
+            InitTargetData(action, UnityEngine.Random.Range(0f, 360f));
         }
 
-        public void SetTargetPos(Vector3 pos, Action action)
+        public void SetTargetPos(Vector3 pos, Action action, float centerAngle)
         {
             targetPos = pos;
             distance = Vector3.Distance(transform.position, pos);
-            InitTargetData(action);
+            InitTargetData(action, centerAngle);
         }
 
-        private void InitTargetData(Action action)
+        private void InitTargetData(Action action, float centerAngle)
         {
             actionSkill = action;
             // initPos is one unit above the parent's origin in world space, and the homing
@@ -130,7 +130,6 @@ namespace Framework
             }
             transform.localPosition = new Vector3(UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(0.5f, 1.5f), UnityEngine.Random.Range(0.5f, 1.5f));
             transform.localEulerAngles = startEuler;
-            var centerAngle = UnityEngine.Random.Range(0f, 360f);
             randomRadiums = distance > compareDistance ? UnityEngine.Random.Range(minRadiumsFar, maxRadiumsFar) : UnityEngine.Random.Range(minRadiumsNear, maxRadiumsNear);
             rotateSpeed = distance > compareDistance ? UnityEngine.Random.Range(rotateMinSpeedFar, rotateMaxSpeedFar) : UnityEngine.Random.Range(rotateMinSpeedNear, rotateMaxSpeedNear);
             center2D = new Vector2(Mathf.Cos(Mathf.Deg2Rad * centerAngle), Mathf.Sin(Mathf.Deg2Rad * centerAngle)).normalized * randomRadiums;

@@ -132,6 +132,7 @@ namespace UnityEngine
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
+        public static void LogErrorFormat(Object context, string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
         public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
@@ -208,9 +209,12 @@ namespace UnityEngine
         public const int NeverSleep = -1;
     }
 
+    public enum ColorSpace { Uninitialized = -1, Gamma = 0, Linear = 1 }
+
     public static class QualitySettings
     {
         public static int vSyncCount { get; set; }
+        public static ColorSpace activeColorSpace { get; set; } = ColorSpace.Linear;
     }
 
     public static class Screen

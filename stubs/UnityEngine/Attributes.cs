@@ -56,6 +56,13 @@ namespace UnityEngine
         }
     }
 
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class ColorUsageAttribute : PropertyAttribute
+    {
+        public readonly bool showAlpha, hdr;
+        public ColorUsageAttribute(bool showAlpha, bool hdr) { this.showAlpha = showAlpha; this.hdr = hdr; }
+    }
+
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute { }
 
@@ -78,4 +85,8 @@ namespace UnityEngine.Scripting
 {
     [AttributeUsage(AttributeTargets.All)]
     public class PreserveAttribute : Attribute { }
+}
+
+namespace UnityEngine.Serialization
+{
 }

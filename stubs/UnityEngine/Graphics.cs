@@ -45,6 +45,12 @@ namespace UnityEngine
         public void SetFloatArray(int nameID, float[] values) { m_Values[nameID] = (float[])values.Clone(); }
         public void SetFloatArray(string name, float[] values) { SetFloatArray(Shader.PropertyToID(name), values); }
         public void SetFloatArray(string name, List<float> values) { SetFloatArray(Shader.PropertyToID(name), values.ToArray()); }
+        public void SetVectorArray(int nameID, Vector4[] values) { m_Values[nameID] = (Vector4[])values.Clone(); }
+        public void SetVectorArray(string name, Vector4[] values) { SetVectorArray(Shader.PropertyToID(name), values); }
+        public void SetVectorArray(string name, List<Vector4> values) { SetVectorArray(Shader.PropertyToID(name), values.ToArray()); }
+        public float[] GetFloatArray(int nameID) { object v; return m_Values.TryGetValue(nameID, out v) ? v as float[] : null; }
+        public float[] GetFloatArray(string name) { return GetFloatArray(Shader.PropertyToID(name)); }
+        public Vector4[] GetVectorArray(string name) { object v; return m_Values.TryGetValue(Shader.PropertyToID(name), out v) ? v as Vector4[] : null; }
         public float GetFloat(int nameID) { object v; return m_Values.TryGetValue(nameID, out v) && v is float ? (float)v : 0f; }
         public Color GetColor(int nameID) { object v; return m_Values.TryGetValue(nameID, out v) && v is Color ? (Color)v : default(Color); }
         public Vector4 GetVector(int nameID) { object v; return m_Values.TryGetValue(nameID, out v) && v is Vector4 ? (Vector4)v : default(Vector4); }
@@ -168,6 +174,20 @@ namespace UnityEngine
         public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else uv2 = uvs.ToArray(); }
         public void SetColors(List<Color> inColors) { colors = inColors.ToArray(); }
         public void SetColors(List<Color32> inColors) { colors32 = inColors.ToArray(); }
+        public void SetColors(Color[] inColors, int start, int length) { colors = new ArraySegment<Color>(inColors, start, length).ToArray(); }
+        public void SetVertices<T>(Unity.Collections.NativeArray<T> inVertices, int start, int length) where T : struct
+        {
+            vertices = Array.ConvertAll(new ArraySegment<T>(inVertices.m_Array, start, length).ToArray(), v => (Vector3)(Unity.Mathematics.float3)(object)v);
+        }
+        public void SetUVs<T>(int channel, Unity.Collections.NativeArray<T> uvs, int start, int length) where T : struct
+        {
+            Vector2[] a = Array.ConvertAll(new ArraySegment<T>(uvs.m_Array, start, length).ToArray(), v => (Vector2)(Unity.Mathematics.float2)(object)v);
+            if (channel == 0) uv = a; else uv2 = a;
+        }
+        public void SetIndices(int[] indices, int start, int length, MeshTopology topology, int submesh, bool calculateBounds = true)
+        {
+            triangles = new ArraySegment<int>(indices, start, length).ToArray();
+        }
         public void RecalculateBounds()
         {
             if (m_Vertices.Length == 0) { bounds = new Bounds(); return; }
@@ -176,6 +196,8 @@ namespace UnityEngine
             bounds = b;
         }
     }
+
+    public enum MeshTopology { Triangles = 0, Quads = 2, Lines = 3, LineStrip = 4, Points = 5 }
 
     public class MeshFilter : Component
     {
@@ -341,14 +363,21 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        public static void ExecuteCommandBuffer(Rendering.CommandBuffer buffer) { }
-        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
+        /// <summary>This frame's executed commands and drawn meshes (cleared as each frame begins), for a test to read.</summary>
+        public static readonly List<string> executed = new List<string>();
+        public static readonly List<Mesh> drawnMeshes = new List<Mesh>();
+        internal static void BeginFrame() { executed.Clear(); drawnMeshes.Clear(); }
+
+        public static void ExecuteCommandBuffer(Rendering.CommandBuffer buffer) { executed.AddRange(buffer.commands); }
+        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { drawnMeshes.Add(mesh); }
     }
 }
 
 namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum CullMode { Off, Front, Back }
+    public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
     public enum CameraEvent { BeforeDepthTexture, AfterDepthTexture, BeforeForwardOpaque = 4, AfterForwardOpaque = 5, BeforeImageEffects = 18, AfterImageEffects = 19, AfterEverything = 20 }
 
     /// <summary>Records what the code asks it to draw, as text lines a test can read.</summary>
@@ -356,7 +385,7 @@ namespace UnityEngine.Rendering
     {
         public readonly List<string> commands = new List<string>();
         public string name { get; set; } = "";
-        public void Clear() { commands.Clear(); }
+        public void Clear() { commands.Clear(); instanced.Clear(); }
         public void Release() { commands.Clear(); }
         public void Dispose() { commands.Clear(); }
         public void ClearRenderTarget(bool clearDepth, bool clearColor, Color backgroundColor, float depth = 1f)
@@ -371,9 +400,12 @@ namespace UnityEngine.Rendering
         {
             commands.Add("DrawMesh " + (mesh != null ? mesh.name : "null"));
         }
+        /// <summary>Instanced draws as recorded, with the matrices and property block they were given.</summary>
+        public readonly List<KeyValuePair<Matrix4x4[], MaterialPropertyBlock>> instanced = new List<KeyValuePair<Matrix4x4[], MaterialPropertyBlock>>();
         public void DrawMeshInstanced(Mesh mesh, int submeshIndex, Material material, int shaderPass, Matrix4x4[] matrices, int count, MaterialPropertyBlock properties)
         {
-            commands.Add("DrawMeshInstanced " + (mesh != null ? mesh.name : "null") + " " + count);
+            commands.Add("DrawMeshInstanced " + (mesh != null ? mesh.name : "null") + " " + submeshIndex + " " + count);
+            instanced.Add(new KeyValuePair<Matrix4x4[], MaterialPropertyBlock>((Matrix4x4[])matrices.Clone(), properties));
         }
         public void SetRenderTarget(RenderTargetIdentifier rt) { commands.Add("SetRenderTarget " + rt); }
         public void SetViewProjectionMatrices(Matrix4x4 view, Matrix4x4 proj) { commands.Add("SetViewProjectionMatrices"); }

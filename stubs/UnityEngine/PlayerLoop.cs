@@ -79,6 +79,7 @@ namespace UnityEngine
         {
             Install();
             Time.BeginFrame();
+            Graphics.BeginFrame();
             s_Context.Drain();
             foreach (Func<bool> pump in s_Pumps.ToArray())
                 if (!pump()) s_Pumps.Remove(pump);
@@ -103,6 +104,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(false);
             ForEachLive(all, "LateUpdate");
+            Rendering.Universal.UniversalRenderPipeline.Render();
             RunCoroutines(true);
             RunDestroys();
         }
@@ -128,6 +130,7 @@ namespace UnityEngine
 
         /// <summary>Adds work polled once a frame on the main thread until it returns false.</summary>
         public static void AddPump(Func<bool> pump) { s_Pumps.Add(pump); }
+        internal static bool HasPump(Func<bool> pump) { return s_Pumps.Contains(pump); }
 
         internal static void Guard(Action a)
         {

@@ -24,4 +24,21 @@ namespace UnityEngine
             fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
         }
     }
+
+    public static class RectTransformUtility
+    {
+        /// <summary>The screen point on the rect's plane, in the rect's local space (no camera: an overlay canvas, screen = world).</summary>
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            Vector3 world = new Vector3(screenPoint.x, screenPoint.y, 0f);
+            if (cam != null)
+            {
+                Ray ray = cam.ScreenPointToRay(world);
+                float along = Vector3.Dot(rect.position - ray.origin, rect.forward) / Vector3.Dot(ray.direction, rect.forward);
+                world = ray.origin + ray.direction * along;
+            }
+            localPoint = rect.InverseTransformPoint(world);
+            return true;
+        }
+    }
 }

@@ -8,3 +8,8 @@ namespace UnityEngine.UI
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 }
+
+namespace UnityEngine.UI
+{
+    public class Image : Graphic { }
+}
