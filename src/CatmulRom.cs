@@ -83,13 +83,10 @@ public class CatmulRom : ILinerPath
                                                 controlPoint[controlPoint.Count - 3]);
 
         // When the first and last points coincide, the start slot takes the second-to-last point
-        // so the curve wraps around.
+        // and the end slot the second point, so the curve wraps around.
         if (controlPoint[1] == controlPoint[controlPoint.Count - 2])
         {
             controlPoint[0] = controlPoint[controlPoint.Count - 3];
-        }
-        else
-        {
             controlPoint[controlPoint.Count - 1] = controlPoint[2];
         }
 

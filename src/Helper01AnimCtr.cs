@@ -74,7 +74,7 @@ public class Helper01AnimCtr : MonoBehaviour
         playerRota = player.transform.eulerAngles;
 
         float x = playerPos.x - transform.position.x;
-        float z = playerPos.y - transform.position.y;
+        float z = playerPos.z - transform.position.z;
 
 
         distance = Magnitude(new Vector2Int((int)x, (int)z));

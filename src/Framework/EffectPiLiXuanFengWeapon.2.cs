@@ -72,10 +72,9 @@ namespace Framework
         private void InitEffect(Mesh mesh, Material[] mats)
         {
             InitData();
-            // The renderer array is sized by material count but filled by submesh count, so each
-            // submesh i is paired with mats[i].
+            // Each submesh i is paired with mats[i]; a submesh without a material is not drawn.
             PLXFRenderers = new PiLiXuanFengEffectRender[mats.Length];
-            for (int i = 0; i < mesh.subMeshCount; i++)
+            for (int i = 0; i < mesh.subMeshCount && i < mats.Length; i++)
             {
                 PLXFRenderers[i] = new PiLiXuanFengEffectRender();
                 PLXFRenderers[i].Init(mesh, i, mats[i]);
@@ -234,19 +233,13 @@ namespace Framework
             for (int i = 0; i < propertyInfo.Length; i++)
             {
                 // Each after-image replays the weapon's path delayed by delayTime; outside its
-                // window it gets alpha 0 and no matrix.
+                // window it gets no matrix and no alpha, so alpha i stays with matrix i.
                 if (timer > propertyInfo[i].delayTime && timer < propertyInfo[i].delayTime + durationFactor)
                 {
                     float value = startShadowValue + (timer - propertyInfo[i].delayTime) * revolutionSpeedFactor;
                     Matrix4x4 m4 = CalculateTRS(value);
                     propertyList.metrices.Add(m4);
                     propertyList.propertyAlpha.Add(1 - propertyInfo[i].passAlpha);
-                }
-                else
-                {
-                    // Hidden images still add an alpha, so the alpha list can be longer than the
-                    // matrix list.
-                    propertyList.propertyAlpha.Add(0);
                 }
             }
             for (int i = 0; i < PLXFRenderers.Length; i++)

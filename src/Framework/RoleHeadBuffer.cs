@@ -35,8 +35,10 @@ namespace Framework
             {
                 material = new Material(shader);
                 material.SetTexture(temp_headKey.MainTex, rtGBuffer);
-                // Clears color and depth to transparent and depth 1 before any draw is recorded,
-                // so every draw added later lands on a cleared target.
+                // Draws go to the portrait texture. Clears color and depth to transparent and
+                // depth 1 before any draw is recorded, so every draw added later lands on a
+                // cleared target.
+                commandBuffer.SetRenderTarget(rtGBuffer);
                 commandBuffer.ClearRenderTarget(true, true, Color.clear, 1.0f);
                 // Submesh 0 and shader pass 0; all draws in this class use the same pair.
                 commandBuffer.DrawRenderer(mainPlayer.GetComponent<SkinnedMeshRenderer>(), material, 0, 0);
@@ -103,11 +105,15 @@ namespace Framework
 
 
         /// <summary>
-        /// Records the main camera's current view and projection, then a draw for each held
-        /// renderer. Destroyed renderers compare equal to null and are skipped.
+        /// Re-records the buffer: the cleared portrait texture, then the main camera's current
+        /// view and projection and a draw for each held renderer. Destroyed renderers compare
+        /// equal to null and are skipped.
         /// </summary>
         public void UpdateTargetViewMatrix()
         {
+            commandBuffer.Clear();
+            commandBuffer.SetRenderTarget(rtGBuffer);
+            commandBuffer.ClearRenderTarget(true, true, Color.clear, 1.0f);
             for (int i = 0; i < RectComponent.Count; i++)
             {
                 if (RectComponent[i] == null) continue;

@@ -734,6 +734,9 @@ namespace XftWeapon
                         // at the first such frame, so this only happens past the head.
                         slerpRatio = (slerpDistance - prevSlerpDistance) /
                                      (frames[frameIndex].distance - prevSlerpDistance);
+                        // The ratio runs from the previous frame to this one, so the spline below
+                        // starts at the previous frame.
+                        frameIndex--;
                     }
 
                     //进行插值

@@ -99,13 +99,15 @@ namespace UnityEngine
         public static float fixedTime { get; internal set; }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
+        /// <summary>When above 0, every frame advances by exactly this much.</summary>
+        public static float captureDeltaTime { get; set; }
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)Now; } }
 
         internal static void BeginFrame()
         {
             double now = Now;
-            float dt = frameCount == 0 ? 0f : (float)Math.Min(now - s_LastFrame, maximumDeltaTime);
+            float dt = frameCount == 0 ? 0f : captureDeltaTime > 0f ? captureDeltaTime : (float)Math.Min(now - s_LastFrame, maximumDeltaTime);
             s_LastFrame = now;
             frameCount++;
             unscaledDeltaTime = dt;

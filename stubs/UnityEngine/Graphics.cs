@@ -219,7 +219,7 @@ namespace UnityEngine
             get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
             set { m_Materials = new[] { value }; }
         }
-        public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value ?? new Material[0]; } }
+        public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; } }
         /// <summary>As Unity: the first read gives the renderer its own copies of its materials.</summary>
         public Material material { get { return materials.Length > 0 ? m_Materials[0] : null; } set { m_Materials = new[] { value }; m_Instanced = true; } }
         public Material[] materials
@@ -236,6 +236,11 @@ namespace UnityEngine
             set { m_Materials = value ?? new Material[0]; m_Instanced = true; }
         }
         public void SetPropertyBlock(MaterialPropertyBlock properties) { m_Block = properties; }
+        public void GetPropertyBlock(MaterialPropertyBlock dest)
+        {
+            dest.Clear();
+            if (m_Block != null) foreach (KeyValuePair<int, object> kv in m_Block.m_Values) dest.m_Values[kv.Key] = kv.Value;
+        }
         public virtual Bounds bounds
         {
             get
@@ -363,13 +368,13 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        /// <summary>This frame's executed commands and drawn meshes (cleared as each frame begins), for a test to read.</summary>
+        /// <summary>This frame's executed commands and drawn meshes with their materials (cleared as each frame begins), for a test to read.</summary>
         public static readonly List<string> executed = new List<string>();
-        public static readonly List<Mesh> drawnMeshes = new List<Mesh>();
-        internal static void BeginFrame() { executed.Clear(); drawnMeshes.Clear(); }
+        public static readonly List<KeyValuePair<Mesh, Material>> drawn = new List<KeyValuePair<Mesh, Material>>();
+        internal static void BeginFrame() { executed.Clear(); drawn.Clear(); }
 
         public static void ExecuteCommandBuffer(Rendering.CommandBuffer buffer) { executed.AddRange(buffer.commands); }
-        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { drawnMeshes.Add(mesh); }
+        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { drawn.Add(new KeyValuePair<Mesh, Material>(mesh, material)); }
     }
 }
 

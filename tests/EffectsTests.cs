@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Framework;
+using UnityEngine;
+using UnityEngine.Rendering.Universal;
+using XftWeapon;
+using Xunit;
+
+/// <summary>Effect components as a prefab holds them, stepped by the player loop at a fixed frame time.</summary>
+public class EffectsTests
+{
+    const float dt = 0.05f;
+
+    /// <summary>A fresh world with frames of exactly dt seconds.</summary>
+    sealed class World : IDisposable
+    {
+        public readonly Game game = new Game();
+        public World() { Time.captureDeltaTime = dt; }
+        public void Step(int frames = 1) { game.Step(frames); }
+        public void Dispose() { Time.captureDeltaTime = 0f; game.Dispose(); }
+    }
+
+    static GameObject Go(string name, Transform parent = null, Vector3 position = default(Vector3))
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent, false);
+        go.transform.position = position;
+        return go;
+    }
+
+    /// <summary>Adds a component to an inactive object, sets its fields as a scene would, then activates it.</summary>
+    static T Add<T>(GameObject go, Action<T> set = null) where T : Component
+    {
+        bool active = go.activeSelf;
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        if (set != null) set(c);
+        go.SetActive(active);
+        return c;
+    }
+
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
+    {
+        Assert.True(Vector3.Distance(expected, actual) <= tolerance, "expected " + expected + " got " + actual);
+    }
+
+    static Material Mat(string name) { return new Material(Shader.Find(name)); }
+
+    static object[] Lua(string chunk) { return LuaManager.lua.DoString(chunk); }
+
+    [Fact]
+    public void WeaponTrailBuildsItsRibbonThroughTheJobsAndFadesOut()
+    {
+        using (World w = new World())
+        {
+            GameObject blade = Go("Blade");
+            Transform start = Go("Start", blade.transform).transform;
+            Transform end = Go("End", blade.transform, new Vector3(0, 1, 0)).transform;
+            Material look = Mat("Trail");
+            look.SetColor("_TintColor", new Color(1, 1, 1, 0.8f));
+            XWeaponTrail trail = Add<XWeaponTrail>(Go("Trail", blade.transform), t =>
+            {
+                t.PointStart = start;
+                t.PointEnd = end;
+                t.MaxFrame = 4;
+                t.Granularity = 10;
+                t.MyMaterial = look;
+            });
+
+            Mesh mesh = null;
+            for (int i = 0; i < 8; i++)
+            {
+                blade.transform.position = new Vector3(0.1f * i, 0, 0);
+                w.Step();
+                mesh = Graphics.drawn.Single().Key;
+            }
+            // Head at the blade's middle, one vertex on each side at half the blade's length; the tail
+            // trails back over the last frames (two steps of 0.1, the newest frame is doubled).
+            Vector3[] v = mesh.vertices;
+            Assert.Equal(30, v.Length);
+            Assert.Equal(9 * 12, mesh.triangles.Length);
+            Near(new Vector3(0.7f, 1, 0), v[0]);
+            Near(new Vector3(0.7f, 0.5f, 0), v[1]);
+            Near(new Vector3(0.7f, 0, 0), v[2]);
+            Near(new Vector3(0.7f - 0.02f, 0.5f, 0), v[4], 0.01f);
+            Near(new Vector3(0.7f - 0.18f, 0.5f, 0), v[28], 0.015f);
+
+            trail.StopSmoothly(0.2f);
+            float fullSpan = 0.7f - v[28].x, lastSpan = fullSpan, alpha = 0.8f;
+            for (int i = 8; trail.gameObject.activeSelf; i++)
+            {
+                Assert.True(i < 20, "the trail never faded out");
+                blade.transform.position = new Vector3(0.1f * i, 0, 0);
+                w.Step();
+                if (Graphics.drawn.Count == 0) continue;
+                var draw = Graphics.drawn.Single();
+                float span = 0.1f * i - draw.Key.vertices[28].x;
+                Assert.True(span < lastSpan + 1e-4f, "the ribbon did not shorten");
+                float a = draw.Value.GetColor("_TintColor").a;
+                Assert.True(a < alpha || !trail.gameObject.activeSelf);
+                lastSpan = span;
+                alpha = a;
+            }
+            Assert.True(lastSpan < fullSpan / 2);
+            Assert.Equal(-1, trail.index);
+            w.Step(2);
+            Assert.Empty(Graphics.drawn);
+        }
+    }
+
+    [Fact]
+    public void MonsterFliesItsCatmullRomPathAndSwitchesItsTrail()
+    {
+        using (World w = new World())
+        {
+            // An open path: evenly spaced points on a line give an even pace to the very end.
+            GameObject[] line = Enumerable.Range(0, 4).Select(i => Go("P" + i, null, new Vector3(0, 0, i))).ToArray();
+            GameObject monster = Go("Monster");
+            GameObject trailGo = Go("Trail", monster.transform);
+            Add<XWeaponTrail>(trailGo, t =>
+            {
+                t.PointStart = Go("S", monster.transform).transform;
+                t.PointEnd = Go("E", monster.transform, Vector3.up).transform;
+                t.MyMaterial = Mat("Trail");
+            });
+            MonsterFlyEffect fly = Add<MonsterFlyEffect>(Go("Fly"), f => { f.points = line; f.part = 5; f.speed = 1; f.trans = monster.transform; });
+            Add<MonsterFlyEffectManager>(Go("Flies"), m => { m.monsterFlyEffects = new[] { fly }; m.randomTimeInit = new Vector2(100, 100); });
+
+            w.Step();
+            List<float> zs = new List<float>();
+            for (int i = 0; i < 30 && trailGo.activeSelf; i++)
+            {
+                w.Step();
+                Near(new Vector3(0, 0, monster.transform.position.z), monster.transform.position);
+                zs.Add(monster.transform.position.z);
+            }
+            // 0, 0.15, ... 2.85 (t = 0.95), then back to the start with the trail off.
+            Assert.Equal(21, zs.Count);
+            for (int i = 0; i < 20; i++) Assert.Equal(3 * dt * i, zs[i], 3);
+            Assert.Equal(0f, zs[20]);
+            Assert.False(trailGo.activeSelf);
+
+            // A closed path (its last point is its first) passes each point.
+            fly.gameObject.SetActive(false);
+            Vector3[] loop = { Vector3.zero, new Vector3(3, 0, 0), new Vector3(3, 0, 3), Vector3.zero };
+            for (int i = 0; i < 4; i++) line[i].transform.position = loop[i];
+            fly.part = 3;
+            fly.speed = 1 / (6 * dt);
+            fly.gameObject.SetActive(true);
+            fly.SetTrail(true);
+            List<Vector3> at = new List<Vector3>();
+            for (int i = 0; i <= 6; i++) { w.Step(); at.Add(monster.transform.position); }
+            Near(loop[0], at[0]);
+            Near(loop[1], at[2]);
+            Near(loop[2], at[4]);
+            // Halfway through the first and the last section: each end wraps onto the other side of
+            // the loop ((-a + 9b + 9c - d) / 16 over the four points around it).
+            Near(new Vector3(21, 0, -6) / 16, at[1]);
+            Near(new Vector3(21, 0, 27) / 16, at[5]);
+        }
+    }
+
+    /// <summary>The centre of the circle through the origin and two points (x, z of local positions).</summary>
+    static float OrbitAngle(Vector3 p1, Vector3 p2)
+    {
+        float r1 = (p1.x * p1.x + p1.z * p1.z) / 2, r2 = (p2.x * p2.x + p2.z * p2.z) / 2, det = p1.x * p2.z - p1.z * p2.x;
+        float cx = (r1 * p2.z - r2 * p1.z) / det, cz = (p1.x * r2 - p2.x * r1) / det;
+        return (Mathf.Atan2(cz, cx) * Mathf.Rad2Deg + 360f) % 360f;
+    }
+
+    [Fact]
+    public void HomingOrbsAndMissilesReachTheirTargetAndCallBackOnce()
+    {
+        using (World w = new World())
+        {
+            UnityEngine.Random.InitState(7);
+            Transform target = Go("Target", null, new Vector3(8, 0, 0)).transform;
+            GameObject orbs = Go("Orbs");
+            ShengLingCurve[] orbList = Enumerable.Range(0, 3).Select(i =>
+            {
+                GameObject go = Go("Orb" + i, orbs.transform);
+                go.SetActive(false);
+                return Add<ShengLingCurve>(go, c => c.transObj = Go("Ball", go.transform).transform);
+            }).ToArray();
+            ShengLingCurveManager orbManager = Add<ShengLingCurveManager>(orbs, m => m.curvelist = orbList);
+
+            GameObject missiles = Go("Missiles");
+            XingYunHuoLianDanDao[] missileList = Enumerable.Range(0, 4).Select(i =>
+            {
+                GameObject go = Go("Missile" + i, missiles.transform);
+                go.SetActive(false);
+                return Add<XingYunHuoLianDanDao>(go, c => { c.transObj = Go("Ball", go.transform).transform; c.useBeizer = true; });
+            }).ToArray();
+            XingYunHuoLianManager missileManager = Add<XingYunHuoLianManager>(missiles, m => m.curvelist = missileList);
+
+            int orbCalls = 0, missileCalls = 0;
+            orbManager.PlayEffect(target, () => orbCalls++);
+            missileManager.PlayEffectPos(new Vector3(0, 0, 10), () => missileCalls++);
+
+            // The missiles circle centres spread evenly around them: 0, 90, 180 and 270 degrees.
+            w.Step(3);
+            Vector3[] p1 = missileList.Select(m => m.transObj.localPosition).ToArray();
+            w.Step(3);
+            for (int i = 0; i < 4; i++)
+                Assert.True(Math.Abs((OrbitAngle(p1[i], missileList[i].transObj.localPosition) - 90f * i + 540f) % 360f - 180f) < 0.5f);
+
+            Func<bool> arrived = () =>
+                orbList.All(o => Vector3.Distance(o.transObj.position, new Vector3(8, 2, 0)) < 0.5f) &&
+                missileList.All(m => new Vector2(m.transObj.position.x, m.transObj.position.z - 10).magnitude <= 0.5f);
+            for (int i = 0; i < 400 && !arrived(); i++) w.Step();
+            Assert.True(arrived());
+            w.Step(5);
+            Assert.Equal(1, orbCalls);
+            Assert.Equal(1, missileCalls);
+        }
+    }
+
+    [Fact]
+    public void BeamsFollowTheirTransforms()
+    {
+        using (World w = new World())
+        {
+            w.game.Boot();
+            Time.captureDeltaTime = dt;
+            // From Lua: a line between two transforms, each point cast back toward the start; the
+            // first meets a box on the way, the second nothing and so ends at the end transform.
+            Go("Start");
+            Go("End", null, new Vector3(0, 0, 10));
+            Add<BoxCollider>(Go("Wall", null, new Vector3(0, 0, 5)));
+            GameObject beam = Go("Beam");
+            beam.AddComponent<LineRenderer>().positionCount = 2;
+            Add<EffectLineRendererCommon>(beam, e =>
+            {
+                e.randomOffsetMin = new[] { new Vector3(0, 0, 10), new Vector3(3, 0, 10) };
+                e.randomOffsetMax = new[] { new Vector3(0, 0, 12), new Vector3(3, 0, 12) };
+                e.updateTime = 0.2f;
+            });
+            Lua(@"local find = CS.UnityEngine.GameObject.Find
+                  local beam = find('Beam'):GetComponent(typeof(CS.Framework.EffectLineRendererCommon))
+                  beam:PlayEffect(find('End').transform, find('Start').transform)");
+            w.Step(6);
+            LineRenderer line = beam.GetComponent<LineRenderer>();
+            Near(new Vector3(0, 0, 5.5f), line.GetPosition(0));
+            Near(new Vector3(0, 0, 10), line.GetPosition(1));
+
+            // A Bezier arc from each hand to the target, its control point above the start.
+            Transform left = Go("Left", null, new Vector3(-1, 0, 0)).transform, right = Go("Right", null, new Vector3(1, 0, 0)).transform;
+            Transform hands = Go("Hands").transform, handsR = Go("HandsR").transform;
+            LineRenderer arc = Go("Arc", hands).AddComponent<LineRenderer>();
+            Add<EffectLineRendererBezier>(arc.gameObject, b => { b.splitPoint = 4; b.controllPoint = new Vector3(0, 4, 0); });
+            Transform targetFx = Go("TargetFx").transform;
+            EffectLineRendererBezierManager arcs = Add<EffectLineRendererBezierManager>(Go("Arcs"), m =>
+            {
+                m.leftHandTransParent = hands;
+                m.rightHandTransParent = handsR;
+                m.targetEffect = targetFx;
+            });
+            Transform to = Go("To", null, new Vector3(-1, 0, 8)).transform;
+            arcs.InitEffect(left, right, to);
+            w.Step(2);
+            Assert.Equal(5, arc.positionCount);
+            Near(left.position, arc.GetPosition(0));
+            Near(new Vector3(-1, 2, 2), arc.GetPosition(2));
+            Near(to.position, arc.GetPosition(4));
+            Near(to.position, targetFx.position);
+
+            // The palm-thunder line rises to ymax (which shrinks with distance) and lands on the target.
+            LineRenderer big = Go("Big").AddComponent<LineRenderer>(), small = Go("Small").AddComponent<LineRenderer>();
+            big.positionCount = small.positionCount = 10;
+            GameObject ball = Go("Ball");
+            BulletZhangXinLeiEffect thunder = Add<BulletZhangXinLeiEffect>(Go("Thunder"), t =>
+            {
+                t.renderBig = new[] { big };
+                t.renderSmall = new[] { small };
+                t.randomBig = 0;
+                t.targetBall = ball;
+                t.startTrans = Go("DefaultStart").transform;
+                t.endTrans = Go("DefaultEnd").transform;
+            });
+            thunder.InitEffect(null, null, Vector3.zero, new Vector3(4.5f, 0, 0));
+            w.Step();
+            Near(Vector3.zero, big.GetPosition(0));
+            Near(new Vector3(1.5f, 1f, 0), big.GetPosition(3));
+            Near(new Vector3(4.5f, 0, 0), big.GetPosition(9));
+            Near(new Vector3(4.5f, 0, 0), ball.transform.position);
+            Assert.True(Vector3.Distance(big.GetPosition(5), small.GetPosition(5)) <= 0.5f * Mathf.Sqrt(3) + 1e-4f);
+        }
+    }
+}
