@@ -294,4 +294,156 @@ public class EffectsTests
             Assert.True(Vector3.Distance(big.GetPosition(5), small.GetPosition(5)) <= 0.5f * Mathf.Sqrt(3) + 1e-4f);
         }
     }
+
+    /// <summary>The main camera, and the project's renderer asset listing the effect feature.</summary>
+    static void Renderer()
+    {
+        GameObject cam = Go("Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        List<ScriptableRendererFeature> features = UniversalRenderPipeline.asset.scriptableRendererData.rendererFeatures;
+        if (!features.OfType<EffectRenderFeature>().Any()) features.Add(ScriptableObject.CreateInstance<EffectRenderFeature>());
+    }
+
+    static KeyValuePair<Matrix4x4[], MaterialPropertyBlock> Drawn(UnityEngine.Rendering.CommandBuffer buffer, string mesh)
+    {
+        int i = buffer.commands.FindIndex(c => c.StartsWith("DrawMeshInstanced " + mesh + " "));
+        Assert.True(i >= 0, mesh + " not drawn");
+        return buffer.instanced[buffer.commands.Take(i).Count(c => c.StartsWith("DrawMeshInstanced"))];
+    }
+
+    [Fact]
+    public void InstancedEffectsRecordTheirDrawsForTheRenderer()
+    {
+        using (World w = new World())
+        {
+            w.game.Boot();
+            Time.captureDeltaTime = dt;
+            Renderer();
+
+            // After-images of the spinning weapon, started from Lua with a callback. The first image
+            // waits longer than the play lasts, the second follows the weapon at once.
+            GameObject owner = Go("Owner", null, new Vector3(5, 0, 5));
+            GameObject model = Go("Axe", owner.transform);
+            model.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = "axe", subMeshCount = 2 };
+            model.AddComponent<MeshRenderer>().sharedMaterial = Mat("Weapon");
+            Add<EffectPiLiXuanFengWeapon>(owner, e =>
+            {
+                e.rotateObject = model;
+                e.radius = 2;
+                e.propertyInfo = new[] { new PiLiXuanFengInspectorInfo { delayTime = 10 }, new PiLiXuanFengInspectorInfo { passAlpha = 0.25f } };
+            });
+            Lua(@"local owner = CS.UnityEngine.GameObject.Find('Owner')
+                  owner:GetComponent(typeof(CS.Framework.EffectPiLiXuanFengWeapon)):Play(5, 1, function() axeDone = (axeDone or 0) + 1 end)");
+
+            // Thorns converging on a pivot, sky-city billboards and grass at interaction points.
+            Add<EffectXiFengCi>(Go("Thorns"), e => { e.mesh = new Mesh { name = "thorn" }; e.totalCount = 4; e.initPerFrame = 2; });
+            Transform[] stars = { Go("Star0", null, new Vector3(0, 9, 0)).transform, Go("Star1", null, new Vector3(3, 9, 0)).transform };
+            Add<EffectTianKongZhiCheng>(Go("Sky"), e =>
+            {
+                e.mesh = new Mesh { name = "sky" };
+                e.instances = stars;
+                e.property.propertyColor = new List<Vector4> { new Vector4(1, 0, 0, 1), new Vector4(0, 1, 0, 1) };
+            });
+            GameObject grass = Go("Grass");
+            grass.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = "grass" };
+            Add<EffectGrassParticle>(grass, g => g.meshFilter = grass.GetComponent<MeshFilter>());
+            Transform[] feet = { Go("Foot0", null, new Vector3(1, 0, 2)).transform, Go("Foot1", null, new Vector3(3, 0, 4)).transform };
+            Add<EffectGrassPosSyn>(Go("Feet"), s => s.transList = feet);
+
+            w.Step(3);
+            Assert.Contains("DrawMeshInstanced axe 0 1", Graphics.executed);
+            Assert.DoesNotContain(Graphics.executed, c => c.StartsWith("DrawMeshInstanced axe 1"));
+            var axe = Drawn(PiLiXuanFengEffectBuffer.Instance.commandBuffer, "axe");
+            Assert.Equal(new[] { 0.75f }, axe.Value.GetFloatArray("_EffectAlpha"));
+            Assert.Equal(2f, Vector3.Distance(owner.transform.position, axe.Key[0].GetColumn(3)), 3);
+
+            var thorns = Drawn(EffectXiFengCiBuffer.Instance.commandBuffer, "thorn");
+            Assert.Equal(4, thorns.Key.Length);
+            Assert.Equal(new[] { 1f, 1f, 0f, 0f }, thorns.Value.GetFloatArray("_EffectAlpha"));
+            Assert.True(thorns.Value.GetVectorArray("_Pos")[0].z > 0);
+
+            var sky = Drawn(EffectCommonBuffer.Instance.commandBuffer, "sky");
+            Assert.Equal(stars.Select(t => t.localToWorldMatrix), sky.Key);
+            Assert.Equal(new Vector4(0, 1, 0, 1), sky.Value.GetVectorArray("_Color")[1]);
+            Assert.Contains("DrawMeshInstanced grass 0 2", Graphics.executed);
+            var blades = Drawn(EffectCommonBuffer.Instance.commandBuffer, "grass");
+            Near(feet[1].position, blades.Key[1].GetColumn(3));
+
+            // The weapon stops after its duration and calls back once; the thorns all reach the pivot.
+            w.Step(30);
+            Assert.Equal(1, LuaManager.GetGlobal<int>("axeDone"));
+            Assert.Contains("DrawMeshInstanced axe 0 0", Graphics.executed);
+            Assert.Equal(new[] { 0f, 0f, 0f, 0f }, Drawn(EffectXiFengCiBuffer.Instance.commandBuffer, "thorn").Value.GetFloatArray("_EffectAlpha"));
+
+            GameObject.Find("Thorns").SetActive(false);
+            GameObject.Find("Sky").SetActive(false);
+            w.Step();
+            Assert.DoesNotContain(Graphics.executed, c => c.Contains("thorn") || c.Contains("sky"));
+        }
+    }
+
+    static float Ease(float t) { return t * t * (3 - 2 * t); }
+
+    [Fact]
+    public void CustomPlayDrivesMaterialValuesAndTransformsFromTheirCurves()
+    {
+        using (World w = new World())
+        {
+            // Material values: hidden through the delay, then init + curve(t) and the colour times the
+            // gradient, and hidden again once the lifetime ends (no loop).
+            GameObject quad = Go("Quad");
+            MeshRenderer renderer = quad.AddComponent<MeshRenderer>();
+            CustomPlayEffectsMaterialFloat alpha = new CustomPlayEffectsMaterialFloat { name = "_Alpha", isOpen = true, init = 0.5f };
+            Set(alpha, "values", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+            Gradient fade = new Gradient { colorKeys = new[] { new GradientColorKey(Color.black, 0), new GradientColorKey(Color.white, 1) } };
+            CustomPlayEffectsMaterialColor tint = new CustomPlayEffectsMaterialColor { name = "_Tint", isOpen = true, values = fade };
+            CustomPlayEffects play = Add<CustomPlayEffects>(quad, c =>
+            {
+                c.allFloat.Add(alpha);
+                c.allColor.Add(tint);
+                Set(c, "m_Delay", 0.12f);
+                Set(c, "m_LifeTime", 1f);
+                Set(c, "m_Looping", false);
+            });
+            Assert.False(renderer.enabled);
+            w.Step(2);
+            Assert.False(renderer.enabled);
+            w.Step(8);
+            Assert.True(renderer.enabled);
+            MaterialPropertyBlock block = new MaterialPropertyBlock();
+            renderer.GetPropertyBlock(block);
+            float t = play.nowTime;
+            Assert.True(t > 0.2f && t < 1f);
+            Assert.Equal(0.5f + Ease(t), block.GetFloat(Shader.PropertyToID("_Alpha")), 4);
+            Assert.Equal(t, block.GetColor(Shader.PropertyToID("_Tint")).r, 4);
+            w.Step(20);
+            Assert.False(renderer.enabled);
+            Assert.False(play.isRun);
+
+            // Transform: the position follows its curve over the lifetime, waits out the interval and
+            // plays again.
+            CustomPlayTransform move = Add<CustomPlayTransform>(Go("Mover"), c =>
+            {
+                c.isOpenPosition = true;
+                c.initPosition = new Vector3(0, 1, 0);
+                Set(c, "valuesPositionX", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 2)));
+                Set(c, "m_LifeTime", 0.5f);
+                Set(c, "m_Interval", 0.2f);
+            });
+            List<float> xs = new List<float>();
+            for (int i = 0; i < 30; i++)
+            {
+                w.Step();
+                Assert.Equal(1f, move.transform.localPosition.y);
+                float x = move.transform.localPosition.x;
+                if (xs.Count > 0 && x != xs.Last()) Assert.Equal(2 * Ease(move.nowTime / 0.5f), x, 4);
+                xs.Add(x);
+            }
+            // Rising, held through the interval, then rising again from the start.
+            Assert.Contains(xs, x => x > 1.9f);
+            int top = xs.FindIndex(x => x > 1.9f);
+            Assert.Contains(xs.Skip(top), x => x < 0.2f);
+        }
+    }
 }
