@@ -18,7 +18,7 @@ public class EffectsTests
     sealed class World : IDisposable
     {
         public readonly Game game = new Game();
-        public World() { Time.captureDeltaTime = dt; }
+        public World() { Time.captureDeltaTime = dt; game.Step(); }
         public void Step(int frames = 1) { game.Step(frames); }
         public void Dispose() { Time.captureDeltaTime = 0f; game.Dispose(); }
     }
@@ -444,6 +444,234 @@ public class EffectsTests
             Assert.Contains(xs, x => x > 1.9f);
             int top = xs.FindIndex(x => x > 1.9f);
             Assert.Contains(xs.Skip(top), x => x < 0.2f);
+        }
+    }
+
+    /// <summary>Tile data of one row: heights in hundredths, one tile a unit.</summary>
+    static SceneTileData Tiles(params short[] heights)
+    {
+        return Add<SceneTileData>(Go("Tiles"), t => { t.width = heights.Length; t.height = 1; t.heights = heights; });
+    }
+
+    [Fact]
+    public void ProjectileBouncesOverTileHeightsWithItsTrailFramesBehind()
+    {
+        using (World w = new World())
+        {
+            Tiles(0, 100, 0, 0, 0);
+            GameObject shot = Go("Shot", null, new Vector3(0.5f, 2, 0.5f));
+            Transform trail = Go("Trail").transform;
+            WenDiNiLine line = Add<WenDiNiLine>(shot, l => { l.trailObj = trail; l.followedObj = shot.transform; });
+            int hits = 0;
+            line.InitEffect(90, new Vector3(3.5f, 0, 0.5f), false, () => hits++);
+
+            List<Vector3> path = new List<Vector3>();
+            for (int i = 0; i < 12; i++)
+            {
+                w.Step();
+                Vector3 p = shot.transform.position;
+                path.Add(p);
+                // Constant speed along x; never below the tile it is over, once it has got there.
+                Assert.Equal(0.5f + 0.25f * (i + 1), p.x, 4);
+                if (i > 0) Assert.True(p.y >= (Mathf.FloorToInt(path[i - 1].x) == 1 ? 1f : 0f) - 1e-4f);
+                if (i >= 2) Near(path[i - 2], trail.position);
+                Assert.Equal(p.x >= 3, hits > 0);
+            }
+            // It rose onto the raised tile and bounced off it.
+            Assert.Contains(path, p => p.x >= 1 && p.x < 2 && p.y > 1.01f);
+        }
+    }
+
+    [Fact]
+    public void TerrainClickMarkerBuildsItsMeshAndPlaysItsCurves()
+    {
+        using (World w = new World())
+        {
+            Tiles(0, 0, 0, 0);
+            Material mat = Mat("Click");
+            ScreenTerrrinEffect click = Add<ScreenTerrrinEffect>(Go("Click"), c =>
+            {
+                c.material = mat;
+                c.duration = 0.5f;
+                c.terrinClickActions = new[] { new TerrinClickAction { propertyName = "frameTimeAlpha", curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) } };
+            });
+            click.InitEffect(2, 0, Vector3.zero);
+            Mesh mesh = click.GetComponent<MeshFilter>().sharedMesh;
+            Assert.Equal(16, mesh.vertexCount);
+            Assert.Equal(new Vector3(-1, 0, -1), mesh.vertices[0]);
+            Assert.Equal(new Vector3(2, 0, 2), mesh.vertices[15]);
+            Assert.Equal(54, mesh.triangles.Length);
+            Assert.Equal(new[] { 0, 4, 5, 5, 1, 0 }, mesh.triangles.Take(6));
+            Assert.Equal(new Vector4(2, 0, 0, 0), mat.GetVector("_Offset"));
+            Assert.Equal(new Vector4(4, 1, 4.1f, 0.11f), mat.GetVector("_MapSize"));
+            Assert.Same(mat, click.GetComponent<MeshRenderer>().sharedMaterial);
+
+            w.Step(5);
+            Assert.Equal(Ease(0.25f / 0.5f), mat.GetFloat("frameTimeAlpha"), 3);
+            w.Step(10);
+            Assert.Equal(1f, mat.GetFloat("frameTimeAlpha"));
+        }
+    }
+
+    [Fact]
+    public void ModelQualityTiersSwitchPartsAndCullMaterials()
+    {
+        using (World w = new World())
+        {
+            GameObject high = Go("High"), mid = Go("Mid");
+            SkinnedMeshRenderer[] bodies = Enumerable.Range(0, 2).Select(i =>
+            {
+                SkinnedMeshRenderer r = Go("Body" + i).AddComponent<SkinnedMeshRenderer>();
+                r.sharedMaterials = new[] { Mat("Base" + i), Mat("Outline" + i), Mat("Rim" + i) };
+                return r;
+            }).ToArray();
+            ModelGraphicQuality quality = Add<ModelGraphicQuality>(Go("Model"), q =>
+            {
+                q.HighList = new[] { high };
+                q.MidList = new[] { mid };
+                q.MaterialCulling = bodies;
+            });
+            quality.SetQuality(2);
+            Assert.True(high.activeSelf && mid.activeSelf);
+            Assert.Equal(3, bodies[0].sharedMaterials.Length);
+            quality.SetQuality(1);
+            Assert.False(high.activeSelf);
+            Assert.True(mid.activeSelf);
+            Assert.Equal(new[] { "Base0", "Outline0" }, bodies[0].sharedMaterials.Select(m => m.name));
+            Assert.Equal(new[] { "Base1", "Outline1" }, bodies[1].sharedMaterials.Select(m => m.name));
+            quality.SetQuality(0);
+            Assert.False(high.activeSelf || mid.activeSelf);
+            Assert.Equal(new[] { "Base1" }, bodies[1].sharedMaterials.Select(m => m.name));
+        }
+    }
+
+    static Animation Clip(GameObject go, string clip)
+    {
+        Animation anim = go.AddComponent<Animation>();
+        anim.clip = new AnimationClip { name = clip };
+        anim.AddClip(anim.clip, clip);
+        return anim;
+    }
+
+    [Fact]
+    public void SmallAnimationControllersDoWhatTheirFieldsSay()
+    {
+        using (World w = new World())
+        {
+            GameObject statue = Go("Statue");
+            Animation take = Clip(statue, "Take 001");
+            Add<AnimaCtr>(statue, a => a.animaSpeed = 0.5f);
+
+            GameObject group = Go("Group");
+            Animation flag = Clip(Go("Flag", group.transform), "wave");
+            Animation door = Clip(Go("Door", group.transform), "open");
+            Add<AnimationSpeedTest>(group, a =>
+            {
+                a.speed = 2;
+                a.animationConfigs = new[] { new AnimationSpeedTest.AnimationConfig { anim = door, speed = 3 } };
+            });
+
+            GameObject npc = Go("Npc");
+            Animator animator = npc.AddComponent<Animator>();
+            GameObject spark = Go("Spark");
+            int sparks = 0;
+            Add<NpcAnimatorControl>(npc, n => { Set(n, "m_Particles", new[] { spark }); Set(n, "m_AnimationNum", 2); });
+            GameObject wings = Go("Wings");
+            Animator wingAnimator = wings.AddComponent<Animator>();
+            Add<NpcWingAnimator>(wings, n => n.WingAnimator = wingAnimator);
+
+            GameObject player = Go("Player", null, new Vector3(10, 0, 10));
+            GameObject pet = Go("Pet");
+            Add<Helper01AnimCtr>(pet, h => { h.player = player; h.MoveSpeed = 20; });
+
+            w.Step();
+            Assert.Equal(0.5f, take["Take 001"].speed);
+            Assert.Equal(2f, flag["wave"].speed);
+            Assert.Equal(3f, door["open"].speed);
+            Assert.Contains("idle", wingAnimator.triggers);
+
+            // Animation events: a clip's end sets a random trigger 0..N; an event replays particle i.
+            spark.AddComponent<Animation>();
+            for (int i = 0; i < 20; i++) npc.SendMessage("AnimationClipEnd", 0);
+            Assert.Subset(new HashSet<string> { "0", "1", "2" }, animator.triggers);
+            Assert.NotEmpty(animator.triggers);
+            spark.SetActive(true);
+            Add<ActiveCounter>(spark, c => c.onEnable = () => sparks++);
+            npc.SendMessage("AnimationEventTrigger", 0);
+            npc.SendMessage("AnimationEventTrigger", 5);
+            Assert.Equal(2, sparks);
+
+            // The pet hovers round the player along its path.
+            float before = Vector3.Distance(pet.transform.position, player.transform.position);
+            w.Step(60);
+            Assert.True(before > 10);
+            Assert.True(Vector3.Distance(pet.transform.position, player.transform.position + new Vector3(0, 2, 0)) < 4f);
+        }
+    }
+
+    class ActiveCounter : MonoBehaviour
+    {
+        public Action onEnable;
+        void OnEnable() { if (onEnable != null) onEnable(); }
+    }
+
+    [Fact]
+    public void PlayerPortraitRecordsThePlayersDrawsIntoItsTexture()
+    {
+        using (World w = new World())
+        {
+            w.game.Boot();
+            Renderer();
+            GameObject hero = Go("Hero");
+            hero.AddComponent<SkinnedMeshRenderer>().sharedMaterial = Mat("Body");
+            Go("Weapon", hero.transform).AddComponent<SkinnedMeshRenderer>().sharedMaterial = Mat("Axe");
+            object[] r = Lua(@"local hero = CS.UnityEngine.GameObject.Find('Hero')
+                  CS.Main.Major = hero
+                  local head = CS.Framework.RoleHeadBuffer.Instance
+                  head.mainPlayer = hero.transform
+                  head:InitRoleHead('FGQJ/Role/Head')
+                  local skin = typeof(CS.UnityEngine.SkinnedMeshRenderer)
+                  head:UpdateTargetRenderers({ hero:GetComponent(skin), CS.UnityEngine.GameObject.Find('Weapon'):GetComponent(skin) })
+                  head:Update()
+                  head:Update()
+                  return head.commandBuffer, head.rtGBuffer");
+            UnityEngine.Rendering.CommandBuffer buffer = (UnityEngine.Rendering.CommandBuffer)r[0];
+            RenderTexture texture = (RenderTexture)r[1];
+            Assert.Equal(Screen.width, texture.width);
+            Assert.Equal(new[] { "SetRenderTarget " + texture.name, "ClearRenderTarget True True " + Color.clear,
+                "SetViewProjectionMatrices", "DrawRenderer Hero FGQJ/Role/Head", "SetViewProjectionMatrices", "DrawRenderer Weapon FGQJ/Role/Head" },
+                buffer.commands);
+            Lua("CS.Framework.RoleHeadBuffer.Instance:OnRealse()");
+        }
+    }
+
+    [Fact]
+    public void CurveExportersWriteThePointsAsLuaTables()
+    {
+        using (World w = new World())
+        {
+            string dir = Application.dataPath + "/Src/Lua/Config/data/";
+            Directory.CreateDirectory(dir);
+            Transform[] points = Enumerable.Range(0, 3).Select(i => Go("C" + i, null, new Vector3(2 * i, 0, 0)).transform).ToArray();
+            CurveMeshBuilder builder = Add<CurveMeshBuilder>(Go("Curve"), b => { b.position = 3; b.points = points; b.part = 1; });
+            CurveAllBuilder all = Add<CurveAllBuilder>(Go("Curves"), a => a.builders = new[] { builder });
+            all.ExportAllPath();
+            points[2].position = new Vector3(6, 0, 0);
+            all.ExportAllPath();
+            builder.position = 4;
+            all.ExportAllPath();
+            string[] lines = File.ReadAllLines(dir + "cfg_YouHun.lua");
+            Assert.Equal(7, lines.Length);
+            Assert.Equal("local cfg_YouHun =", lines[1]);
+            // Replaced in place on the second export: 3 points sampled once each along the curve.
+            Assert.StartsWith("\t{position=3,length=6,paths={{x=0,y=0,z=0},{x=", lines[3]);
+            Assert.Equal(4, lines[3].Split("{x=").Length - 1);
+            Assert.EndsWith("{x=6,y=0,z=0}}},", lines[3]);
+            Assert.StartsWith("\t{position=4,", lines[4]);
+            Assert.Equal(new[] { "}", "return cfg_YouHun" }, lines.Skip(5));
+
+            CurveDrawLineExporter.ExportPath(7, new List<List<Vector3>> { new List<Vector3> { Vector3.zero, new Vector3(3, 4, 0) } });
+            Assert.Equal("\t{pathId=7,paths={{length=5,path={Vector3(0,0,0),Vector3(3,4,0)}},}},", File.ReadAllLines(dir + "cfg_CurveDrawLine.lua")[3]);
         }
     }
 }

@@ -24,8 +24,9 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        internal readonly HashSet<string> m_Triggers = new HashSet<string>();
-        public void SetTrigger(string name) { m_Triggers.Add(name); }
-        public void ResetTrigger(string name) { m_Triggers.Remove(name); }
+        /// <summary>Triggers set and not yet consumed (nothing plays, so they stay set), for a test to read.</summary>
+        public readonly HashSet<string> triggers = new HashSet<string>();
+        public void SetTrigger(string name) { triggers.Add(name); }
+        public void ResetTrigger(string name) { triggers.Remove(name); }
     }
 }
