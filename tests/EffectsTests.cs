@@ -674,4 +674,105 @@ public class EffectsTests
             Assert.Equal("\t{pathId=7,paths={{length=5,path={Vector3(0,0,0),Vector3(3,4,0)}},}},", File.ReadAllLines(dir + "cfg_CurveDrawLine.lua")[3]);
         }
     }
+
+    static LineRenderer Line(GameObject go, params Vector3[] points)
+    {
+        LineRenderer line = go.AddComponent<LineRenderer>();
+        line.positionCount = points.Length;
+        for (int i = 0; i < points.Length; i++) line.SetPosition(i, points[i]);
+        return line;
+    }
+
+    static bool Within(Vector3 p, Vector3 min, Vector3 max)
+    {
+        return p.x >= min.x && p.y >= min.y && p.z >= min.z && p.x <= max.x && p.y <= max.y && p.z <= max.z;
+    }
+
+    [Fact]
+    public void LightningAndTornadoLinesRunByThemselves()
+    {
+        using (World w = new World())
+        {
+            // Lightning: random ends (the start near the ground, the end high up, both shifted by
+            // desPos), the middle re-jittered every countingTime.
+            GameObject bolt = Go("Bolt");
+            bolt.SetActive(false);
+            LineRenderer boltLine = Line(bolt, new Vector3[5]);
+            Add<EffectLongJuanFeng>(bolt, e =>
+            {
+                e.renders = new[] { boltLine };
+                e.randomStartPosRange = 1;
+                e.endYRandom = new Vector2(4, 5);
+                e.randomEndPosRange = 1;
+                e.desPos = new Vector3(10, 0, 0);
+            });
+            bolt.SetActive(true);
+
+            // Tornadoes: each point jittered round its authored place; the manager keeps 1 or 2 of
+            // the 3 on; the smoke turns them all off after tornadoDuration.
+            GameObject storm = Go("Storm");
+            List<LineRenderer> funnels = new List<LineRenderer>();
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject t = Go("Tornado" + i, storm.transform);
+                t.SetActive(false);
+                funnels.Add(Line(t, new Vector3(i, 0, 0), new Vector3(i, 1, 0), new Vector3(i, 2, 0)));
+                Add<EffectTornado>(t, e => e.offset = new[] { new Vector3(0.1f, 0, 0.1f), new Vector3(0.2f, 0, 0.2f), new Vector3(0.1f, 0, 0.1f) });
+                t.SetActive(true);
+            }
+            EffectTornadoManager manager = Add<EffectTornadoManager>(storm, m => { m.countingTime = 0.1f; m.lineRandomCount = new Vector2Int(1, 2); });
+            Add<EffectTornadoSmoke>(Go("Smoke"), s => { s.manager = manager; s.tornadoDuration = 0.5f; s.showDuration = 0.5f; s.dispearDuration = 5; });
+
+            List<Vector3> middles = new List<Vector3>();
+            for (int i = 0; i < 8; i++)
+            {
+                w.Step();
+                Assert.True(Within(boltLine.GetPosition(0), new Vector3(9, 0, -1), new Vector3(11, 0, 1)));
+                Assert.True(Within(boltLine.GetPosition(4), new Vector3(9, 4, -1), new Vector3(11, 5, 1)));
+                middles.Add(boltLine.GetPosition(2));
+                int on = funnels.Count(f => f.gameObject.activeSelf);
+                Assert.InRange(on, 1, 2);
+                for (int k = 0; k < 3; k++)
+                    if (funnels[k].gameObject.activeSelf)
+                        Assert.True(Within(funnels[k].GetPosition(1), new Vector3(k - 0.2f, 1, -0.2f), new Vector3(k + 0.2f, 1, 0.2f)));
+            }
+            Assert.True(middles.Distinct().Count() > 1);
+            w.Step(10);
+            Assert.All(funnels, f => Assert.False(f.gameObject.activeSelf));
+        }
+    }
+
+    static void ColorNear(Color expected, Color actual)
+    {
+        Near(new Vector4(expected.r, expected.g, expected.b, expected.a), new Vector4(actual.r, actual.g, actual.b, actual.a));
+    }
+
+    [Fact]
+    public void RedFortWarningPulsesItsCircle()
+    {
+        using (World w = new World())
+        {
+            GameObject lamp = Go("Lamp");
+            Material glow = Mat("Glow");
+            glow.SetColor("_Color", Color.black);
+            glow.SetFloat("_LightIntensity", 1);
+            lamp.AddComponent<MeshRenderer>().material = glow;
+            WarningBreath breath = Add<WarningBreath>(lamp, b => b.targetColor = Color.red);
+            RedFortWarningManager fort = Add<RedFortWarningManager>(Go("Fort"), f => f.Circle1.Add(breath));
+            w.Step(2);
+            Assert.Equal(Color.black, glow.GetColor("_Color"));
+
+            fort.StartBreath(1);
+            w.Step(10);
+            ColorNear(Color.red, glow.GetColor("_Color"));
+            Assert.Equal(6f, glow.GetFloat("_LightIntensity"), 3);
+            w.Step(5);
+            Color half = glow.GetColor("_Color");
+            Assert.True(half.r > 0 && half.r < 1);
+            // Five breaths of a second each, then it rests at the start.
+            w.Step(100);
+            ColorNear(Color.black, glow.GetColor("_Color"));
+            Assert.Equal(1f, glow.GetFloat("_LightIntensity"), 3);
+        }
+    }
 }
