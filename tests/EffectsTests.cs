@@ -775,4 +775,53 @@ public class EffectsTests
             Assert.Equal(1f, glow.GetFloat("_LightIntensity"), 3);
         }
     }
+
+    [Fact]
+    public void ParticleAndArrowEffectsDoWhatTheirFieldsSay()
+    {
+        using (World w = new World())
+        {
+            // Footprints left and right of each foot once the walker has moved delta.
+            GameObject walker = Go("Walker");
+            Transform foot = Go("Foot", walker.transform).transform;
+            Footsteps steps = Add<Footsteps>(walker, f => { f.trans_pos = new[] { foot }; f.delta = 1; f.gap = 0.5f; });
+            ParticleSystem prints = walker.GetComponent<ParticleSystem>();
+            w.Step();
+            Assert.Empty(prints.emitted);
+            walker.transform.position = new Vector3(0, 0, 2);
+            w.Step();
+            walker.transform.position = new Vector3(0, 0, 4);
+            w.Step();
+            Assert.Equal(new[] { new Vector3(0.5f, 0, 2), new Vector3(-0.5f, 0, 4) }, prints.emitted.Select(e => e.position));
+
+            // Emitters taking turns at RateOverTime a second.
+            Transform[] spots = { Go("A", null, Vector3.one).transform, Go("B", null, Vector3.up).transform };
+            ParticleSSMP ssmp = Add<ParticleSSMP>(Go("Emitter"), e => { e.trans_pos = spots; e.RateOverTime = 7; e.EmitEnum = ParticleSSMP.EmitType.Order; });
+            w.Step(9);
+            Assert.Equal(new[] { Vector3.one, Vector3.up, Vector3.one }, ssmp.GetComponent<ParticleSystem>().emitted.Select(e => e.position));
+
+            // A particle in a canvas draws just above it.
+            Canvas canvas = Go("Canvas").AddComponent<Canvas>();
+            canvas.sortingOrder = 5;
+            GameObject sparks = Go("Sparks", canvas.transform);
+            sparks.AddComponent<ParticleSystem>();
+            ParticleSystemRenderer sparkRenderer = sparks.AddComponent<ParticleSystemRenderer>();
+            Add<ParticleOrderlayerSet>(sparks);
+            w.Step();
+            Assert.Equal(6, sparkRenderer.sortingOrder);
+
+            // The arrow hides and its trail fades from the start alpha, all restored when disabled.
+            GameObject arrow = Go("Arrow"), glow = Go("Glow");
+            ParticleSystemRenderer tail = Go("Tail").AddComponent<ParticleSystemRenderer>();
+            tail.sharedMaterial = Mat("Tail");
+            ArrowDisableEffect fade = Add<ArrowDisableEffect>(Go("Shot"), a => { a.trailObj = tail; a.arrow = arrow; a.lightObj = glow; a.fadeTime = 0.2f; });
+            fade.DisableEffect();
+            Assert.False(arrow.activeSelf || glow.activeSelf);
+            w.Step(5);
+            Assert.Equal(0.5f - 5 * 0.5f / 10, tail.material.GetColor("_TintColor").a, 4);
+            fade.gameObject.SetActive(false);
+            Assert.True(arrow.activeSelf && glow.activeSelf);
+            Assert.Equal(0.5f, tail.material.GetColor("_TintColor").a);
+        }
+    }
 }
