@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (a host program, not rebuilt): the legacy Animation component, its
-// states and clips. Nothing is sampled; a state keeps its speed and whether it plays, a clip is as long
-// as its last key.
+// states and clips, and the Animator with its triggers, as plain holders of state. Nothing is
+// sampled; a state keeps its speed and whether it plays, a clip is as long as its last key.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,6 +28,7 @@ namespace UnityEngine
     public sealed class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
+        public AnimationClip clip { get; set; }
 
         public AnimationState this[string name] { get { return m_States.Find(s => s.name == name); } }
         public void AddClip(AnimationClip clip, string newName)
@@ -44,5 +45,13 @@ namespace UnityEngine
             foreach (AnimationState s in m_States) s.enabled = s == target;
         }
         public IEnumerator GetEnumerator() { return m_States.GetEnumerator(); }
+    }
+
+    public class Animator : Behaviour
+    {
+        /// <summary>Triggers set and not yet consumed (nothing plays, so they stay set), for a test to read.</summary>
+        public readonly HashSet<string> triggers = new HashSet<string>();
+        public void SetTrigger(string name) { triggers.Add(name); }
+        public void ResetTrigger(string name) { triggers.Remove(name); }
     }
 }

@@ -99,13 +99,15 @@ namespace UnityEngine
         public static float fixedTime { get; internal set; }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
+        /// <summary>When above 0, every frame advances by exactly this much.</summary>
+        public static float captureDeltaTime { get; set; }
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)Now; } }
 
         internal static void BeginFrame()
         {
             double now = Now;
-            float dt = frameCount == 0 ? 0f : (float)Math.Min(now - s_LastFrame, maximumDeltaTime);
+            float dt = frameCount == 0 ? 0f : captureDeltaTime > 0f ? captureDeltaTime : (float)Math.Min(now - s_LastFrame, maximumDeltaTime);
             s_LastFrame = now;
             frameCount++;
             unscaledDeltaTime = dt;
@@ -133,6 +135,7 @@ namespace UnityEngine
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
+        public static void LogErrorFormat(Object context, string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
         public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
@@ -209,9 +212,12 @@ namespace UnityEngine
         public const int NeverSleep = -1;
     }
 
+    public enum ColorSpace { Uninitialized = -1, Gamma = 0, Linear = 1 }
+
     public static class QualitySettings
     {
         public static int vSyncCount { get; set; }
+        public static ColorSpace activeColorSpace { get; set; } = ColorSpace.Linear;
     }
 
     public static class Screen
