@@ -14,5 +14,16 @@ namespace Framework
                 component = gameObject.AddComponent<T>();
             return component;
         }
+
+        /// <summary>
+        /// Puts the object and everything under it on layer.
+        /// </summary>
+        public static void SetLayer(GameObject gameObject, int layer)
+        {
+            gameObject.layer = layer;
+            Transform transform = gameObject.transform;
+            for (int i = 0; i < transform.childCount; i++)
+                SetLayer(transform.GetChild(i).gameObject, layer);
+        }
     }
 }
