@@ -28,6 +28,8 @@ public sealed class Game : IDisposable
         Application.persistentDataPath = root + "/Persistent";
         Application.isEditor = true;
         if (mainLua != null) Write("Assets/Src/Lua/Main.lua", mainLua);
+        // Package mode loads the bundle manifest from the streaming assets; none is listed yet.
+        WriteBundle("Assets/StreamingAssets/Bundles/Bundles", ("assetbundlemanifest", ""));
     }
 
     public void Write(string path, string text) { Write(path, Encoding.UTF8.GetBytes(text)); }

@@ -65,11 +65,14 @@ namespace Framework
                 // The task is registered in both list and map before loading starts, so a repeat
                 // Load during loading finds it.
                 m_TaskMap.Add(new TaskKey(path, type), task);
-                task.Load(async);
+                if (async)
+                    ResourceManager.Coroutine(DoLoadAsync(task));
+                else
+                    task.Load(false);
             }
             else if (!async)
             {
-                while (!task.isDone) ;
+                task.Load(false);
             }
             // The cache time is set on every Load, including when an existing task is reused.
             task.SetCache(cacheTime);

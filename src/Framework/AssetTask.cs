@@ -59,8 +59,11 @@ namespace Framework
                     return;
                 }
                 // Kept in bundleRequest so Destroy can dispose it and release this asset's hold on
-                // the bundle.
+                // the bundle; one left by a stopped async load is let go.
+                BaseRequest asyncRequest = bundleRequest;
                 bundleRequest = BundleManager.Load(bundlePath, false);
+                if (asyncRequest != null)
+                    asyncRequest.Dispose();
                 if (bundleRequest.isError)
                 {
                     Debug.LogError($"{"资源加载失败"} {"bundleRequest is Error"}  path：{path}   {bundleRequest.error}");

@@ -43,10 +43,16 @@ namespace Framework
             m_Destroyed = false;
         }
 
+        /// <summary>
+        /// A sync load of a task still loading async stops that load and does it now. A destroyed
+        /// task loads nothing.
+        /// </summary>
         public void Load(bool async)
         {
-            if (isDone || isLoading)
+            if (isDone || m_Destroyed || isLoading && async)
                 return;
+            if (isLoading)
+                StopLoad();
             if (async)
             {
                 isLoading = true;

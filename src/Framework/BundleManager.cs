@@ -120,7 +120,7 @@ namespace Framework
             {
                 return Application.dataPath + "!assets/" + "Bundles/" + RealFileTool.GetRealFilePath(path);
             }
-            else if(MuInterface.Instance.NeedUnZip())
+            else if(ResourceAsset.instance.mode == ResourceMode.HotUpdate && MuInterface.Instance.NeedUnZip())
             {
                 return PersistantDataFile.dir + "Bundles/" + RealFileTool.GetRealFilePath(path);
             }
@@ -139,15 +139,15 @@ namespace Framework
                 task = BundleTask.Create(path);
                 taskes.Add(task);
                 m_TaskMap.Add(path, task);
-                task.Load(async);
+                if (async)
+                    ResourceManager.Coroutine(DoLoadAsync(task));
+                else
+                    task.Load(false);
             }
             else if (!async)
             {
-                // A synchronous request for a task that is still running blocks here until it
-                // finishes.
-                while (!task.isDone)
-                {
-                }
+                // A synchronous request for a task that is still running finishes it now.
+                task.Load(false);
             }
             return new BaseRequest(task);
         }

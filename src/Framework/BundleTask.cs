@@ -178,6 +178,10 @@ namespace Framework
                         }
                     }
                     // Holds only the requests actually made; skipped cyclic ones are not included.
+                    // Those of a stopped async load are let go.
+                    if (dependiences != null)
+                        for (int i = 0; i < dependiences.Length; i++)
+                            dependiences[i].Dispose();
                     dependiences = baseReqs.ToArray();
                     m_LoadStack.Pop();
                 }

@@ -37,11 +37,15 @@ namespace Framework
                     // In HotUpdate mode the file counts as present when the install list contains
                     // it for this info; otherwise it must exist under persistent data.
                     Bundles.Info info = HotUpdatePorcessMgr.localBundles.GetInfo(path);
+                    if (info == null)
+                    {
+                        return false;
+                    }
                     if (HotUpdatePorcessMgr.installBundles.Contains(path, info))
                     {
                         return true;
                     }
-                    return PersistantDataFile.Exists(info.GetLocalPath());
+                    return PersistantDataFile.Exists(info.GetRealPath());
                 case ResourceMode.Editor:
                     break;
             }

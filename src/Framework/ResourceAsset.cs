@@ -176,7 +176,7 @@ namespace Framework
         {
             Clear();
             Resources.UnloadUnusedAssets();
-            if (mode != ResourceMode.Package)
+            if (mode != ResourceMode.Editor)
             {
                 BundleManager.LoadManifest();
             }

@@ -1,8 +1,11 @@
 // Stand-in for the Unity engine (a host program, not rebuilt): scenes. Scene files are not written;
 // the program's start registers each build scene as code that builds its objects (AddScene), and
-// loading one runs that code, as Unity does when it reads the scene file.
+// loading one runs that code, as Unity does when it reads the scene file. A scene kept in a loaded
+// asset bundle (entry "<name>.unity": a JSON array of root objects, each described as a prefab is)
+// loads by its name too.
 using System;
 using System.Collections.Generic;
+using System.Text.Json;
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
@@ -89,7 +92,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Queue(BuildIndex(sceneBuildIndex), mode, new AsyncOperation()); }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(BuildIndex(sceneName), mode, new AsyncOperation()); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(sceneName, mode, new AsyncOperation()); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
         {
@@ -101,7 +104,7 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             AsyncOperation op = new AsyncOperation();
-            Queue(BuildIndex(sceneName), mode, op);
+            Queue(sceneName, mode, op);
             return op;
         }
 
@@ -110,22 +113,48 @@ namespace UnityEngine.SceneManagement
             if (index < 0 || index >= s_BuildScenes.Count) Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings");
             return index;
         }
-        static int BuildIndex(string name)
+        /// <summary>A build scene by name, else one in a loaded bundle.</summary>
+        static void Queue(string name, LoadSceneMode mode, AsyncOperation op)
         {
             int index = s_BuildScenes.FindIndex(s => s.Key == name || s.Key.EndsWith("/" + name));
-            if (index < 0) Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-            return index;
+            if (index >= 0)
+            {
+                Queue(index, mode, op);
+                return;
+            }
+            string json = AssetBundle.FindScene(name);
+            if (json == null)
+            {
+                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded");
+                return;
+            }
+            Queue(name, -1, () =>
+            {
+                using (JsonDocument doc = JsonDocument.Parse(json))
+                    foreach (JsonElement root in doc.RootElement.EnumerateArray())
+                    {
+                        GameObject go = Prefab.Build(root.GetRawText());
+                        go.m_IsAsset = false;
+                        go.MoveToScene(activeSceneRef);
+                        go.ActivateTree();
+                    }
+            }, mode, op);
         }
 
         /// <summary>A load finishes in a later frame: progress reaches 0.9, then the scene activates when allowed.</summary>
         static void Queue(int index, LoadSceneMode mode, AsyncOperation op)
         {
             if (index < 0 || index >= s_BuildScenes.Count) return;
+            Queue(s_BuildScenes[index].Key, index, s_BuildScenes[index].Value, mode, op);
+        }
+
+        static void Queue(string name, int buildIndex, Action build, LoadSceneMode mode, AsyncOperation op)
+        {
             s_Pending.Add(() =>
             {
                 op.m_Progress = 0.9f;
                 if (!op.allowSceneActivation) return false;
-                Activate(index, mode);
+                Activate(name, buildIndex, build, mode);
                 op.SetDone();
                 return true;
             });
@@ -137,7 +166,7 @@ namespace UnityEngine.SceneManagement
                 if (load()) s_Pending.Remove(load);
         }
 
-        static void Activate(int index, LoadSceneMode mode)
+        static void Activate(string name, int index, Action build, LoadSceneMode mode)
         {
             if (mode == LoadSceneMode.Single)
             {
@@ -149,11 +178,11 @@ namespace UnityEngine.SceneManagement
                     if (sceneUnloaded != null) sceneUnloaded(new Scene(old));
                 }
             }
-            SceneData scene = new SceneData { name = s_BuildScenes[index].Key, buildIndex = index };
+            SceneData scene = new SceneData { name = name, buildIndex = index };
             s_Loaded.Add(scene);
             SceneData previous = s_Active;
             s_Active = scene;
-            s_BuildScenes[index].Value();
+            build();
             if (mode == LoadSceneMode.Additive && previous != null) s_Active = previous;
             if (sceneLoaded != null) sceneLoaded(new Scene(scene), mode);
         }
