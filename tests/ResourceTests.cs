@@ -138,14 +138,17 @@ public class ResourceTests
     {
         using (Game game = new Game())
         {
-            game.Install(("config/items.txt", new (string, string)[0]), ("ui/box.u3d", new[] { ("box.prefab", Box) }));
+            game.Install(("config/items.txt", new (string, string)[0]), ("config/wide.txt", new (string, string)[0]), ("ui/box.u3d", new[] { ("box.prefab", Box) }));
             game.Write("Persistent/Bundles/config/items.txt", "sword,shield");
+            game.Write("Persistent/Bundles/config/wide.txt", System.Text.Encoding.Unicode.GetBytes("bow"));
             game.BootInstalled();
             Assert.True(ResourceManager.FileExists("config/items.txt"));
             Assert.False(ResourceManager.FileExists("config/none.txt"));
             Assert.Equal(1, ResourceManager.GetFileSize("config/items.txt"));
             Assert.Equal("sword,shield", System.Text.Encoding.UTF8.GetString(ResourceManager.LoadFile("config/items.txt")));
             Assert.Equal("sword,shield", ResourceManager.LoadFileText("config/items.txt"));
+            Assert.Equal("bow", ResourceManager.LoadFileText("config/wide.txt", System.Text.Encoding.Unicode));
+            Assert.Null(ResourceManager.LoadFile("config/none.txt"));
             ResourceManager.SaveFile("config/saved.txt", "kept");
             ResourceManager.SaveFile("config/saved.bin", new byte[] { 1, 2 });
             Assert.Equal("kept", File.ReadAllText(game.root + "/Persistent/Bundles/config/saved.txt"));
@@ -291,6 +294,7 @@ public class ResourceTests
             Assert.Equal(2, Bundle("common.u3d").refCount);
 
             Assert.True(ResourceManager.FileExists("maps/far.u3d"));
+            Assert.Equal(File.ReadAllBytes(game.root + "/Persistent/Bundles/q7x2.v6"), ResourceManager.LoadFile("maps/far.u3d"));
             BaseRequest far = ResourceManager.LoadBundleAsync("Maps/Far");
             BaseRequest extra = ResourceManager.LoadBundleAsync("extra");
             Assert.True(game.StepUntil(() => far.isDone && extra.isDone));

@@ -81,14 +81,19 @@ namespace Framework
                     return StreamingAssetsFile.Load(BUNDLES_DIR + path);
                 case ResourceMode.HotUpdate:
                     Bundles.Info info = HotUpdatePorcessMgr.localBundles.GetInfo(path);
+                    if (info == null)
+                    {
+                        return null;
+                    }
                     // The install copy is used only when the install list has this version and the
-                    // file really is in StreamingAssets. Every other case reads the downloaded
-                    // copy.
+                    // file really is in StreamingAssets. Every other case reads the copy under
+                    // persistent data: the unpacked install copy, or the downloaded one, under the
+                    // names the bundles have there.
                     if (HotUpdatePorcessMgr.installBundles.Contains(path,info.version) && StreamingAssetsFile.Exists(BUNDLES_DIR + path))
                     {
                         return StreamingAssetsFile.Load(BUNDLES_DIR + path);
                     }
-                    return PersistantDataFile.Load(BUNDLES_DIR + path);
+                    return PersistantDataFile.Load(GetPersistentPath(path, info));
                 case ResourceMode.Editor:
                     break;
             }
@@ -101,20 +106,33 @@ namespace Framework
             {
                 case ResourceMode.Package:
                 case ResourceMode.Web:
-                    return StreamingAssetsFile.LoadText(BUNDLES_DIR + path, null);
+                    return StreamingAssetsFile.LoadText(BUNDLES_DIR + path, encoding);
                 case ResourceMode.HotUpdate:
                     Bundles.Info info = HotUpdatePorcessMgr.localBundles.GetInfo(path);
+                    if (info == null)
+                    {
+                        return null;
+                    }
                     if (HotUpdatePorcessMgr.installBundles.Contains(path, info.version) && StreamingAssetsFile.Exists(BUNDLES_DIR + path))
                     {
-                        return StreamingAssetsFile.LoadText(BUNDLES_DIR + path, null);
+                        return StreamingAssetsFile.LoadText(BUNDLES_DIR + path, encoding);
                     }
-                    return PersistantDataFile.LoadText(BUNDLES_DIR + path, null);
+                    return PersistantDataFile.LoadText(GetPersistentPath(path, info), encoding);
                 case ResourceMode.Editor:
                     break;
             }
             return null;
         }
 
+
+        static string GetPersistentPath(string path, Bundles.Info info)
+        {
+            if (HotUpdatePorcessMgr.installBundles.Contains(path, info))
+            {
+                return BUNDLES_DIR + RealFileTool.GetRealFilePath(path);
+            }
+            return info.GetRealPath();
+        }
 
         public static DownloadRequest Download(Bundles.Info info, int priority = 0, int retryCount = 0)
         {
