@@ -187,7 +187,7 @@ public class ResourceTests
             game.Install(("lua.u3d", new[]
             {
                 ("assets/res/lua/main.bytes", "require 'game/hello'\nstarted = (started or 0) + 1"),
-                ("assets/res/lua/game/hello.bytes", "hello = 'bundle'"),
+                ("assets/res/lua/game/hello.bytes", "hello = CS.Framework.ResourceManager.FileExists('lua.u3d') and 'bundle'"),
             }));
             game.BootInstalled();
             Assert.Equal("bundle", LuaManager.GetGlobal<string>("hello"));
