@@ -48,12 +48,16 @@ namespace Framework
 
         public static Direction8 GetDirectionByOffset(float x, float y)
         {
+            // A zero offset has no direction.
+            if (x == 0 && y == 0)
+            {
+                return Direction8.Max;
+            }
             // 根据偏移量的正负性，可以确定方向
             float degree = Mathf.Atan2(y, x) * Mathf.Rad2Deg + 22.5f;
             // Atan2 returns -180 to 180 degrees, so after the 22.5 shift the value can be negative
             // and is wrapped into 0 to 360. The 22.5 shift centres each 45-degree sector on its
-            // axis: (1, 0) gives 22.5, which is Right, and (1, 1) gives 67.5, which is RightUp. A
-            // zero offset gives Atan2(0, 0) = 0, which is also Right.
+            // axis: (1, 0) gives 22.5, which is Right, and (1, 1) gives 67.5, which is RightUp.
             if (degree < 0)
             {
                 degree += 360;

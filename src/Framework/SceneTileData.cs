@@ -213,7 +213,8 @@ namespace Framework {
 
         /// <summary>
         /// This is a recursive 8-direction flood fill confined to the block of guide cell (gx, gy).
-        /// It returns false when the start tile is outside the block, blocked or already collected.
+        /// It returns false when the start tile is outside the block or the map, blocked or already
+        /// collected.
         /// Contains on a list makes each step linear in the region size, so a full block costs up
         /// to 121 squared checks.
         /// </summary>
@@ -222,7 +223,7 @@ namespace Framework {
             if (offset.x < 0 || offset.x >= GUIDE_POINT_SIZE) return false;
             if (offset.y < 0 || offset.y >= GUIDE_POINT_SIZE) return false;
 
-            if (IsBlock(tile.x, tile.y)) return false;
+            if (!CheckRange(tile.x, tile.y) || IsBlock(tile.x, tile.y)) return false;
 
             if (tiles.Contains(tile)) return false;
 
@@ -307,13 +308,13 @@ namespace Framework {
                             return GetGuidePoint(pos.x, pos.y) != null;
                         });
 
-                        // gs is used without a null check. If no cell within 255 cells qualifies,
-                        // FindAroundCanMovePos returns the original cell.
+                        // If no cell within 255 cells qualifies, FindAroundCanMovePos returns the
+                        // original cell, which has no guide point, and the end stays as it is.
                         GuidePoint gs = GetGuidePoint(initPos.x, initPos.y);
-                        end = Vector2Int.right * gs.x + Vector2Int.up * gs.y;
+                        if (gs != null) end = Vector2Int.right * gs.x + Vector2Int.up * gs.y;
                     } else {
                         Vector2Int newPos = FindAroundCanMovePos(end, (Vector2Int pos) => {
-                            return IsBlock(pos.x, pos.y) == false && pos.x > 0 && pos.y > 0;
+                            return IsBlock(pos.x, pos.y) == false && pos.x >= 0 && pos.y >= 0;
                         });
 
                         // This steps one tile from the open tile back toward the blocked end, and
@@ -331,7 +332,7 @@ namespace Framework {
                 } else {
                     //地形Block
                     Vector2Int newPos = FindAroundCanMovePos(end, (Vector2Int pos) => {
-                        return IsBlock(pos.x, pos.y) == false && pos.x > 0 && pos.y > 0;
+                        return IsBlock(pos.x, pos.y) == false && pos.x >= 0 && pos.y >= 0;
                     });
 
                     Vector2 dir = (Vector2)(end - newPos);
@@ -429,9 +430,8 @@ namespace Framework {
                     if (gp != null && nextGp != null) {
                         Vector2Int start1 = Vector2Int.right * gp.x + Vector2Int.up * gp.y;
                         // A replacement tile chosen for a blocked guide point in the previous step
-                        // becomes the start of this step. The check x > 0 means a replacement tile
-                        // in column 0 is ignored.
-                        if (nextTile.x > 0) {
+                        // becomes the start of this step; x is -1 while there is none.
+                        if (nextTile.x >= 0) {
                             start1.x = nextTile.x;
                             start1.y = nextTile.y;
 
@@ -564,13 +564,13 @@ namespace Framework {
                 for (int i = 0; i < points.Length; i++) {
                     if (i < 2) {
                         final_pos = CheckBorderTileType(points[i], false, r + 1, condition);
-                        // An x of 0 or less counts as not found, which is why the callers'
-                        // conditions also reject x == 0 and y == 0.
-                        if (final_pos.x > 0)
+                        // An x of -1 means not found, so the callers' conditions reject negative
+                        // positions.
+                        if (final_pos.x >= 0)
                             return final_pos;
                     } else {
                         final_pos = CheckBorderTileType(points[i], true, r + 1, condition);
-                        if (final_pos.x > 0)
+                        if (final_pos.x >= 0)
                             return final_pos;
                     }
                 }

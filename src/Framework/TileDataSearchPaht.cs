@@ -94,14 +94,14 @@ namespace Framework
 
         public void GenerateGuidePoints()
         {
-            // Rounds up when the remainder test on guideWidth is non-zero. For example, width 100
-            // gives 100 / 11 = 9, and 9 % 11 != 0, so guideWidth becomes 10.
+            // Rounds up when the width leaves a partly filled cell. For example, width 100 gives
+            // 100 / 11 = 9, and 100 % 11 != 0, so guideWidth becomes 10.
             guideWidth = width / GUIDE_POINT_SIZE;
-            if (guideWidth % GUIDE_POINT_SIZE != 0)
+            if (width % GUIDE_POINT_SIZE != 0)
                 guideWidth++;
 
             guideHeight = height / GUIDE_POINT_SIZE;
-            if (guideHeight % GUIDE_POINT_SIZE != 0)
+            if (height % GUIDE_POINT_SIZE != 0)
                 guideHeight++;
 
             guidePoints = new SceneTileData.GuidePoint[guideWidth * guideHeight];
@@ -343,13 +343,13 @@ namespace Framework
         {
             int lgx = tile.x - gx * GUIDE_POINT_SIZE;
             int lgy = tile.y - gy * GUIDE_POINT_SIZE;
-            // The fill is limited to one 11x11 cell. It returns false for tiles outside the cell,
-            // blocked tiles, and tiles already collected, and true only for the seed of a new
-            // region.
+            // The fill is limited to one 11x11 cell. It returns false for tiles outside the cell
+            // or the map, blocked tiles, and tiles already collected, and true only for the seed
+            // of a new region.
             if (lgx < 0 || lgx >= GUIDE_POINT_SIZE || lgy < 0 || lgy >= GUIDE_POINT_SIZE)
                 return false;
 
-            if (IsBlock(tile.x, tile.y))
+            if (!CheckRange(tile.x, tile.y) || IsBlock(tile.x, tile.y))
                 return false;
 
             if (tiles.Contains(tile))
@@ -448,14 +448,15 @@ namespace Framework
                     var guidePos = FindAroundCanMovePos(new Vector2Int(gx, gy),
                         pos => GetGuidePoint(pos.x, pos.y) != null);
                     endGp = GetGuidePoint(guidePos.x, guidePos.y);
-                    end = new Vector2Int(endGp.x, endGp.y);
+                    if (endGp != null)
+                        end = new Vector2Int(endGp.x, endGp.y);
                 }
                 else
                 {
                     // Otherwise the goal becomes the tile one unit past the nearest walkable tile,
                     // toward the original goal, and the search stops within one tile of it.
                     var walkable = FindAroundCanMovePos(end,
-                        pos => !IsBlock(pos.x, pos.y) && pos.x > 0 && pos.y > 0);
+                        pos => !IsBlock(pos.x, pos.y) && pos.x >= 0 && pos.y >= 0);
                     Vector2 toEnd = end - walkable;
                     Vector2 near = (Vector2)walkable + toEnd.normalized;
                     end = new Vector2Int((int)near.x, (int)near.y);
@@ -467,7 +468,7 @@ namespace Framework
             {
                 SearchTilePath(start, end, out path);
                 bool result = TrimPath(ref path, end, stopRange);
-                if (!SceneTileData.direction8Move)
+                if (!SceneTileData.direction8Move && path != null)
                     OptimizeTurnPoint(ref path);
                 return result;
             }
@@ -479,7 +480,7 @@ namespace Framework
                 SearchTilePath(start, end, out path, maxSearchTileStep);
                 if (TrimPath(ref path, end, stopRange))
                 {
-                    if (!SceneTileData.direction8Move)
+                    if (!SceneTileData.direction8Move && path != null)
                         OptimizeTurnPoint(ref path);
                     return true;
                 }
@@ -495,8 +496,8 @@ namespace Framework
             if (!SearchNearstGuidePoint(end, out endPath))
                 return endBlocked;
 
-            Vector2Int startTile = startPath == null ? start : startPath[startPath.Length - 1];
-            Vector2Int endTile = endPath == null ? end : endPath[endPath.Length - 1];
+            Vector2Int startTile = startPath.Length == 0 ? start : startPath[startPath.Length - 1];
+            Vector2Int endTile = endPath.Length == 0 ? end : endPath[endPath.Length - 1];
             var startGuide = new Vector2Int(startTile.x / GUIDE_POINT_SIZE, startTile.y / GUIDE_POINT_SIZE);
             var endGuide = new Vector2Int(endTile.x / GUIDE_POINT_SIZE, endTile.y / GUIDE_POINT_SIZE);
 
@@ -513,7 +514,7 @@ namespace Framework
             if (guides != null && guides.Length > 3)
             {
                 // 起点和终点尝试直接连到第二个引导点，跳过最近的引导点
-                if (startPath != null)
+                if (startPath.Length != 0)
                 {
                     var gp = GetGuidePoint(guides[1]);
                     Vector2Int[] shortcut;
@@ -524,7 +525,7 @@ namespace Framework
                     }
                 }
 
-                if (endPath != null)
+                if (endPath.Length != 0)
                 {
                     var gp = GetGuidePoint(guides[last - 2]);
                     Vector2Int[] shortcut;
@@ -539,7 +540,7 @@ namespace Framework
             // tempPath is a static list shared by all instances and is reused by
             // OptimizeTurnPoint. Its contents are copied out before that call.
             tempPath.Clear();
-            if (startPath != null)
+            if (startPath.Length != 0)
             {
                 tempPath.AddRange(startPath);
                 // Each piece drops its last tile, because the next piece starts on that same tile.
@@ -559,7 +560,7 @@ namespace Framework
                         continue;
 
                     var fromTile = new Vector2Int(fromGp.x, fromGp.y);
-                    if (replacedTile.x > 0)
+                    if (replacedTile.x >= 0)
                     {
                         fromTile = replacedTile;
                         replacedTile = -Vector2Int.one;
@@ -573,7 +574,7 @@ namespace Framework
                         replacedTile = toTile;
                     }
 
-                    if (IsBlock(fromTile.x, fromTile.y) && tempPath.Count > 0)
+                    if (IsBlock(fromTile.x, fromTile.y) && tempPath.Count > 1)
                         fromTile = tempPath[tempPath.Count - 2];
 
                     Vector2Int[] segment;
@@ -585,7 +586,7 @@ namespace Framework
                 }
             }
 
-            if (endPath != null)
+            if (endPath.Length != 0)
             {
                 // endPath was searched from the goal outward, so it is appended in reverse to end
                 // at the goal.
@@ -815,8 +816,7 @@ namespace Framework
                 }
             }
 
-            // -1 means nothing was found. Callers test res.x > 0, so a hit in column 0 is treated
-            // as no hit.
+            // -1 means nothing was found.
             return -Vector2Int.one;
         }
 
@@ -853,7 +853,7 @@ namespace Framework
                     if (i < 2)
                     {
                         res = CheckBorderTileType(borderPs[i], false, r2 + 1, condition);
-                        if (res.x > 0)
+                        if (res.x >= 0)
                         {
                             return res;
                         }
@@ -861,7 +861,7 @@ namespace Framework
                     else
                     {
                         res = CheckBorderTileType(borderPs[i], true, r2 + 1, condition);
-                        if (res.x > 0)
+                        if (res.x >= 0)
                         {
                             return res;
                         }
