@@ -180,6 +180,10 @@ public class PathFindingTests
             byte[] map = MapBytes(Rows(125, 3, (x, y) => x == 60 && y == 1 ? '#' : '.'));
             game.Install(("scene/bytes/field.u3d", new[] { ("field.bytes", Encoding.Latin1.GetString(map)) }));
             game.BootInstalled();
+            SceneTileData data = new GameObject("Tiles").AddComponent<SceneTileData>();
+            data.TileDataCallBack("field");
+            Assert.Equal(125, data.width);
+            Assert.True(data.IsBlock(60, 1));
             TileDataSearchPaht search = new TileDataSearchPaht("field");
             Assert.Equal(12, search.guideWidth);
             Assert.NotNull(search.GetGuidePoint(11, 0));
@@ -280,6 +284,22 @@ public class PathFindingTests
     }
 
     [Fact]
+    public void AnEditedNavAreaIsCheckedForCrossingEdges()
+    {
+        using (Game game = new Game())
+        {
+            dynamic area = Activator.CreateInstance(typeof(SceneTileData).Assembly.GetType("Game.NavMesh.NavEditArea"));
+            foreach (Vector3 p in new[] { new Vector3(0, 0, 0), new Vector3(4, 0, 0), new Vector3(4, 0, 4), new Vector3(0, 0, 4) })
+                area.Add(new GameObject { transform = { position = p } });
+            Assert.True(area.CheckLineCross());
+            // Swapping two corners makes a bow tie whose diagonals cross at (2, 2).
+            area.m_lstPoints[2].transform.position = new Vector3(0, 0, 4);
+            area.m_lstPoints[3].transform.position = new Vector3(4, 0, 4);
+            Assert.False(area.CheckLineCross());
+        }
+    }
+
+    [Fact]
     public void LuaFollowsABezierThroughPathController()
     {
         using (Game game = new Game())
@@ -341,22 +361,25 @@ public class PathFindingTests
                   local hit, x, y, z = P.MouseRaycast(cam)
                   local other = P.MouseRaycast(cam, 1)
                   local down = P.PointDirectionRaycast(CS.UnityEngine.Vector3(0, 5, 0), CS.UnityEngine.Vector3(0, -1, 0), 256)
-                  return hit, x, y, z, other, down");
+                  local at = P.CameraPointRaycast(cam, CS.UnityEngine.Vector3(0.2, 0, 0.2), 256)
+                  return hit, x, y, z, other, down, at");
             Assert.Same(box, r[0]);
             Assert.Equal(new Vector3(0, 0.5f, -0.5f), new Vector3(Convert.ToSingle(r[1]), Convert.ToSingle(r[2]), Convert.ToSingle(r[3])), new Vec3Near());
             Assert.Null(r[4]);
             Assert.Same(box, r[5]);
+            Assert.Same(box, r[6]);
 
-            // The ground under a point of a tile map 2 units high, looked at straight down.
+            // The ground under a point of a tile map rising one unit a column, looked at straight
+            // down: 0.2 west of tile (3, 5)'s centre it is 2.8 high.
             SceneTileData tiles = LoadMap(game, Rows(8, 8, (x, y) => '.'));
-            tiles.heights = Enumerable.Repeat((short)200, 64).ToArray();
-            tiles.maxHeight = 2;
+            tiles.heights = Enumerable.Range(0, 64).Select(i => (short)(100 * (i % 8))).ToArray();
+            tiles.maxHeight = 7;
             cam.transform.position = new Vector3(3.3f, 10, 5.6f);
             cam.transform.rotation = Quaternion.Euler(90, 0, 0);
             Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
             r = LuaManager.lua.DoString(@"local cam = CS.UnityEngine.GameObject.Find('Camera'):GetComponent(typeof(CS.UnityEngine.Camera))
                   return CS.Framework.PhysicsEx.LinearCastGround(cam)");
-            Assert.Equal(new Vector3(3.3f, 2, 5.6f), new Vector3(Convert.ToSingle(r[0]), Convert.ToSingle(r[1]), Convert.ToSingle(r[2])), new Vec3Near());
+            Assert.Equal(new Vector3(3.3f, 2.8f, 5.6f), new Vector3(Convert.ToSingle(r[0]), Convert.ToSingle(r[1]), Convert.ToSingle(r[2])), new Vec3Near());
         }
     }
 
