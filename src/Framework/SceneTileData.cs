@@ -564,8 +564,8 @@ namespace Framework {
                 for (int i = 0; i < points.Length; i++) {
                     if (i < 2) {
                         final_pos = CheckBorderTileType(points[i], false, r + 1, condition);
-                        // An x of -1 means not found, so the callers' conditions reject negative
-                        // positions.
+                        // An x of -1 means not found; the callers' conditions reject tiles off
+                        // the map's low edges.
                         if (final_pos.x >= 0)
                             return final_pos;
                     } else {
