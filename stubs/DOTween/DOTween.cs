@@ -58,6 +58,8 @@ namespace DG.Tweening
             });
         }
 
+        public static Sequence Sequence() { return new Sequence(); }
+
         public static Tweener To(Core.DOSetter<float> setter, float startValue, float endValue, float duration)
         {
             Tweener t = new Tweener { m_Setter = setter, m_From = startValue, m_To = endValue, m_Duration = duration };

@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine (a host program, not rebuilt): UnityAction and UnityEvent.
+// Stand-in for the Unity engine (a host program, not rebuilt): UnityAction and UnityEvent. As in Unity,
+// an event invokes the call list that PrepareInvoke last built from its listeners.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
@@ -9,22 +11,41 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     [Serializable]
-    public class UnityEvent
+    public abstract class UnityEventBase
     {
-        UnityAction m_Calls;
-        public void AddListener(UnityAction call) { m_Calls += call; }
-        public void RemoveListener(UnityAction call) { m_Calls -= call; }
-        public void RemoveAllListeners() { m_Calls = null; }
-        public void Invoke() { if (m_Calls != null) m_Calls(); }
+        readonly List<Delegate> m_Calls = new List<Delegate>();
+        [NonSerialized] List<Delegate> m_ExecutingCalls = new List<Delegate>();
+        [NonSerialized] bool m_NeedsUpdate;
+
+        protected void AddCall(Delegate call) { m_Calls.Add(call); m_NeedsUpdate = true; }
+        protected void RemoveCall(Delegate call) { m_Calls.RemoveAll(c => c.Equals(call)); m_NeedsUpdate = true; }
+        public void RemoveAllListeners() { m_Calls.Clear(); m_NeedsUpdate = true; }
+
+        /// <summary>The call list the next Invoke runs, rebuilt after the listeners changed.</summary>
+        internal List<Delegate> PrepareInvoke()
+        {
+            if (m_NeedsUpdate)
+            {
+                m_ExecutingCalls = new List<Delegate>(m_Calls);
+                m_NeedsUpdate = false;
+            }
+            return m_ExecutingCalls;
+        }
     }
 
     [Serializable]
-    public class UnityEvent<T0>
+    public class UnityEvent : UnityEventBase
     {
-        UnityAction<T0> m_Calls;
-        public void AddListener(UnityAction<T0> call) { m_Calls += call; }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls -= call; }
-        public void RemoveAllListeners() { m_Calls = null; }
-        public void Invoke(T0 arg0) { if (m_Calls != null) m_Calls(arg0); }
+        public void AddListener(UnityAction call) { AddCall(call); }
+        public void RemoveListener(UnityAction call) { RemoveCall(call); }
+        public void Invoke() { foreach (Delegate d in PrepareInvoke()) ((UnityAction)d)(); }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0) { foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0>)d)(arg0); }
     }
 }

@@ -130,12 +130,33 @@ namespace UnityEngine
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (t != null && GetComponent(t) == null) AddComponent(t);
+            if (typeof(Transform).IsAssignableFrom(type)) return ReplaceTransform(type);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = this;
             Serializer.FillDefaults(c);
             m_Components.Add(c);
             if (activeInHierarchy) PlayerLoop.Activate(c);
             return c;
+        }
+
+        /// <summary>As Unity: adding a RectTransform turns the object's Transform into one, in place.</summary>
+        Transform ReplaceTransform(Type type)
+        {
+            if (type.IsInstanceOfType(m_Transform)) return m_Transform;
+            Transform old = m_Transform, t = (Transform)Activator.CreateInstance(type, true);
+            t.m_GameObject = this;
+            old.CopyLocalTo(t);
+            t.m_Parent = old.m_Parent;
+            if (t.m_Parent != null) t.m_Parent.m_Children[t.m_Parent.m_Children.IndexOf(old)] = t;
+            foreach (Transform child in old.m_Children)
+            {
+                child.m_Parent = t;
+                t.m_Children.Add(child);
+            }
+            m_Components[m_Components.IndexOf(old)] = t;
+            m_Transform = t;
+            old.m_Destroyed = true;
+            return t;
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

@@ -25,3 +25,25 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    public static class RectTransformUtility
+    {
+        /// <summary>
+        /// Where a screen point falls on the rectangle's plane, in its local space: seen through the
+        /// camera, or straight along z when there is none (a screen-space overlay canvas).
+        /// </summary>
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = Vector2.zero;
+            Ray ray = cam == null ? new Ray(new Vector3(screenPoint.x, screenPoint.y, 0f), Vector3.forward) : cam.ScreenPointToRay(screenPoint);
+            Vector3 normal = rect.rotation * Vector3.back;
+            float along = Vector3.Dot(ray.direction, normal);
+            if (Mathf.Abs(along) < 1e-6f) return false;
+            Vector3 world = ray.GetPoint(Vector3.Dot(rect.position - ray.origin, normal) / along);
+            localPoint = rect.InverseTransformPoint(world);
+            return true;
+        }
+    }
+}

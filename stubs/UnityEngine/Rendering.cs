@@ -5,6 +5,7 @@ namespace UnityEngine.Rendering.Universal
     public class UniversalRenderPipelineAsset : ScriptableObject
     {
         public bool supportsCameraDepthTexture { get; set; }
+        public float renderScale { get; set; } = 1f;
     }
 
     public static class UniversalRenderPipeline
