@@ -29,7 +29,7 @@ public class CSOutlineLabel : MonoBehaviour
         set
         {
             mCustomMaterial = value;
-
+            mIsApplyFill = true;
         }
     }
     [SerializeField]
@@ -359,25 +359,18 @@ public class CSOutlineLabel : MonoBehaviour
                 fontOriginMat.Add(font, matInfo);
             }
             matInfo.originMat = font.material;
-            if (mCustomMaterial != null)
-            {
-                mCustomMaterial.mainTexture = font.material.mainTexture;
-            }
-            else
-            {
-                if (matInfo.useMat)
-                    DestroyImmediate(matInfo.useMat);
-                matInfo.useMat = new Material(font.material);
-                matInfo.useMat.hideFlags = HideFlags.DontSave;
-                matInfo.useMat.shader = ShaderEx.Find("Unlit/Text");
-            }
+            if (matInfo.useMat)
+                DestroyImmediate(matInfo.useMat);
+            matInfo.useMat = new Material(font.material);
+            matInfo.useMat.hideFlags = HideFlags.DontSave;
+            matInfo.useMat.shader = ShaderEx.Find("Unlit/Text");
         }
 
 
 
         if (mCustomMaterial != null)
         {
-
+            mCustomMaterial.mainTexture = font.material.mainTexture;
             mMeshRenderer.sharedMaterial = mCustomMaterial;
         }
         else
@@ -459,8 +452,6 @@ public class CSOutlineLabel : MonoBehaviour
 
         float xOffset = 0;
 
-        // Cached statically on first call, so the offsets follow whichever OutlineDelta was
-        // current then.
         Vector2[] excursion = GetExcursion(Vector2.zero, OutlineDelta);
 
         float halfWidthOffset = 0;
@@ -479,7 +470,7 @@ public class CSOutlineLabel : MonoBehaviour
         {
             xOffset = 0;
             // With one piece the main text sits at zero, or at OutlineDelta on an outline copy.
-            Vector2 newVec2 = IsExcursion == true ? IsoutLineGO == true ? OutlineDelta : Vector2.zero : excursion[pieceIndex];
+            Vector2 newVec2 = pieceLen == 1 ? IsoutLineGO == true ? OutlineDelta : Vector2.zero : excursion[pieceIndex];
 
             for (int strIndex = 0; strIndex < strLen; strIndex++)
             {
@@ -491,7 +482,7 @@ public class CSOutlineLabel : MonoBehaviour
 
 
                 float vertsX = xOffset - halfWidthOffset + newVec2.x;
-                float vertsY = excursion[pieceIndex].y;
+                float vertsY = newVec2.y;
 
                 var beginIndex = 4 * strLen * pieceIndex + strIndex * 4;
                 if (beginIndex + 3 >= verts.Length) break;
@@ -620,8 +611,7 @@ public class CSOutlineLabel : MonoBehaviour
     /// </summary>
     private Vector2[] GetExcursion(Vector2 vec, Vector2 offset)
     {
-        if (excursion != null) return excursion;
-        excursion = new Vector2[5];
+        if (excursion == null) excursion = new Vector2[5];
         Vector2 value;
 
         value = new Vector2();
