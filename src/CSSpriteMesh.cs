@@ -244,7 +244,7 @@ public class CSSpriteMesh : MonoBehaviour
 
         // This replaces mat for the object, so any material assigned by CreateNewMaterial is lost
         // once a sprite name is set.
-        if (mSpriteName != null)
+        if (!string.IsNullOrEmpty(mSpriteName))
         {
             mat = this.CreateOrGetMaterialCache(mSpriteName);
         }

@@ -86,9 +86,8 @@ public class CSSpriteRenderAtlasLabel : MonoBehaviour
             }
 
             script.sprite = sprite;
-            // SpaceX is added after every glyph, the last one included, so anchoring is off by one
-            // SpaceX.
-            totalWidth = TotalWidth + sprite.bounds.size.x + SpaceX;
+            // SpaceX goes between glyphs only.
+            totalWidth = TotalWidth + sprite.bounds.size.x + (count > 0 ? SpaceX : 0);
             if (!go.activeSelf)
             {
                 go.SetActive(true);

@@ -125,4 +125,110 @@ public class UITests
             Assert.Equal("Unlit/Text", second.GetComponent<MeshRenderer>().sharedMaterial.shader.name);
         }
     }
+
+    /// <summary>An atlas of digit sprites, 10 x 20 pixels each side by side on one texture, 100 pixels a unit.</summary>
+    static CSSpriteAtlasChar DigitAtlas(Texture2D texture)
+    {
+        CSSpriteAtlasChar atlas = ScriptableObject.CreateInstance<CSSpriteAtlasChar>();
+        for (int i = 0; i < 10; i++)
+        {
+            Sprite s = Sprite.Create(texture, new Rect(i * 10, 0, 10, 20), new Vector2(0.5f, 0.5f), 100);
+            s.name = i.ToString();
+            atlas.spriteList.Add(s);
+        }
+        return atlas;
+    }
+
+    static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 1e-4f, expected + " != " + actual); }
+
+    [Fact]
+    public void SpriteAtlasLabelsAndSpriteMeshesBuildTheirQuadsFromTheAtlas()
+    {
+        using (Game game = new Game())
+        {
+            Texture2D texture = new Texture2D(100, 20);
+            CSSpriteAtlasChar atlas = DigitAtlas(texture);
+            Material mat = new Material(Shader.Find("Sprite"));
+            CSSpriteMeshAtlasLabel label = Build<CSSpriteMeshAtlasLabel>("Label", l =>
+            {
+                l.mat = mat;
+                l.SpriteAtlas = atlas;
+                l.SpaceX = 0.02f;
+                l.Anchor = 0;
+                l.text = "12";
+            });
+            game.Step();
+            Mesh mesh = label.GetComponent<MeshFilter>().sharedMesh;
+            Assert.Equal(0.22f, label.totalWidth, 4);
+            Assert.Equal(8, mesh.vertexCount);
+            Near(new Vector3(-0.11f, 0.1f), mesh.vertices[0]);
+            Near(new Vector3(0.11f, -0.1f), mesh.vertices[7]);
+            Near(new Vector2(0.1f, 1f), mesh.uv[0]);
+            Near(new Vector2(0.3f, 0f), mesh.uv[7]);
+            Assert.Same(texture, mat.mainTexture);
+
+            CSSpriteMesh bar = Build<CSSpriteMesh>("Bar", m =>
+            {
+                m.mat = mat;
+                m.Type = ESpriteMeshType.Atlas;
+                m.SpriteAtlas = atlas;
+                m.SpriteName = "3";
+                m.fillAmount = 0.5f;
+            });
+            game.Step();
+            mesh = bar.GetComponent<MeshFilter>().sharedMesh;
+            Near(new Vector3(0f, 0.1f), mesh.vertices[1]);
+            Near(new Vector2(0.35f, 1f), mesh.uv[1]);
+            Assert.Same(CSSpriteMesh.SpriteMaterialCache["3"], bar.GetComponent<MeshRenderer>().sharedMaterial);
+            bar.Anchor = 2;
+            game.Step();
+            Near(new Vector3(0f, 0.1f), bar.GetComponent<MeshFilter>().sharedMesh.vertices[0]);
+
+            Texture2D other = new Texture2D(10, 20);
+            CSSpriteMesh[] pictures = new[] { texture, other }.Select(t => Build<CSSpriteMesh>("Picture", m =>
+            {
+                m.mat = mat;
+                m.CreateNewMaterial();
+                m.Picture = Sprite.Create(t, new Rect(0, 0, 10, 20), new Vector2(0.5f, 0.5f), 100);
+            })).ToArray();
+            game.Step();
+            Assert.Equal(new Texture[] { texture, other }, pictures.Select(p => p.GetComponent<MeshRenderer>().sharedMaterial.mainTexture));
+        }
+    }
+
+    [Fact]
+    public void SpriteRendererLabelsLayOutOneCloneAGlyphAndBarsFillFromTheLeft()
+    {
+        using (Game game = new Game())
+        {
+            CSSpriteAtlasChar atlas = DigitAtlas(new Texture2D(100, 20));
+            CSSpriteRenderAtlasLabel label = Build<CSSpriteRenderAtlasLabel>("Label", l =>
+            {
+                l.template = Build<CSSpriteRender>("Glyph", r =>
+                {
+                    r.spriteRender = r.GetComponent<SpriteRenderer>();
+                    r.spriteRender.drawMode = SpriteDrawMode.Sliced;
+                    r.originSize = new Vector2(0.1f, 0.2f);
+                }, l.transform);
+                l.spriteAtlas = atlas;
+                l.SpaceX = 0.02f;
+            });
+            label.text = "12";
+            CSSpriteRender[] glyphs = label.GetComponentsInChildren<CSSpriteRender>();
+            Assert.Equal(new[] { "1", "2" }, glyphs.Select(g => g.GetComponent<SpriteRenderer>().sprite.name));
+            Assert.Equal(0.22f, label.TotalWidth, 4);
+            Near(new Vector3(-0.06f, 0), glyphs[0].transform.localPosition);
+            Near(new Vector3(0.06f, 0), glyphs[1].transform.localPosition);
+            label.text = "7";
+            Assert.Equal(1, label.Count);
+            Assert.Equal("7", glyphs[0].sprite.name);
+            Assert.False(glyphs[1].gameObject.activeSelf);
+
+            CSSpriteRender bar = Build<CSSpriteRender>("Bar", r => { r.originSize = new Vector2(1f, 0.2f); r.anchor = 1; });
+            bar.fillAmount = 0.6f;
+            Assert.Equal(SpriteDrawMode.Sliced, bar.spriteRender.drawMode);
+            Near(new Vector2(0.6f, 0.2f), bar.spriteRender.size);
+            Near(new Vector3(-0.2f, 0), bar.transform.localPosition);
+        }
+    }
 }
