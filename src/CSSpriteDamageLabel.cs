@@ -170,12 +170,11 @@ public class CSSpriteDamageLabel : MonoBehaviour
     private Vector3 selfOffset;
 	
 	/// <summary>
-	/// Guard reads the stored type, not stype, yet curStyle is looked up after mType is
-	/// overwritten; a stype past the end of style.styles is not checked here.
+	/// A stype past the end of style.styles plays nothing.
 	/// </summary>
 	public void StartPlay(int stype, string text, Vector3 offset, float scaleRatio)
     {
-        if (style == null || style.styles.Length <= type)
+        if (style == null || style.styles.Length <= stype)
         {
             return;
         }

@@ -231,4 +231,79 @@ public class UITests
             Near(new Vector3(-0.2f, 0), bar.transform.localPosition);
         }
     }
+
+    [Fact]
+    public void ADamageNumberPlaysAlongItsStyleCurvesThenRecyclesItself()
+    {
+        using (Game game = new Game())
+        {
+            game.Install(("ui/damage.u3d", new[] { ("damage.prefab", "{\"name\":\"Damage\",\"components\":[{\"type\":\"CSSpriteDamageLabel\"}]}") }));
+            game.BootInstalled();
+            CSDamageStyleConfig config = ScriptableObject.CreateInstance<CSDamageStyleConfig>();
+            CSDamageStyle crit = new CSDamageStyle
+            {
+                atlas = DigitAtlas(new Texture2D(100, 20)), OffsetY = 50, DurationTime = 0.3f,
+                AlphaCurve = AnimationCurve.Linear(0, 1, 1, 0), ScaleCurve = AnimationCurve.Linear(0, 1, 1, 2), MoveCurve = AnimationCurve.Linear(0, 0, 1, 100),
+            };
+            config.styles = new[] { new CSDamageStyle(), crit };
+            GameObject go = ResourceManager.Instantiate("UI/Damage.prefab", new GameObject("Hud").transform);
+            CSSpriteDamageLabel label = go.GetComponent<CSSpriteDamageLabel>();
+            label.style = config;
+            label.mat = new Material(Shader.Find("Damage"));
+
+            label.StartPlay(2, "99", Vector3.zero, 1f);
+            label.StartPlay(1, "12", new Vector3(0, 1, 0), 2f);
+            float start = Time.time;
+            game.Step();
+            float t = Time.time - start;
+            Assert.Equal(8, go.GetComponent<MeshFilter>().sharedMesh.vertexCount);
+            Near(Vector3.one * (1 + t) * 2 * 1.2f, go.transform.localScale);
+            Near(new Vector3(0, (50 + 100 * t) * 0.01f + 1, 0), go.transform.localPosition);
+            Assert.Equal(1 - t, go.GetComponent<MeshRenderer>().sharedMaterial.GetColor("_MainTexRGBA").a, 4);
+            Assert.True(game.StepUntil(() => !go.activeSelf));
+            Assert.True(Time.time - start > 0.3f);
+            Assert.Same(go, ResourceManager.Instantiate("UI/Damage.prefab"));
+        }
+    }
+
+    static EmojiTextHyper EmojiText(Font font, Vector2 size)
+    {
+        EmojiTextHyper text = Build<EmojiTextHyper>("Chat", t => { t.font = font; t.rectTransform.sizeDelta = size; });
+        return text;
+    }
+
+    [Fact]
+    public void EmojiTextPlacesEmojiFindsLinksAndCutsToItsLines()
+    {
+        using (Game game = new Game())
+        {
+            game.Install(("emojitext.u3d", new[] { ("emoji.txt", "id\ttag\tname\tx\ty\tsize\n1\t[12]\tsmile\t0.25\t0.5\t0.125\n") }));
+            game.BootInstalled();
+            Font font = BitmapFont("abcdefghijk[]12.");
+            EmojiTextHyper chat = EmojiText(font, new Vector2(200, 20));
+            string clicked = null;
+            chat.onHrefClick = href => clicked = href;
+            chat.text = "a[12]b<a href=go>ck</a>";
+            game.Step();
+            Mesh mesh = chat.canvasRenderer.GetMesh();
+            Assert.Equal(5 * 4, mesh.vertexCount);
+            Assert.Equal(new Vector3(-100 + 11, -4 - 2), mesh.vertices[4]);
+            Assert.Equal(new Vector3(-100 + 11 + 14, -4 + 12), mesh.vertices[6]);
+            Near(new Vector2(0.25f + 0.125f / 64, 0.5f + 0.125f / 64), mesh.uv2[4]);
+            Assert.Equal(new Vector3(-100 + 51 - 24, 8), mesh.vertices[8]);
+
+            UnityEngine.EventSystems.IPointerClickHandler handler = chat.GetComponent<UnityEngine.EventSystems.IPointerClickHandler>();
+            handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(-100 + 40, 0) });
+            Assert.Equal("go", clicked);
+            Assert.Equal("", chat.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(-100 + 20, 0) }));
+
+            EmojiTextHyper cut = EmojiText(font, new Vector2(100, 20));
+            cut.text = "<color=#f00>ab</color>[12]cdefghij";
+            cut.FindRichText();
+            Assert.Equal("<color=#f00>ab</color>[12]c...", cut.text);
+            cut.text = "abc";
+            cut.FindRichText();
+            Assert.Equal("abc", cut.text);
+        }
+    }
 }

@@ -12,7 +12,7 @@ namespace Framework
     /// Text component that draws bracketed emoji tags as pictures from a tab-separated atlas table,
     /// records link hit boxes, and can cut overflowing text down to an ellipsis.
     /// </summary>
-    public class EmojiTextHyper : Text
+    public class EmojiTextHyper : Text, IPointerClickHandler
     {
         public VoidOnHrefClick onHrefClick;
         private string m_OutputText;
@@ -245,11 +245,8 @@ namespace Framework
         /// <summary>
         /// The emoji table loads once per process from a resource and is shared by all instances.
         /// </summary>
-        protected override void OnPopulateMesh(VertexHelper toFill)
+        static void LoadEmojiIndex()
         {
-            if (font == null)
-                return;
-            //表情解析
             if (object.ReferenceEquals(EmojiIndex, null))
             {
                 EmojiIndex = new Dictionary<string, EmojiInfo>();
@@ -273,6 +270,14 @@ namespace Framework
                     }
                 }
             }                                                                                                                                                     
+        }
+
+        protected override void OnPopulateMesh(VertexHelper toFill)
+        {
+            if (font == null)
+                return;
+            //表情解析
+            LoadEmojiIndex();
             Dictionary<int, EmojiInfo> EmojiPos = new Dictionary<int, EmojiInfo>();
 
             if (supportRichText)
@@ -403,12 +408,14 @@ namespace Framework
              
                 int emojiCount1 = 0;
                 //表情标签计数
+                LoadEmojiIndex();
                 foreach (Match m in m_EmojiRegex.Matches(resText))
                 {
-                    // Each emoji tag is counted as 8 vertices, two characters; this assumes every
-                    // matched tag is four characters long.
-                    emojiCount += 8;
-                    emojiCount1 += 8;
+                    // A tag in the table is drawn as one quad: the vertices of its other
+                    // characters are not in the mesh.
+                    if (!EmojiIndex.ContainsKey(m.Value)) continue;
+                    emojiCount += (m.Length - 1) * 4;
+                    emojiCount1 += (m.Length - 1) * 4;
                 }
               
                 s_TextBuilder.Append(resText);
@@ -493,6 +500,15 @@ namespace Framework
         private string ReplaceLongNum(string str)
         {
             return str;
+        }
+
+        /// <summary>
+        /// The event system's click: a click inside a link hands its name to onHrefClick.
+        /// </summary>
+        void IPointerClickHandler.OnPointerClick(PointerEventData eventData)
+        {
+            string href = OnPointerClick(eventData);
+            if (href != "" && onHrefClick != null) onHrefClick(href);
         }
 
         /// <summary>
@@ -687,9 +703,6 @@ namespace Framework
                 }
                 if(mapEmoji.ContainsKey(sizeAdd))
                 {                   
-                    str += pureStr[i].ToString();
-                    sizeAdd++;
-
                     emojiIndex.RemoveAt(0);                
                 }
 
