@@ -306,4 +306,130 @@ public class UITests
             Assert.Equal("abc", cut.text);
         }
     }
+
+    [Fact]
+    public void AScrollContainerKeepsItsCountOfPooledCopies()
+    {
+        using (Game game = new Game())
+        {
+            game.Install(("ui/list.u3d", new[] { ("list.prefab",
+                "{\"name\":\"List\",\"components\":[{\"type\":\"UIScrollContainer\",\"fields\":{\"maxCount\":3,\"tempGo\":{\"ref\":\"Item\"}}}],"
+                + "\"children\":[{\"name\":\"Item\",\"active\":false}]}") }));
+            game.BootInstalled();
+            UIScrollContainer list = ResourceManager.Instantiate("UI/List.prefab").GetComponent<UIScrollContainer>();
+            Assert.Equal(new[] { "Item1", "Item2", "Item3" }, Enumerable.Range(0, 3).Select(i => list.GetScrollGoByIndex(i).name));
+            GameObject third = list.GetScrollGoByIndex(2);
+            Assert.Same(list.transform, third.transform.parent);
+            Assert.True(third.activeSelf);
+
+            list.MaxCount = 1;
+            Assert.Null(list.GetScrollGoByIndex(1));
+            Assert.False(third.activeSelf);
+            list.MaxCount = 2;
+            Assert.Same(third, list.GetScrollGoByIndex(1));
+            Assert.Equal("Item2", third.name);
+            Assert.True(third.activeSelf);
+            Assert.Equal(4, list.transform.childCount);
+        }
+    }
+
+    static GameObject UIObject(string name, Transform parent = null, Vector2? size = null)
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        if (parent != null) go.transform.SetParent(parent, false);
+        if (size != null) ((RectTransform)go.transform).sizeDelta = size.Value;
+        return go;
+    }
+
+    [Fact]
+    public void TileGridsAndTheRectScrollGraphicAndImageHelpersGiveTheirResults()
+    {
+        using (Game game = new Game())
+        {
+            UnityEngine.UI.Image image = UIObject("Grid").AddComponent<UnityEngine.UI.Image>();
+            image.material = new Material(Shader.Find("UI/TileGrid"));
+            UITileGrid grid = image.gameObject.AddComponent<UITileGrid>();
+            grid.RepeatX = 3;
+            grid.RepeatY = 5;
+            grid.SetCount(5);
+            Assert.Equal(new Vector2(3 * 293, 2 * 386), image.rectTransform.sizeDelta);
+            Assert.Equal(2f, image.material.GetFloat("_RepeatY"));
+            Assert.Equal(5, image.material.GetInt("_Count"));
+
+            RectTransform panel = image.rectTransform;
+            RectTransform bar = (RectTransform)UIObject("Bar", panel).transform;
+            bar.SetAnchorMin(0, 0);
+            bar.SetAnchorMax(1, 0);
+            bar.SetSizeDelta(-20, 30);
+            bar.SetPivot(0, 0);
+            bar.SetAnchoredPosition(4, 5);
+            float x, y;
+            bar.GetRectSize(out x, out y);
+            Assert.Equal((879f - 20, 30f), (x, y));
+            bar.GetAnchorMax(out x, out y);
+            Assert.Equal((1f, 0f), (x, y));
+            bar.GetAnchoredPosition(out x, out y);
+            Assert.Equal((4f, 5f), (x, y));
+
+            Custom_UI.Custom_ScrollRect scroll = UIObject("Scroll", null, new Vector2(100, 100)).AddComponent<Custom_UI.Custom_ScrollRect>();
+            scroll.content = (RectTransform)UIObject("Content", scroll.transform, new Vector2(100, 400)).transform;
+            scroll.content.pivot = new Vector2(0.5f, 1f);
+            scroll.SetNormalizedPosition(0, 1);
+            Assert.Equal(new Vector3(0, 50), scroll.content.localPosition);
+            scroll.SetCustomNormalizedPosition(0, 0.5f);
+            scroll.GetNormalizedPosition(out x, out y);
+            Assert.Equal((0f, 0.5f), (x, y));
+            scroll.GetCustomScrollRectContent(out x, out y);
+            Assert.Equal((100f, 400f), (x, y));
+
+            image.SetColor(unchecked((int)0xFF000080));
+            Assert.Equal(new Color(1, 0, 0, 128 / 255f), image.color);
+            image.SetAlpha(0.25f);
+            Assert.Equal(0.25f, image.color.a);
+            GraphicEx.SetRenderScale(0.5f);
+            GraphicEx.SetRenderScale(0.505f);
+            Assert.Equal(0.5f, UnityEngine.Rendering.Universal.UniversalRenderPipeline.asset.renderScale);
+            GraphicEx.SetRenderScale(1f);
+            UnityEngine.UI.RawImage raw = UIObject("Raw").AddComponent<UnityEngine.UI.RawImage>();
+            RawImageEx.SetUVRect(raw, 0, 0.5f, 0.5f, 0.5f);
+            Assert.Equal(new Rect(0, 0.5f, 0.5f, 0.5f), raw.uvRect);
+
+            UnityEngine.UI.EmptyRaycast hit = UIObject("Hit").AddComponent<UnityEngine.UI.EmptyRaycast>();
+            game.Step();
+            Assert.Equal(0, hit.canvasRenderer.GetMesh().vertexCount);
+            Assert.Equal(4, image.canvasRenderer.GetMesh().vertexCount);
+        }
+    }
+
+    [Fact]
+    public void RemovingTheUIListenersUnderARootSilencesItsControls()
+    {
+        using (Game game = new Game())
+        {
+            GameObject root = UIObject("Panel");
+            GameObject hidden = UIObject("Hidden", root.transform);
+            hidden.SetActive(false);
+            int calls = 0;
+            UnityEngine.UI.Button button = UIObject("Button", root.transform).AddComponent<UnityEngine.UI.Button>();
+            button.onClick.AddListener(() => calls++);
+            UnityEngine.UI.Toggle toggle = hidden.AddComponent<UnityEngine.UI.Toggle>();
+            toggle.onValueChanged.AddListener(v => calls++);
+            UnityEngine.UI.InputField input = UIObject("Input", root.transform).AddComponent<UnityEngine.UI.InputField>();
+            input.onEndEdit.AddListener(v => calls++);
+            input.onValidateInput = (t, i, c) => c;
+            UnityEngine.UI.Image image = UIObject("Image", root.transform).AddComponent<UnityEngine.UI.Image>();
+            image.onCullStateChanged.AddListener(v => calls++);
+            button.onClick.Invoke();
+            Assert.Equal(1, calls);
+
+            UGUIEx.RemoveUIAllListeners(root);
+            button.onClick.Invoke();
+            toggle.onValueChanged.Invoke(true);
+            input.onEndEdit.Invoke("x");
+            image.onCullStateChanged.Invoke(true);
+            Assert.Equal(1, calls);
+            Assert.Null(input.onValidateInput);
+            UGUIEx.RemoveUIAllListeners(null);
+        }
+    }
 }

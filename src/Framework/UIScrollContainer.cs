@@ -38,6 +38,14 @@ namespace Framework
         public GameObject tempGo;
         
         /// <summary>
+        /// Builds the serialized count, which setting MaxCount to the same value would not.
+        /// </summary>
+        void Awake()
+        {
+            this.RefreshScrollView();
+        }
+
+        /// <summary>
         /// 获取指定下标下的自定义游戏物体
         /// </summary>
         public GameObject GetScrollGoByIndex(int index)

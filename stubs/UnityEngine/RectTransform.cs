@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (a host program, not rebuilt): RectTransform, the UI layout data.
-// The rect is worked out from the size and pivot; no layout pass runs.
+// The rect is worked out from the size, the anchors in the parent's rect and the pivot; no layout
+// pass runs.
 namespace UnityEngine
 {
     public class RectTransform : Transform
@@ -14,7 +15,16 @@ namespace UnityEngine
             get { return localPosition; }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
-        public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
+        /// <summary>The size is sizeDelta plus the part of the parent's rect between the anchors.</summary>
+        public Rect rect
+        {
+            get
+            {
+                RectTransform p = parent as RectTransform;
+                Vector2 size = p == null ? sizeDelta : sizeDelta + Vector2.Scale(p.rect.size, anchorMax - anchorMin);
+                return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
+            }
+        }
         public void GetWorldCorners(Vector3[] fourCornersArray)
         {
             Rect r = rect;
