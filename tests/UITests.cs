@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Framework;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class UITests
@@ -292,10 +294,10 @@ public class UITests
             Near(new Vector2(0.25f + 0.125f / 64, 0.5f + 0.125f / 64), mesh.uv2[4]);
             Assert.Equal(new Vector3(-100 + 51 - 24, 8), mesh.vertices[8]);
 
-            UnityEngine.EventSystems.IPointerClickHandler handler = chat.GetComponent<UnityEngine.EventSystems.IPointerClickHandler>();
-            handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(-100 + 40, 0) });
+            IPointerClickHandler handler = chat.GetComponent<IPointerClickHandler>();
+            handler.OnPointerClick(new PointerEventData(null) { position = new Vector2(-100 + 40, 0) });
             Assert.Equal("go", clicked);
-            Assert.Equal("", chat.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(-100 + 20, 0) }));
+            Assert.Equal("", chat.OnPointerClick(new PointerEventData(null) { position = new Vector2(-100 + 20, 0) }));
 
             EmojiTextHyper cut = EmojiText(font, new Vector2(100, 20));
             cut.text = "<color=#f00>ab</color>[12]cdefghij";
@@ -430,6 +432,117 @@ public class UITests
             Assert.Equal(1, calls);
             Assert.Null(input.onValidateInput);
             UGUIEx.RemoveUIAllListeners(null);
+        }
+    }
+
+    [Fact]
+    public void EventSystemEventsReachTheirDelegatesUntilDestroyed()
+    {
+        using (Game game = new Game())
+        {
+            GameObject go = UIObject("Target");
+            List<object> got = new List<object>();
+            UIPointerClickEvent click = go.AddComponent<UIPointerClickEvent>();
+            click.onPointerClick = got.Add;
+            go.AddComponent<UIPointerDownEvent>().onPointerDown = got.Add;
+            go.AddComponent<UIPointerUpEvent>().onPointerUp = got.Add;
+            go.AddComponent<UIPointerEnterEvent>().onPointerEnter = got.Add;
+            go.AddComponent<UIPointerExitEvent>().onPointerExit = got.Add;
+            go.AddComponent<UIScrollEvent>().onScroll = got.Add;
+            go.AddComponent<UIMoveEvent>().onMove = got.Add;
+            go.AddComponent<UISelectEvent>().onSelect = got.Add;
+            go.AddComponent<UISubmitEvent>().onSubmit = got.Add;
+            go.AddComponent<UIUpdateSelectedEvent>().onUpdateSelected = got.Add;
+            PointerEventData pointer = new PointerEventData(null);
+            AxisEventData axis = new AxisEventData(null);
+            BaseEventData selection = new BaseEventData(null);
+
+            go.GetComponent<IPointerClickHandler>().OnPointerClick(pointer);
+            go.GetComponent<IPointerDownHandler>().OnPointerDown(pointer);
+            go.GetComponent<IPointerUpHandler>().OnPointerUp(pointer);
+            go.GetComponent<IPointerEnterHandler>().OnPointerEnter(pointer);
+            go.GetComponent<IPointerExitHandler>().OnPointerExit(pointer);
+            go.GetComponent<IScrollHandler>().OnScroll(pointer);
+            go.GetComponent<IMoveHandler>().OnMove(axis);
+            go.GetComponent<ISelectHandler>().OnSelect(selection);
+            go.GetComponent<ISubmitHandler>().OnSubmit(selection);
+            go.GetComponent<IUpdateSelectedHandler>().OnUpdateSelected(selection);
+            Assert.Equal(Enumerable.Repeat<object>(pointer, 6).Append(axis).Concat(Enumerable.Repeat<object>(selection, 3)), got);
+
+            UnityEngine.Object.Destroy(go);
+            game.Step();
+            Assert.Null(click.onPointerClick);
+        }
+    }
+
+    [Fact]
+    public void OneTargetTellsClicksDoubleClicksAndLongPressesApart()
+    {
+        using (Game game = new Game())
+        {
+            Time.timeScale = 10;
+            try
+            {
+                UILongPressEvent press = UIObject("Button").AddComponent<UILongPressEvent>();
+                List<string> got = new List<string>();
+                press.onClick.AddListener(() => got.Add("click"));
+                press.onDoubleClick.AddListener(() => got.Add("double"));
+                press.onLongPress = d => got.Add("long");
+                press.onDrag = d => got.Add("drag");
+                press.onEndDrag = d => got.Add("end");
+                PointerEventData data = new PointerEventData(null);
+
+                press.OnPointerDown(data);
+                press.OnPointerUp(data);
+                Assert.Empty(got);
+                Assert.True(game.StepUntil(() => got.Count > 0));
+                Assert.Equal(new[] { "click" }, got);
+
+                got.Clear();
+                press.OnPointerDown(data);
+                press.OnPointerUp(data);
+                press.OnPointerDown(data);
+                press.OnPointerUp(data);
+                float end = Time.time + 1f;
+                Assert.True(game.StepUntil(() => Time.time > end));
+                Assert.Equal(new[] { "double" }, got);
+
+                got.Clear();
+                press.SetDelay(0.5f);
+                press.OnPointerDown(data);
+                Assert.True(game.StepUntil(() => got.Count > 0));
+                press.OnDrag(data);
+                press.OnEndDrag(data);
+                press.OnPointerUp(data);
+                game.Step();
+                Assert.Equal(new[] { "long", "drag", "end" }, got);
+            }
+            finally { Time.timeScale = 1; }
+        }
+    }
+
+    [Fact]
+    public void AHeldPressRepeatsEveryFrameUntilReleasedOrDisabled()
+    {
+        using (Game game = new Game())
+        {
+            UIPressEvent hold = UIObject("Hold").AddComponent<UIPressEvent>();
+            int presses = 0, ends = 0;
+            hold.onPress = d => presses++;
+            hold.onEndPress = d => ends++;
+            hold.pressDelay = 0.05f;
+            PointerEventData data = new PointerEventData(null);
+            hold.OnPointerDown(data);
+            Assert.True(game.StepUntil(() => presses >= 2));
+            Assert.True(data.clickCount >= presses);
+            Assert.Equal(Time.time, data.clickTime);
+            hold.OnPointerUp(data);
+            game.Step(2);
+            Assert.Equal((2, 1), (presses, ends));
+
+            hold.OnPointerDown(data);
+            hold.enabled = false;
+            Assert.Equal(2, ends);
         }
     }
 }
