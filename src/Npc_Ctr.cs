@@ -65,7 +65,7 @@ public class ShowCtr :MonoBehaviour {
             total += clipArg.Wight;
         }
 
-        // Rand(total) is 1 to total-1. Weights 2 and 3 give 1 to 4: 1-2 picks the first, 3-4 the
+        // Rand(total) is 1 to total. Weights 2 and 3 give 1 to 5: 1-2 picks the first, 3-5 the
         // second. A total of 1 or less returns 1.
         var randRes = Rand(total);
 
@@ -89,7 +89,7 @@ public class ShowCtr :MonoBehaviour {
 
     int Rand(int num)
     {
-        return UnityEngine.Random.Range(1,num);
+        return UnityEngine.Random.Range(1,num + 1);
     }
 
     int Rand(int min,int max)

@@ -545,4 +545,120 @@ public class UITests
             Assert.Equal(2, ends);
         }
     }
+
+    [Fact]
+    public void TextFadesAndBreathesOnItsCanvasRenderer()
+    {
+        using (Game game = new Game())
+        {
+            TextFadeEffct fade = Build<TextFadeEffct>("Fade", f => { f.gameObject.AddComponent<CanvasRenderer>(); f.targetAlph = 255; });
+            game.Step();
+            CanvasRenderer renderer = fade.GetComponent<CanvasRenderer>();
+            Assert.Equal(1f, renderer.GetAlpha());
+            System.Threading.Thread.Sleep(20);
+            game.Step();
+            fade.DoFade(0.2f, 0.1f);
+            game.Step();
+            Assert.InRange(renderer.GetAlpha(), 0.2f, 0.99f);
+            Assert.True(game.StepUntil(() => renderer.GetAlpha() == 51 / 255f));
+            game.Step(3);
+            Assert.Equal(51 / 255f, renderer.GetAlpha());
+
+            Time.timeScale = 10;
+            try
+            {
+                UnityEngine.UI.Text text = UIObject("Notice").AddComponent<UnityEngine.UI.Text>();
+                NoticeBreathFlash flash = text.gameObject.AddComponent<NoticeBreathFlash>();
+                Assert.True(game.StepUntil(() => text.color.a < 0.05f));
+                Assert.True(game.StepUntil(() => text.color.a > 0.95f));
+                Assert.True(game.StepUntil(() => text.color.a < 0.5f));
+                flash.enabled = false;
+                float paused = text.color.a;
+                game.Step(3);
+                Assert.Equal(paused, text.color.a);
+                flash.enabled = true;
+                Assert.Equal(1f, text.color.a);
+            }
+            finally { Time.timeScale = 1; }
+        }
+    }
+
+    [Fact]
+    public void SceneComponentsFollowTargetsFindBonesShowNodesAndPickClips()
+    {
+        using (Game game = new Game())
+        {
+            Camera camera = new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            Transform target = new GameObject("Target").transform;
+            target.position = new Vector3(1, 0, 10);
+            WorldToScreen follow = new GameObject("Name").AddComponent<WorldToScreen>();
+            follow.target = target;
+            game.Step();
+            Near(new Vector3(1.21f, 0, 12.1f), follow.transform.position);
+
+            Transform head = new GameObject("Head").transform, hand = new GameObject("Hand").transform;
+            RoleBondData bones = Build<RoleBondData>("Role", r => r.bonds = new[]
+            {
+                new RoleBondData.bondInfo { bondName = "head", bondTrans = head },
+                new RoleBondData.bondInfo { bondName = "hand", bondTrans = hand },
+                new RoleBondData.bondInfo { bondName = "head", bondTrans = hand },
+            });
+            Assert.Same(head, bones.GetBondByName(StringPool.Add("head")));
+            Assert.Same(hand, bones.GetBondByName(StringPool.Add("hand")));
+            Assert.Null(bones.GetBondByName(StringPool.Add("foot")));
+            Assert.Null(new GameObject("Bare").AddComponent<RoleBondData>().GetBondByName(StringPool.Add("head")));
+
+            Time.timeScale = 10;
+            try
+            {
+                GameObject a = new GameObject("A"), b = new GameObject("B");
+                a.SetActive(false);
+                b.SetActive(false);
+                Build<NodeShowCtr>("Show", n =>
+                {
+                    n.firstDelay = 0.1f;
+                    n.cycleInterval = 0.3f;
+                    n.nodes = new[]
+                    {
+                        new NodeShowCtr.NodeSequence { node = a, displayTime = 0.2f },
+                        new NodeShowCtr.NodeSequence { node = b, delayAfterPrevious = 0.1f, displayTime = 0.2f },
+                    };
+                });
+                Assert.True(game.StepUntil(() => a.activeSelf));
+                Assert.False(b.activeSelf);
+                Assert.True(game.StepUntil(() => b.activeSelf));
+                Assert.True(game.StepUntil(() => !a.activeSelf));
+                Assert.True(game.StepUntil(() => !b.activeSelf));
+                Assert.True(game.StepUntil(() => a.activeSelf));
+
+                Animator animator = null;
+                Build<ShowCtr>("Npc", c =>
+                {
+                    animator = c.gameObject.AddComponent<Animator>();
+                    c.ClipArgs = new List<AnimationArgs>
+                    {
+                        new AnimationArgs { Wight = 1, TrigerName = "wave", animationTime = 0.01f },
+                        new AnimationArgs { Wight = 1, TrigerName = "bow", animationTime = 0.01f },
+                    };
+                });
+                Assert.True(game.StepUntil(() => animator.GetBool("wave") && animator.GetBool("bow")));
+            }
+            finally { Time.timeScale = 1; }
+        }
+    }
+
+    [Fact]
+    public void TheHudStressToolMovesItsClonesAndTogglesTheHudOnes()
+    {
+        using (Game game = new Game())
+        {
+            GameObject logo = new GameObject("Logo"), hud = new GameObject("Hud");
+            TopLogoTest tool = new GameObject("Tool").AddComponent<TopLogoTest>();
+            tool.toplogoList.Add(logo);
+            tool.hudList.Add(hud);
+            Assert.True(game.StepUntil(() => logo.transform.localPosition != Vector3.zero));
+            Assert.InRange(logo.transform.localPosition.x, -300f, 300f);
+            Assert.False(hud.activeSelf);
+        }
+    }
 }
