@@ -440,9 +440,15 @@ public class UITests
     {
         using (Game game = new Game())
         {
-            GameObject go = UIObject("Target");
+            game.Boot();
+            LuaManager.lua.DoString(@"target = CS.UnityEngine.GameObject('Target', typeof(CS.UnityEngine.RectTransform))
+                local click = target:AddComponent(typeof(CS.Framework.UIPointerClickEvent))
+                click.onPointerClick = function(data) clicks = data.clickCount end");
+            GameObject go = LuaManager.GetGlobal<GameObject>("target");
+            UIPointerClickEvent click = go.GetComponent<UIPointerClickEvent>();
+            go.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData(null) { clickCount = 2 });
+            Assert.Equal(2, LuaManager.GetGlobal<int>("clicks"));
             List<object> got = new List<object>();
-            UIPointerClickEvent click = go.AddComponent<UIPointerClickEvent>();
             click.onPointerClick = got.Add;
             go.AddComponent<UIPointerDownEvent>().onPointerDown = got.Add;
             go.AddComponent<UIPointerUpEvent>().onPointerUp = got.Add;
