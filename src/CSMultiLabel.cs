@@ -80,9 +80,11 @@ public class CSMultiLabel : MonoBehaviour
                 label = labelList[i];
             }
 
+            bool moved = label.anchor != anchorX;
             label.anchor = anchorX;
             label.SpaceX = SpaceX;
             label.text = text;
+            if (moved) label.Fill();
             label.transform.localPosition = new Vector3(0, GetDeltaY(i, mSplitText.Length), 0);
         }
 

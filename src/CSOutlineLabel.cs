@@ -640,7 +640,8 @@ public class CSOutlineLabel : MonoBehaviour
 
     /// <summary>
     /// Outline copies get the parent's glyph list and width, so they share one measurement; text is
-    /// set last because it triggers the fill.
+    /// set last because it triggers the fill, or the copy refills for its new style when the text
+    /// is the same.
     /// </summary>
     public void SetData(CSBetterList<CharacterInfo> infoList, float halfWidth, Font font, Color outLineColor, Vector2 outlineDelta, string text, int anchor, Material customMatrial)
     {
@@ -651,6 +652,7 @@ public class CSOutlineLabel : MonoBehaviour
         this.mOutlineDelta = outlineDelta;
         this.anchor = anchor;
         this.CustomMaterial = customMatrial;
+        if (mText == text) Fill();
         this.text = text;
     }
     public void SetOutlineCustomMaterial(Material mat)

@@ -83,6 +83,9 @@ public class UITests
             Assert.Equal(new[] { "ab", "c", "." }, lines.Select(l => l.text));
             Assert.Equal(new[] { 20f, 0f, -20f }, lines.Select(l => l.transform.localPosition.y));
             Assert.Equal(4, lines[1].GetComponent<MeshFilter>().sharedMesh.vertexCount);
+            multi.anchorX = 1;
+            multi.ForceText();
+            Assert.Equal(new Vector3(1, 12), lines[0].GetComponent<MeshFilter>().sharedMesh.vertices[0]);
             multi.text = "c";
             Assert.Equal(new[] { "c", "", "" }, lines.Select(l => l.text));
         }
@@ -110,6 +113,9 @@ public class UITests
             Mesh copy = copies[3].GetComponent<MeshFilter>().sharedMesh;
             Assert.Equal(new Vector3(1 - 80, 12), copy.vertices[0]);
             Assert.Equal(Color.gray, copy.colors[0]);
+            label.OutColor = Color.red;
+            game.Step();
+            Assert.Equal(Color.red, copies[3].GetComponent<MeshFilter>().sharedMesh.colors[0]);
             label.text = "ab";
             game.Step();
             Assert.All(copies, c => Assert.False(c.gameObject.activeSelf));

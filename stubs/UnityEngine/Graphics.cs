@@ -141,14 +141,20 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        Vector3[] m_Vertices = new Vector3[0];
-        public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = value ?? new Vector3[0]; } }
-        public int[] triangles { get; set; } = new int[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
-        public Vector2[] uv2 { get; set; } = new Vector2[0];
-        public Vector3[] normals { get; set; } = new Vector3[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public Color32[] colors32 { get; set; } = new Color32[0];
+        Vector3[] m_Vertices = new Vector3[0], m_Normals = new Vector3[0];
+        int[] m_Triangles = new int[0];
+        Vector2[] m_UV = new Vector2[0], m_UV2 = new Vector2[0];
+        Color[] m_Colors = new Color[0];
+        Color32[] m_Colors32 = new Color32[0];
+        /// <summary>As Unity: the mesh keeps its own copy of what it is given and hands out copies.</summary>
+        static T[] Copy<T>(T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
+        public Vector3[] vertices { get { return Copy(m_Vertices); } set { m_Vertices = Copy(value); } }
+        public int[] triangles { get { return Copy(m_Triangles); } set { m_Triangles = Copy(value); } }
+        public Vector2[] uv { get { return Copy(m_UV); } set { m_UV = Copy(value); } }
+        public Vector2[] uv2 { get { return Copy(m_UV2); } set { m_UV2 = Copy(value); } }
+        public Vector3[] normals { get { return Copy(m_Normals); } set { m_Normals = Copy(value); } }
+        public Color[] colors { get { return Copy(m_Colors); } set { m_Colors = Copy(value); } }
+        public Color32[] colors32 { get { return Copy(m_Colors32); } set { m_Colors32 = Copy(value); } }
         public int vertexCount { get { return m_Vertices.Length; } }
         public int subMeshCount { get; set; } = 1;
         public Bounds bounds { get; set; }
