@@ -312,6 +312,7 @@ public class CSSpriteDamageLabel : MonoBehaviour
         uvs = uvsList[mText.Length];
         colors = colorsList[mText.Length];
         triangles = trianglesList[mText.Length];
+        System.Array.Clear(verts, 0, verts.Length);
 
         Vector3 cur = Vector2.zero;
 
@@ -352,8 +353,7 @@ public class CSSpriteDamageLabel : MonoBehaviour
             Sprite sp = spriteAtlas.GetSpriteChar(c);
             if (sp == null)
             {
-                // A missing glyph leaves its quad as whatever that shared buffer last held, and
-                // the cursor does not advance.
+                // A missing glyph leaves its quad empty, and the cursor does not advance.
                 continue;
             }
             int vertex = i * 4;

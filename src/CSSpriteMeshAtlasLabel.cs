@@ -236,6 +236,7 @@ public class CSSpriteMeshAtlasLabel : MonoBehaviour
         uvs = uvsList[mText.Length];
         colors = colorsList[mText.Length];
         triangles = trianglesList[mText.Length];
+        System.Array.Clear(verts, 0, verts.Length);
 
 
         // Pen position along x; y stays zero because size.y is cleared before it is added.
@@ -274,8 +275,7 @@ public class CSSpriteMeshAtlasLabel : MonoBehaviour
         {
             char code = mText[i];
             var bg = spriteAtlas.GetSpriteChar(code);
-            // A missing character leaves its quad slots holding whatever the shared array held
-            // before.
+            // A missing character leaves its quad slots empty.
             if (bg == null)
             {
                 continue;

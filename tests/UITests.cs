@@ -174,6 +174,9 @@ public class UITests
             Near(new Vector2(0.1f, 1f), mesh.uv[0]);
             Near(new Vector2(0.3f, 0f), mesh.uv[7]);
             Assert.Same(texture, mat.mainTexture);
+            label.text = "1x";
+            game.Step();
+            Assert.Equal(Vector3.zero, label.GetComponent<MeshFilter>().sharedMesh.vertices[4]);
 
             CSSpriteMesh bar = Build<CSSpriteMesh>("Bar", m =>
             {
