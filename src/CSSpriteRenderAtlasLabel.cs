@@ -62,18 +62,17 @@ public class CSSpriteRenderAtlasLabel : MonoBehaviour
 
             var code = mText[i];
             var sprite = spriteAtlas.GetSpriteChar(code);
-            // A character missing from the atlas is skipped, but its pooled slot keeps its old
-            // sprite and active state.
+            // A character missing from the atlas is skipped; the next glyph takes its pooled slot.
             if (sprite == null)
             {
                 continue;
             }
             GameObject go;
             CSSpriteRender script;
-            if (i < poolList.Count)
+            if (count < poolList.Count)
             {
-                go = poolList[i].gameObject;
-                script = poolList[i];
+                go = poolList[count].gameObject;
+                script = poolList[count];
             }
             else
             {
@@ -94,6 +93,8 @@ public class CSSpriteRenderAtlasLabel : MonoBehaviour
             }
             count = Count + 1;
         }
+        for (var i = count; i < poolList.Count; i++)
+            poolList[i].gameObject.SetActive(false);
         UpdatePos();
     }
 
@@ -118,8 +119,7 @@ public class CSSpriteRenderAtlasLabel : MonoBehaviour
         }
         var total = 0f;
 
-        // Positions the first Count pool entries; this only lines up with the visible glyphs when
-        // no character was skipped.
+        // Positions the first Count pool entries, the visible glyphs.
         for (var i = 0; i < Count; i++)
         {
             var item = poolList[i];

@@ -230,9 +230,12 @@ public class UITests
             Assert.Equal(0.22f, label.TotalWidth, 4);
             Near(new Vector3(-0.06f, 0), glyphs[0].transform.localPosition);
             Near(new Vector3(0.06f, 0), glyphs[1].transform.localPosition);
-            label.text = "7";
+            label.text = "7x";
             Assert.Equal(1, label.Count);
             Assert.Equal("7", glyphs[0].sprite.name);
+            Assert.False(glyphs[1].gameObject.activeSelf);
+            label.text = "x8";
+            Assert.Equal("8", glyphs[0].sprite.name);
             Assert.False(glyphs[1].gameObject.activeSelf);
 
             CSSpriteRender bar = Build<CSSpriteRender>("Bar", r => { r.originSize = new Vector2(1f, 0.2f); r.anchor = 1; });
