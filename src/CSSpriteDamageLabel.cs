@@ -170,12 +170,11 @@ public class CSSpriteDamageLabel : MonoBehaviour
     private Vector3 selfOffset;
 	
 	/// <summary>
-	/// Guard reads the stored type, not stype, yet curStyle is looked up after mType is
-	/// overwritten; a stype past the end of style.styles is not checked here.
+	/// A stype past the end of style.styles plays nothing.
 	/// </summary>
 	public void StartPlay(int stype, string text, Vector3 offset, float scaleRatio)
     {
-        if (style == null || style.styles.Length <= type)
+        if (style == null || style.styles.Length <= stype)
         {
             return;
         }
@@ -313,6 +312,7 @@ public class CSSpriteDamageLabel : MonoBehaviour
         uvs = uvsList[mText.Length];
         colors = colorsList[mText.Length];
         triangles = trianglesList[mText.Length];
+        System.Array.Clear(verts, 0, verts.Length);
 
         Vector3 cur = Vector2.zero;
 
@@ -353,8 +353,7 @@ public class CSSpriteDamageLabel : MonoBehaviour
             Sprite sp = spriteAtlas.GetSpriteChar(c);
             if (sp == null)
             {
-                // A missing glyph leaves its quad as whatever that shared buffer last held, and
-                // the cursor does not advance.
+                // A missing glyph leaves its quad empty, and the cursor does not advance.
                 continue;
             }
             int vertex = i * 4;

@@ -62,18 +62,17 @@ public class CSSpriteRenderAtlasLabel : MonoBehaviour
 
             var code = mText[i];
             var sprite = spriteAtlas.GetSpriteChar(code);
-            // A character missing from the atlas is skipped, but its pooled slot keeps its old
-            // sprite and active state.
+            // A character missing from the atlas is skipped; the next glyph takes its pooled slot.
             if (sprite == null)
             {
                 continue;
             }
             GameObject go;
             CSSpriteRender script;
-            if (i < poolList.Count)
+            if (count < poolList.Count)
             {
-                go = poolList[i].gameObject;
-                script = poolList[i];
+                go = poolList[count].gameObject;
+                script = poolList[count];
             }
             else
             {
@@ -86,15 +85,16 @@ public class CSSpriteRenderAtlasLabel : MonoBehaviour
             }
 
             script.sprite = sprite;
-            // SpaceX is added after every glyph, the last one included, so anchoring is off by one
-            // SpaceX.
-            totalWidth = TotalWidth + sprite.bounds.size.x + SpaceX;
+            // SpaceX goes between glyphs only.
+            totalWidth = TotalWidth + sprite.bounds.size.x + (count > 0 ? SpaceX : 0);
             if (!go.activeSelf)
             {
                 go.SetActive(true);
             }
             count = Count + 1;
         }
+        for (var i = count; i < poolList.Count; i++)
+            poolList[i].gameObject.SetActive(false);
         UpdatePos();
     }
 
@@ -119,8 +119,7 @@ public class CSSpriteRenderAtlasLabel : MonoBehaviour
         }
         var total = 0f;
 
-        // Positions the first Count pool entries; this only lines up with the visible glyphs when
-        // no character was skipped.
+        // Positions the first Count pool entries, the visible glyphs.
         for (var i = 0; i < Count; i++)
         {
             var item = poolList[i];

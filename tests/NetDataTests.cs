@@ -274,7 +274,7 @@ public class NetDataTests
             game.Boot();
             EventSystem events = new GameObject("EventSystem").AddComponent<EventSystem>();
             GameObject canvas = new GameObject("Canvas", typeof(RectTransform), typeof(GraphicRaycaster));
-            GameObject button = new GameObject("Button", typeof(RectTransform), typeof(Graphic));
+            GameObject button = new GameObject("Button", typeof(RectTransform), typeof(Image));
             button.transform.SetParent(canvas.transform);
             button.transform.position = new Vector3(200, 200, 0);
             Input.SetAxis("Horizontal", 0.75f);

@@ -1,8 +1,11 @@
 // Stand-in for DOTween (outside code that no registry serves): the tweens the project starts, run
-// for real by the engine stand-in's player loop each frame, with DOTween's default ease (OutQuad).
+// for real by the engine stand-in's player loop each frame, with DOTween's default ease (OutQuad);
+// sequences play their tweens one after another, loop (restart or yoyo, -1 for ever), pause and
+// restart; and the UI module's fade of a Text.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace DG.Tweening.Core
 {
@@ -11,11 +14,14 @@ namespace DG.Tweening.Core
 
 namespace DG.Tweening
 {
+    public enum LoopType { Restart, Yoyo }
+
     public abstract class Tween
     {
         internal float m_Duration, m_Elapsed;
         internal bool m_Active = true, m_Paused, m_AutoKill = true, m_Owned;
         internal int m_Loops = 1;
+        internal LoopType m_LoopType;
         public void Kill(bool complete = false)
         {
             if (complete && m_Active) Apply(1f);
@@ -28,14 +34,18 @@ namespace DG.Tweening
         {
             if (!m_Active || m_Paused || m_Owned) return false;
             m_Elapsed += deltaTime;
+            bool forever = m_Loops < 0;
             int loops = Mathf.Max(1, m_Loops);
-            float total = m_Duration * loops;
-            float e = Mathf.Min(m_Elapsed, total);
-            float inLoop = m_Duration <= 0f ? 1f : (e - m_Duration * Mathf.Min(Mathf.FloorToInt(e / m_Duration), loops - 1)) / m_Duration;
-            Apply(inLoop);
-            if (m_Elapsed < total) return true;
-            if (m_AutoKill) m_Active = false;
-            return false;
+            int loop = m_Duration <= 0f ? loops : Mathf.FloorToInt(m_Elapsed / m_Duration);
+            if (!forever && loop >= loops)
+            {
+                Apply(m_LoopType == LoopType.Yoyo && loops % 2 == 0 ? 0f : 1f);
+                if (m_AutoKill) m_Active = false;
+                return false;
+            }
+            float inLoop = m_Elapsed / m_Duration - loop;
+            Apply(m_LoopType == LoopType.Yoyo && loop % 2 == 1 ? 1f - inLoop : inLoop);
+            return true;
         }
         public void Restart(bool includeDelay = true, float changeDelayTo = -1)
         {
@@ -85,6 +95,7 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.m_Loops = loops; return t; }
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.m_Loops = loops; t.m_LoopType = loopType; return t; }
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { t.m_AutoKill = autoKillOnCompletion; return t; }
     }
 
@@ -149,6 +160,14 @@ namespace DG.Tweening
             Sequence s = new Sequence();
             Add(s);
             return s;
+        }
+    }
+
+    public static class DOTweenModuleUI
+    {
+        public static Tweener DOFade(this Text target, float endValue, float duration)
+        {
+            return DOTween.To(a => { Color c = target.color; c.a = a; target.color = c; }, target.color.a, endValue, duration);
         }
     }
 }

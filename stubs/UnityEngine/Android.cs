@@ -23,3 +23,7 @@ namespace UnityEngine
         public AndroidJavaClass(string className) { }
     }
 }
+
+namespace UnityEngine.Android
+{
+}

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (a host program, not rebuilt): RectTransform, the UI layout data.
-// The rect is worked out from the size and pivot; no layout pass runs.
+// The rect is worked out from the size, the anchors in the parent's rect and the pivot; no layout
+// pass runs.
 namespace UnityEngine
 {
     public class RectTransform : Transform
@@ -14,7 +15,16 @@ namespace UnityEngine
             get { return localPosition; }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
-        public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
+        /// <summary>The size is sizeDelta plus the part of the parent's rect between the anchors.</summary>
+        public Rect rect
+        {
+            get
+            {
+                RectTransform p = parent as RectTransform;
+                Vector2 size = p == null ? sizeDelta : sizeDelta + Vector2.Scale(p.rect.size, anchorMax - anchorMin);
+                return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
+            }
+        }
         public void GetWorldCorners(Vector3[] fourCornersArray)
         {
             Rect r = rect;
@@ -24,19 +34,24 @@ namespace UnityEngine
             fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
         }
     }
+}
 
+namespace UnityEngine
+{
     public static class RectTransformUtility
     {
-        /// <summary>The screen point on the rect's plane, in the rect's local space (no camera: an overlay canvas, screen = world).</summary>
+        /// <summary>
+        /// Where a screen point falls on the rectangle's plane, in its local space: seen through the
+        /// camera, or straight along z when there is none (a screen-space overlay canvas).
+        /// </summary>
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            Vector3 world = new Vector3(screenPoint.x, screenPoint.y, 0f);
-            if (cam != null)
-            {
-                Ray ray = cam.ScreenPointToRay(world);
-                float along = Vector3.Dot(rect.position - ray.origin, rect.forward) / Vector3.Dot(ray.direction, rect.forward);
-                world = ray.origin + ray.direction * along;
-            }
+            localPoint = Vector2.zero;
+            Ray ray = cam == null ? new Ray(new Vector3(screenPoint.x, screenPoint.y, 0f), Vector3.forward) : cam.ScreenPointToRay(screenPoint);
+            Vector3 normal = rect.rotation * Vector3.back;
+            float along = Vector3.Dot(ray.direction, normal);
+            if (Mathf.Abs(along) < 1e-6f) return false;
+            Vector3 world = ray.GetPoint(Vector3.Dot(rect.position - ray.origin, normal) / along);
             localPoint = rect.InverseTransformPoint(world);
             return true;
         }

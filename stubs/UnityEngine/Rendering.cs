@@ -19,6 +19,7 @@ namespace UnityEngine.Rendering.Universal
     {
         public bool supportsCameraDepthTexture { get; set; }
         public ScriptableRendererData scriptableRendererData { get; } = ScriptableObject.CreateInstance<ScriptableRendererData>();
+        public float renderScale { get; set; } = 1f;
     }
 
     public class ScriptableRendererData : ScriptableObject
