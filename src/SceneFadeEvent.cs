@@ -75,6 +75,10 @@ public class SceneFadeEvent : SceneAreaActionBase
         }
         if (objectGroup != null)
         {
+            // Objects not loaded yet join later through OnFadeObjectLoaded. The group hands each load
+            // on to all its listeners, while an object keeps only one.
+            objectGroup.UnregistOnObjectLoaded(OnFadeObjectLoaded);
+            objectGroup.RegistOnObjectLoaded(OnFadeObjectLoaded);
             SceneObject obj = null;
             for (int i = 0; i < objectGroup.sceneObjectList.Count; i++)
             {
@@ -83,16 +87,11 @@ public class SceneFadeEvent : SceneAreaActionBase
                 {
                     fadeObjects.Add(new FadeObject(obj.LoadPrefab, srcBlendMode, dstBlendMode, RenderQueue));
                 }
-                else if (obj != null)
-                {
-                    // Objects not loaded yet join later through OnFadeObjectLoaded.
-                    obj.RegisitOnLoaded(OnFadeObjectLoaded);
-                }
             }
         }
     }
 
-    private void OnFadeObjectLoaded(SceneObject obj)
+    private void OnFadeObjectLoaded(SceneObjectGroup group, SceneObject obj)
     {
         var fadeObj = new FadeObject(obj.LoadPrefab, srcBlendMode, dstBlendMode, RenderQueue);
         // A late-loaded object takes the current alpha so it matches those already fading.

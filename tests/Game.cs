@@ -111,4 +111,15 @@ public sealed class Game : IDisposable
         PlayerLoop.Reset();
         Directory.SetCurrentDirectory(m_StartDir);
     }
+
+    /// <summary>A GameObject with a component whose fields are set while it is inactive, as a scene would.</summary>
+    public static T Place<T>(string name, Action<T> fields) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        fields(c);
+        go.SetActive(true);
+        return c;
+    }
 }

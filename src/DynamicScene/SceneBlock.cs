@@ -185,13 +185,9 @@ namespace DynamicScene
                     // Visits the 3×3 cells around the detector's cell.
                     int calcBlockX4 = mapBlockX4 + _ShowBlockIndexCalcInts[i];
                     int calcBlockY4 = mapBlockY4 + _ShowBlockIndexCalcInts[j];
-                    // The clamp assumes a 16×16 grid. At an edge the clamped offsets repeat a
-                    // cell, so its objects reach the handle more than once, e.g. at cell (0, 5)
-                    // the offsets -1 and 0 both map to column 0.
-                    if (calcBlockX4 < 0) calcBlockX4 = 0;
-                    if (calcBlockY4 < 0) calcBlockY4 = 0;
-                    if (calcBlockX4 >= 16) calcBlockX4 = 15;
-                    if (calcBlockY4 >= 16) calcBlockY4 = 15;
+                    // Cells outside the grid are skipped.
+                    if (calcBlockX4 < 0 || calcBlockY4 < 0 || calcBlockX4 >= m_Rows || calcBlockY4 >= m_Cols)
+                        continue;
 
                     uint morton = BlockNumber(calcBlockX4, calcBlockY4);
 

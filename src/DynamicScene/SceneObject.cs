@@ -184,7 +184,8 @@ namespace DynamicScene
                 // 设置地编数据到场景
                 int mapPosX0 = (int)LoadPrefab.transform.position.x;
                 int mapPosZ0 = (int)LoadPrefab.transform.position.z;
-                Framework.SceneTileData.instance.AddSceneObjectByMapPos(mapPosX0, mapPosZ0, LoadPrefab);
+                if (Framework.SceneTileData.instance != null)
+                    Framework.SceneTileData.instance.AddSceneObjectByMapPos(mapPosX0, mapPosZ0, LoadPrefab);
             }
             return true;
         }

@@ -32,8 +32,7 @@ namespace DynamicScene
 
         public Vector2 mapOffset;
         /// <summary>
-        /// The defaults give 256 / 16 = 16 cells per side, the grid size that
-        /// SceneBlockList.Trigger clamps to.
+        /// The defaults give 256 / 16 = 16 cells per side.
         /// </summary>
         public Vector2Int mapSize = new Vector2Int(256, 256);
         public Vector2Int cellSize = new Vector2Int(16, 16);

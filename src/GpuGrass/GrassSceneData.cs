@@ -226,6 +226,9 @@ namespace GpuGrass
 
         private void Awake()
         {
+            if (!data)
+                return;
+
             for (int i = 0; i < m_Blocks.Length; i++)
             {
                 m_Blocks[i] = new Block(data);
@@ -254,6 +257,9 @@ namespace GpuGrass
                 m_RendererGroup.Dispose();
                 m_RendererGroup = null;
             }
+            // The batches went with the group; the next enable adds them again.
+            m_Batches.Clear();
+            m_RenderGroupDirty = true;
 
             if (instance == this)
             {
@@ -437,7 +443,8 @@ namespace GpuGrass
 
         private void ClearBatches()
         {
-            for (var i = 0; i < m_Batches.Count; i++)
+            // Last first: removing a batch moves the last batch into its index.
+            for (var i = m_Batches.Count - 1; i >= 0; i--)
             {
                 m_RendererGroup.RemoveBatch(m_Batches[i]);
             }

@@ -276,10 +276,11 @@ namespace UnityEngine
         {
             if (m_Destroyed) return;
             foreach (Transform child in m_Transform.m_Children.ToArray()) child.gameObject.DestroyNow();
+            // Leaves its parent while its transform still compares as alive.
+            if (m_Transform.m_Parent != null) m_Transform.m_Parent.m_Children.Remove(m_Transform);
             foreach (Component c in m_Components.ToArray()) PlayerLoop.DestroyComponent(c);
             m_Destroyed = true;
             MoveToScene(null);
-            if (m_Transform.m_Parent != null) m_Transform.m_Parent.m_Children.Remove(m_Transform);
         }
     }
 

@@ -75,6 +75,7 @@ namespace UnityEngine
         public void SetFloatArray(int nameID, float[] values) { m_Values[nameID] = (float[])values.Clone(); }
         public void SetFloatArray(string name, float[] values) { SetFloatArray(Shader.PropertyToID(name), values); }
         public void SetFloatArray(string name, List<float> values) { SetFloatArray(Shader.PropertyToID(name), values.ToArray()); }
+        public void SetFloatArray(int nameID, List<float> values) { SetFloatArray(nameID, values.ToArray()); }
         public void SetVectorArray(int nameID, Vector4[] values) { m_Values[nameID] = (Vector4[])values.Clone(); }
         public void SetVectorArray(string name, Vector4[] values) { SetVectorArray(Shader.PropertyToID(name), values); }
         public void SetVectorArray(string name, List<Vector4> values) { SetVectorArray(Shader.PropertyToID(name), values.ToArray()); }
@@ -154,7 +155,22 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
         internal byte[] m_Data;
+        Color[] m_Pixels;
         public void Apply() { }
+        /// <summary>Pixels outside the texture repeat it (the default wrap mode); unset pixels are clear.</summary>
+        public Color GetPixel(int x, int y)
+        {
+            if (m_Pixels == null) return new Color(0, 0, 0, 0);
+            x = ((x % width) + width) % width;
+            y = ((y % height) + height) % height;
+            return m_Pixels[y * width + x];
+        }
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (x < 0 || y < 0 || x >= width || y >= height) return;
+            if (m_Pixels == null) m_Pixels = new Color[width * height];
+            m_Pixels[y * width + x] = color;
+        }
 
         /// <summary>
         /// Places the textures left to right in rows as wide as this atlas (or the widest texture),
@@ -369,6 +385,7 @@ namespace UnityEngine
         }
 
         public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.Scale(new Vector3(1, 1, -1)) * transform.worldToLocalMatrix; } }
+        public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
         public Matrix4x4 projectionMatrix
         {
             get
