@@ -172,7 +172,7 @@ public class StreamingTests
         GrassData data = ScriptableObject.CreateInstance<GrassData>();
         data.mapSize = new Vector2Int(96, 96);
         data.blockSize = new Vector2Int(16, 16);
-        data.meshConfigs = new[] { new GrassData.GrassMeshConfig { level = 0, mesh = new Mesh() } };
+        data.meshConfigs = new[] { new GrassData.GrassMeshConfig { level = 0, mesh = new Mesh() }, new GrassData.GrassMeshConfig { level = 1, mesh = new Mesh() } };
         data.YScale = 0.5f;
         data.UVoffset = new[] { 0.25f };
         data.widthPool = new[] { new GrassData.WidthRandomConfig { width = 3, weight = 1 } };
@@ -215,6 +215,12 @@ public class StreamingTests
             Assert.Equal(new[] { 0.25f, 0.25f }, batch.properties.GetFloatArray("_UVXStart"));
             Assert.Equal(new[] { 2f, 1f }, batch.properties.GetFloatArray("_UVXScal"));
             Assert.Equal(new Bounds(new Vector3(40, 1, 40), new Vector3(48, 2, 48)), batch.bounds);
+
+            // Lua picks the level of detail: the batch is rebuilt with that level's mesh.
+            GrassSceneData.SetGrassMeshLevel(1);
+            game.Step();
+            GrassSceneData.SetGrassMeshLevel(0);
+            Assert.Same(data.meshConfigs[1].mesh, batches.Single().mesh);
         }
     }
 

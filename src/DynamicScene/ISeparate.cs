@@ -10,7 +10,6 @@ namespace DynamicScene
     public interface ISeparate<T> where T : ISceneObject
     {
         void Add(T item);
-        void Clear();
         T FindSceneObj(int id, Vector3 pos);
         void Trigger(IDetector detector, TriggerHandle<T> handle);
         void RegistFinishAction(Action action);
