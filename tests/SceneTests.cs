@@ -16,17 +16,6 @@ public class SceneTests
         game.StepUntil(() => Time.time >= end, seconds + 5);
     }
 
-    /// <summary>A GameObject with a component whose fields are set while it is inactive, as a scene would.</summary>
-    static T Place<T>(string name, Action<T> fields) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        fields(c);
-        go.SetActive(true);
-        return c;
-    }
-
     static SkinnedMeshRenderer Skin(GameObject go, params Material[] materials)
     {
         SkinnedMeshRenderer r = go.AddComponent<SkinnedMeshRenderer>();
@@ -100,7 +89,7 @@ public class SceneTests
         {
             game.Boot();
             Transform bridge = new GameObject("Bridge").transform;
-            Place<DrawbridgeRotateEvent>("BridgeEvent", e => { e.rotateTarget = bridge; e.rotateSpeed = 200; });
+            Game.Place<DrawbridgeRotateEvent>("BridgeEvent", e => { e.rotateTarget = bridge; e.rotateSpeed = 200; });
             GameObject flag = new GameObject("Flag");
             flag.SetActive(false);
             GameObject cloth = new GameObject("smdimport");
@@ -197,16 +186,16 @@ public class SceneTests
         {
             game.WriteBundle("shader.u3d", ("roleshadow.shader", ShadowShader));
             ShaderEx.Init(AssetBundle.LoadFromFile(game.root + "/shader.u3d"));
-            Place<SceneTileData>("Map", m => { m.width = 3; m.height = 1; m.tiles = new int[3]; m.heights = new short[] { 150, 275, -50 }; });
+            Game.Place<SceneTileData>("Map", m => { m.width = 3; m.height = 1; m.tiles = new int[3]; m.heights = new short[] { 150, 275, -50 }; });
             Transform hero = new GameObject("Hero").transform;
             hero.position = new Vector3(0.5f, 0, 0.5f);
             Material body = new Material(Shader.Find("FGQJ/Role/Body"));
 
-            RoleShadow role = Place<RoleShadow>("RoleShadow", c => Skin(c.gameObject, body));
+            RoleShadow role = Game.Place<RoleShadow>("RoleShadow", c => Skin(c.gameObject, body));
             role.SetTarget(hero);
             Material monsterShadow = new Material(ShaderEx.Find("FGQJ/Role/RoleShadow"));
-            Place<MonsterShadow>("MonsterShadow", c => { Skin(c.gameObject, body, monsterShadow); c.SetTarget(hero); });
-            MountShadow mount = Place<MountShadow>("MountShadow", c =>
+            Game.Place<MonsterShadow>("MonsterShadow", c => { Skin(c.gameObject, body, monsterShadow); c.SetTarget(hero); });
+            MountShadow mount = Game.Place<MountShadow>("MountShadow", c =>
             {
                 Skin(c.gameObject, new Material(ShaderEx.Find("FGQJ/Role/RoleShadow")));
                 c.targetPosTrans = hero;
@@ -247,7 +236,7 @@ public class SceneTests
             GameObject food = new GameObject("Food");
             food.transform.position = new Vector3(30, 0, 0);
             AnimalManager.SetAnimalGroupState(true);
-            AnimalGroup group = Place<AnimalGroup>("Birds", g =>
+            AnimalGroup group = Game.Place<AnimalGroup>("Birds", g =>
             {
                 g.transform.position = new Vector3(0, 5, 0);
                 g.animalPrefab = new[] { bird };
@@ -298,7 +287,7 @@ public class SceneTests
         {
             AnimationClip clip = new AnimationClip();
             clip.SetCurve("", typeof(Transform), "localPosition.y", new AnimationCurve(new Keyframe(0, 0), new Keyframe(2, 1)));
-            SceneObjectAnimationControl windmill = Place<SceneObjectAnimationControl>("Windmill", c =>
+            SceneObjectAnimationControl windmill = Game.Place<SceneObjectAnimationControl>("Windmill", c =>
             {
                 Animation a = c.gameObject.AddComponent<Animation>();
                 a.AddClip(clip, "turn");
@@ -324,7 +313,7 @@ public class SceneTests
     {
         using (Game game = new Game())
         {
-            SceneArea triangle = Place<SceneArea>("Triangle", a =>
+            SceneArea triangle = Game.Place<SceneArea>("Triangle", a =>
             {
                 a.transform.position = new Vector3(10, 0, 0);
                 a.transform.rotation = Quaternion.Euler(0, 90, 0);
@@ -335,7 +324,7 @@ public class SceneTests
             Assert.True(triangle.Contains(new Vector3(13, 50, -0.5f)));
             Assert.False(triangle.Contains(10.5f, 1));
             Assert.False(triangle.Contains(13.5f, -3.5f));
-            SceneArea diamond = Place<SceneArea>("Diamond", a =>
+            SceneArea diamond = Game.Place<SceneArea>("Diamond", a =>
                 a.points = new[] { new Vector2(0, -1), new Vector2(1, 0), new Vector2(0, 1), new Vector2(-1, 0) });
             Assert.True(diamond.Contains(0.4f, 0.4f));
             Assert.False(diamond.Contains(0.6f, 0.6f));
@@ -350,7 +339,7 @@ public class SceneTests
             GameObject fish = new GameObject("Fish");
             Skin(fish, new Material(Shader.Find("Scene/Fish")));
             AnimalManager.SetAnimalGroupState(true);
-            AnimalGroup group = Place<AnimalGroup>("Fishes", g =>
+            AnimalGroup group = Game.Place<AnimalGroup>("Fishes", g =>
             {
                 g.animalPrefab = new[] { fish };
                 g.animalCount = 2;
