@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (a host program, not rebuilt): the player loop. Each frame runs posted
 // SynchronizationContext work and scene loads, then Start, FixedUpdate, Update, Invoke, coroutines,
-// LateUpdate, end-of-frame coroutines and the destroys of the frame. Run() loops until
+// LateUpdate, rendering, one OnGUI pass, end-of-frame coroutines and the destroys of the frame. Run() loops until
 // Application.Quit(); Step() runs one frame (tests drive it).
 using System;
 using System.Collections;
@@ -105,6 +105,8 @@ namespace UnityEngine
             RunCoroutines(false);
             ForEachLive(all, "LateUpdate");
             Rendering.Universal.UniversalRenderPipeline.Render();
+            GUILayout.BeginPass();
+            ForEachLive(all, "OnGUI");
             RunCoroutines(true);
             RunDestroys();
         }
