@@ -20,23 +20,29 @@ public class DebugToolTests
         using (Game game = new Game())
         {
             game.Boot();
-            LuaManager.lua.DoString(@"log = {}
-                  page = { frames = 0 }
-                  function page.OnEnter(self) table.insert(log, 'enter') end
-                  function page.Update(self) self.frames = self.frames + 1 end
-                  function page.OnGUI(self) CS.UnityEngine.GUILayout.Label('frames ' .. self.frames) end
-                  function page.OnLeave(self) table.insert(log, 'leave') end
-                  local tool = CS.UnityEngine.GameObject('DebugTool'):AddComponent(typeof(CS.DebugTool.DebugTool))
-                  local panel = CS.DebugTool.DebugLuaPanel()
-                  panel.table = page
-                  tool:AddPanel('Page', panel)");
-            game.Step();
-            Assert.Equal(new[] { "Label: FPS: 0.0", "Button: Lua Profiler", "Button: Page" }, GUILayout.laidOut);
-            Assert.Equal("Label: frames 0", ClickAndStep(game, "Page")[3]);
-            game.Step(2);
-            Assert.Equal("Label: frames 2", GUILayout.laidOut[3]);
-            Assert.Equal("Label: <b>Lua Table Runtime Memory Information</b>", ClickAndStep(game, "Lua Profiler")[3]);
-            Assert.Equal("enter leave", LuaManager.lua.DoString("return table.concat(log, ' ')")[0]);
+            Time.captureDeltaTime = 0.25f;
+            try
+            {
+                LuaManager.lua.DoString(@"log = {}
+                      page = { frames = 0 }
+                      function page.OnEnter(self) table.insert(log, 'enter') end
+                      function page.Update(self) self.frames = self.frames + 1 end
+                      function page.OnGUI(self) CS.UnityEngine.GUILayout.Label('frames ' .. self.frames) end
+                      function page.OnLeave(self) table.insert(log, 'leave') end
+                      local tool = CS.UnityEngine.GameObject('DebugTool'):AddComponent(typeof(CS.DebugTool.DebugTool))
+                      local panel = CS.DebugTool.DebugLuaPanel()
+                      panel.table = page
+                      tool:AddPanel('Page', panel)");
+                game.Step();
+                Assert.Equal(new[] { "Label: FPS: 0.0", "Button: Lua Profiler", "Button: Page" }, GUILayout.laidOut);
+                Assert.Equal("Label: frames 0", ClickAndStep(game, "Page")[3]);
+                game.Step(2);
+                Assert.Equal("Label: frames 2", GUILayout.laidOut[3]);
+                Assert.Equal("Label: FPS: 4.0", GUILayout.laidOut[0]);
+                Assert.Equal("Label: <b>Lua Table Runtime Memory Information</b>", ClickAndStep(game, "Lua Profiler")[3]);
+                Assert.Equal("enter leave", LuaManager.lua.DoString("return table.concat(log, ' ')")[0]);
+            }
+            finally { Time.captureDeltaTime = 0f; }
         }
     }
 
