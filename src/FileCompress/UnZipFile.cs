@@ -137,10 +137,7 @@ namespace FileCompress
 
         public void Close()
         {
-            if (this._thread != null)
-            {
-                this._thread.Abort();
-            }
+            // Closing the streams ends a running unzip: its next read or write throws.
             if (this._zipInputStream != null)
             {
                 this._zipInputStream.Close();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 
 namespace FileCompress
@@ -77,16 +78,15 @@ namespace FileCompress
         /// </summary>
         public void OnProgress(string fileName, int index, int count)
         {
-            this.FileIndex++;
-            onProgress?.Invoke(fileName, FileIndex, FileCount);
+            onProgress?.Invoke(fileName, Interlocked.Increment(ref this.FileIndex), FileCount);
         }
 
         public void OnTrigger(string fileName)
         {
-            this.Index++;
-            onFileTrigger?.Invoke(fileName, Index, Count);
+            int index = Interlocked.Increment(ref this.Index);
+            onFileTrigger?.Invoke(fileName, index, Count);
             // Fires once all found archives are done; if none were found it never fires.
-            if (this.Index >= this.Count)
+            if (index >= this.Count)
             {
                 onTrigger?.Invoke();
             }

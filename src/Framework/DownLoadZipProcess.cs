@@ -31,11 +31,13 @@ namespace Framework
         }
 
         /// <summary>
-        /// Starts nothing and leaves m_isDone at its default of true, so the manager passes
-        /// straight through this step.
+        /// Clears the done flag before the coroutine starts, so the manager stays on this step
+        /// until Download sets it back to true.
         /// </summary>
         internal override void Excute()
         {
+            m_isDone = false;
+            Main.instance.StartCoroutine(Download());
         }
 
         IEnumerator Download()
@@ -58,7 +60,7 @@ namespace Framework
                 if (IsPackageDownloaded(i))
                     packages.Add(i);
 
-            var serverBundles = new Bundles();
+            var serverBundles = HotUpdatePorcessMgr.serverBundles = new Bundles();
 
             // The path segment is the whole server version string, not just resourceVer as in
             // DownLoadProcess.

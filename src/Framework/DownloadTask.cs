@@ -136,6 +136,8 @@ namespace Framework
                         webRequest.downloadHandler = new DownloadHandlerStream(webRequest, fs, size, currentSize, (dataLength) =>
                         {
                             currentSize += dataLength;
+                            if (downloadDataCallback != null)
+                                downloadDataCallback(dataLength);
                         });
 
                         // Asks for everything from currentSize on; 5000 bytes on disk gives
@@ -179,7 +181,9 @@ namespace Framework
         private string GetDownloadUrl()
         {
             var url = MuInterface.Instance.GetResUpdateUrl();
-            var resVer = HotUpdatePorcessMgr.serverVersion.resourceVer;
+            // A file of the local list comes from the local version's folder, one of an update run
+            // from the server version's.
+            var resVer = (HotUpdatePorcessMgr.localBundles.Contains(path, m_Info.version) ? HotUpdatePorcessMgr.localVersion : HotUpdatePorcessMgr.serverVersion).resourceVer;
             // Gives url + platform name + "/" + resource version + "/Bundles/" + bundle path.
             return Global.stringBuilder.Append(url).Append(Platform.name).Append("/").Append(resVer).Append("/").Append("Bundles/").Append(path).ToString();
         }

@@ -133,6 +133,7 @@ namespace Framework
 
         public override void Update() {
             BundlesFile.Update();
+            HotUpdatePorcessMgr.GetInstance().Update();
             BundleManager.Update();
             AssetMananger.Update();
         }
@@ -320,6 +321,7 @@ namespace Framework
                 return false;
             }
             HotUpdatePorcessMgr.onMessage = onMessage;
+            HotUpdatePorcessMgr.GetInstance().Init();
             HotUpdatePorcessMgr.GetInstance().Excute();
 
             return true;

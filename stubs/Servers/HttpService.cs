@@ -65,7 +65,7 @@ namespace Servers
             c.Response.OutputStream.Write(body, 0, body.Length);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             if (m_Listener.IsListening) m_Listener.Stop();
             m_Listener.Close();

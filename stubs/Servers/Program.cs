@@ -13,6 +13,7 @@ namespace Servers
         static readonly Dictionary<string, Func<int, IDisposable>> Services = new Dictionary<string, Func<int, IDisposable>>
         {
             { "sdk", port => new SdkService(port) },
+            { "update", port => new UpdateService(port) },
         };
 
         static int Main(string[] args)

@@ -4,6 +4,7 @@ namespace UnityEngine
 {
     public class Canvas : Behaviour
     {
+        public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
     }
 }

@@ -159,6 +159,12 @@ namespace UnityEngine
             t.m_LocalPosition = m_LocalPosition;
             t.m_LocalRotation = m_LocalRotation;
             t.m_LocalScale = m_LocalScale;
+            RectTransform from = this as RectTransform, to = t as RectTransform;
+            if (from == null || to == null) return;
+            to.anchorMin = from.anchorMin;
+            to.anchorMax = from.anchorMax;
+            to.pivot = from.pivot;
+            to.sizeDelta = from.sizeDelta;
         }
     }
 }

@@ -127,6 +127,7 @@ namespace UnityEngine.UI
     public class RawImage : MaskableGraphic
     {
         public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        public Texture texture { get; set; }
     }
 
     /// <summary>Text laid out by TextGenerator from the font's glyphs.</summary>
