@@ -208,6 +208,7 @@ public class HotUpdateTests
             finally { SceneManager.sceneLoaded -= useZip; }
             Assert.Contains("XY_2/res/pc/Windows/6/Bundles/sfasfa1.gohglg bytes=0-", p.server.Requests);
             Assert.DoesNotContain(p.server.Requests, r => r.Contains("6/Bundles/lua.u3d"));
+            Assert.Contains(p.messages, m => System.Text.RegularExpressions.Regex.IsMatch(m, @"^DownloadData Downloading ([1-9][\d.]*KB)/\1, "));
             Assert.Contains("ClearFile Unpacking 1/1 600", p.messages);
             Assert.Equal(File.ReadAllBytes(p.Served("6/Bundles/lua.u3d")), File.ReadAllBytes(p.Persistent("Bundles/lua.u3d")));
             Assert.Equal(File.ReadAllText(p.Served("1.6/Bundles.txt")), File.ReadAllText(p.Persistent("ksfagga.sljnfoa.v6")));

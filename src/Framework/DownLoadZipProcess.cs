@@ -6,8 +6,8 @@ using UnityEngine.Networking;
 namespace Framework
 {
     /// <summary>
-    /// Zip variant of the download step. It keeps its progress state on the instance rather than on
-    /// the manager statics.
+    /// Zip variant of the download step. It publishes its requests and totals through the manager
+    /// statics, as DownLoadProcess does, so the launcher's progress reads this batch.
     /// </summary>
     public class DownLoadZipProcess : IHotUpdateProcess
     {
@@ -109,6 +109,9 @@ namespace Framework
                 downloadRequests[i] = BundlesFile.Download(infos[i], priority);
                 totalDownloadSize += downloadRequests[i].size;
             }
+            HotUpdatePorcessMgr.downloadRequests = downloadRequests;
+            HotUpdatePorcessMgr.totalDownloadSize = totalDownloadSize;
+            HotUpdatePorcessMgr.totalDownloadCount = totalDownloadCount;
 
             HotUpdatePorcessMgr.SendMessage(HotUpdateManager.Message.DownloadStart);
 
@@ -169,7 +172,7 @@ namespace Framework
 
             HotUpdatePorcessMgr.SendMessage(HotUpdateManager.Message.DownloadFinish);
 
-            downloadRequests = null;
+            HotUpdatePorcessMgr.downloadRequests = downloadRequests = null;
         }
 
         bool IsPackageDownloaded(int package)
