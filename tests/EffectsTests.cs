@@ -824,4 +824,139 @@ public class EffectsTests
             Assert.Equal(0.5f, tail.material.GetColor("_TintColor").a);
         }
     }
+
+    [Fact]
+    public void FocusCircleClosesOnItsTargetFromLua()
+    {
+        using (World w = new World())
+        {
+            w.game.Boot();
+            Time.captureDeltaTime = dt;
+            // An overlay canvas of 800x600 and a target 100 right and 50 up of its middle.
+            RectTransform canvas = (RectTransform)new GameObject("Canvas", typeof(RectTransform)).transform;
+            canvas.position = new Vector3(400, 300, 0);
+            canvas.sizeDelta = new Vector2(800, 600);
+            GameObject target = new GameObject("Target", typeof(RectTransform));
+            target.transform.SetParent(canvas, false);
+            ((RectTransform)target.transform).anchoredPosition = new Vector2(100, 50);
+            Material circle = Mat("Focus");
+            Add<FocusAnimation>(Go("Focus"), f => { f.Target = target.AddComponent<UnityEngine.UI.Image>(); f.Canvas = canvas.gameObject.AddComponent<Canvas>(); f.material = circle; });
+            Lua("CS.FocusAnimation.m_Instance:Starttt()");
+            // Centred on the target, opened to the farthest canvas corner, then closing to 5.
+            Near(new Vector3(100, 50, 0), circle.GetVector(Shader.PropertyToID("_Center")));
+            Assert.Equal(610.328f, circle.GetFloat("_Silder"), 2);
+            w.Step();
+            float first = circle.GetFloat("_Silder");
+            Assert.True(first > 150 && first < 610);
+            w.Step(40);
+            Assert.Equal(5f, circle.GetFloat("_Silder"), 2);
+        }
+    }
+
+    [Fact]
+    public void LightningAndShootingStarsFollowTheMainPlayer()
+    {
+        using (World w = new World())
+        {
+            Transform player = Go("Player", null, new Vector3(10, 2, 10)).transform;
+            CSMainPlayerAction.Instance.Update(player);
+            try
+            {
+                // After randomTime a bolt flashes at the offset from the player for existTime.
+                GameObject bolt = Go("Bolt");
+                bolt.SetActive(false);
+                SceneLighteningEffect sky = Add<SceneLighteningEffect>(Go("Sky"), s =>
+                {
+                    s.randomTime = new Vector2(0.2f, 0.2f);
+                    s.randomPos = new Vector4(1, 1, -2, -2);
+                    s.existTime = 0.1f;
+                    s.randomObject = new[] { bolt };
+                });
+                for (int i = 0; i < 10 && !bolt.activeSelf; i++) w.Step();
+                Assert.True(bolt.activeSelf);
+                Assert.Equal(new Vector3(11, 2, 8), sky.transform.position);
+                w.Step(3);
+                Assert.False(bolt.activeSelf);
+                // The next flash is at the player's new place; leaving mid-flash hides the bolt.
+                player.position = new Vector3(20, 0, 20);
+                for (int i = 0; i < 10 && !bolt.activeSelf; i++) w.Step();
+                Assert.Equal(new Vector3(21, 0, 18), sky.transform.position);
+                UnityEngine.Object.Destroy(sky.gameObject);
+                w.Step();
+                Assert.False(bolt.activeSelf);
+
+                // Each cycle the star snaps to the player, hides its particle at the random offset,
+                // shows it after timeDelay and moves it by velocity every frame.
+                GameObject spark = Go("Spark");
+                EffectTianKongZhiChengStar star = Add<EffectTianKongZhiChengStar>(Go("Star"), s =>
+                {
+                    spark.transform.SetParent(s.transform, false);
+                    s.particle = spark;
+                    s.randomX = new Vector2(1, 1);
+                    s.randomZ = new Vector2(2, 2);
+                    s.velocity = new Vector3(0, 0.5f, 0);
+                    s.timeDelay = 0.1f;
+                    s.duration = 0.3f;
+                });
+                w.Step();
+                Assert.Equal(player.position, star.transform.position);
+                Assert.False(spark.activeSelf);
+                Assert.Equal(new Vector3(1, 0, 2), spark.transform.localPosition);
+                w.Step(3);
+                Assert.True(spark.activeSelf);
+                Assert.Equal(new Vector3(1, 1, 2), spark.transform.localPosition);
+                player.position = new Vector3(5, 5, 5);
+                for (int i = 0; i < 10 && spark.activeSelf; i++) w.Step();
+                Assert.Equal(player.position, star.transform.position);
+                Assert.Equal(new Vector3(1, 0, 2), spark.transform.localPosition);
+            }
+            finally { CSMainPlayerAction.Instance.OnDestroy(); }
+        }
+    }
+
+    [Fact]
+    public void LightScrollSpeedAndRotationAreSetWhenEnabled()
+    {
+        using (World w = new World())
+        {
+            // The additional light gives all shaders its place, its colour times intensity (in
+            // linear space) and its attenuation; disabling it switches it off.
+            GameObject lamp = Go("Lamp", null, new Vector3(1, 2, 3));
+            Add<SimpleAdditionalLight>(lamp, l => { l.range = 10; l.color = new Color(0.5f, 0.25f, 1, 1); l.intensity = 2; });
+            Assert.Equal(1f, Shader.GetGlobalFloat("_SimpleAdditionalLightEnable"));
+            ColorNear(new Color(0.6858f, 0.3521f, 1.3533f, 2), Shader.GetGlobalColor("_SimpleAdditionalLightColor"));
+            Near(new Vector4(0.01f, 100f / 36, 0, 0), Shader.GetGlobalVector("_SimpleAdditionalLightAttenuation"));
+            lamp.transform.position = new Vector3(4, 5, 6);
+            w.Step();
+            Assert.Equal(new Vector4(4, 5, 6, 1), Shader.GetGlobalVector("_SimpleAdditionalLightPos"));
+            lamp.SetActive(false);
+            Assert.Equal(0f, Shader.GetGlobalFloat("_SimpleAdditionalLightEnable"));
+
+            // Each cloud scrolls at a speed from its range, either way round, on its own material.
+            UnityEngine.Random.InitState(3);
+            Material cloud = Mat("Cloud");
+            List<MeshRenderer> clouds = Enumerable.Range(0, 8).Select(i => Add<EffectTianKongZhiChengYan>(Go("Cloud"), c =>
+            {
+                c.GetComponent<MeshRenderer>().sharedMaterial = cloud;
+                c.range = new EffectTianKongZhiChengYan.RangeValue { MinSpeed = 1, MaxSpeed = 2 };
+            }).GetComponent<MeshRenderer>()).ToList();
+            w.Step();
+            float[] speeds = clouds.Select(r => r.material.GetFloat("_Speed")).ToArray();
+            Assert.All(speeds, s => Assert.InRange(Mathf.Abs(s), 1f, 2f));
+            Assert.Contains(speeds, s => s < 0);
+            Assert.Contains(speeds, s => s > 0);
+
+            // Only the checked axis turns, anew each time the object is enabled.
+            GameObject rock = Go("Rock");
+            rock.transform.eulerAngles = new Vector3(10, 20, 30);
+            Add<EffectRandomRotate>(rock, r => r.isRandomY = true);
+            Vector3 first = rock.transform.eulerAngles;
+            rock.SetActive(false);
+            rock.SetActive(true);
+            Vector3 second = rock.transform.eulerAngles;
+            Near(new Vector3(10, first.y, 30), first);
+            Near(new Vector3(10, second.y, 30), second);
+            Assert.NotEqual(first.y, second.y);
+        }
+    }
 }

@@ -57,6 +57,9 @@ namespace UnityEngine
         public static void SetGlobalVector(string name, Vector4 value) { SetGlobalVector(PropertyToID(name), value); }
         public static void SetGlobalColor(int nameID, Color value) { s_Globals[nameID] = value; }
         public static void SetGlobalColor(string name, Color value) { SetGlobalColor(PropertyToID(name), value); }
+        public static float GetGlobalFloat(string name) { object v; return s_Globals.TryGetValue(PropertyToID(name), out v) ? (float)v : 0f; }
+        public static Vector4 GetGlobalVector(string name) { object v; return s_Globals.TryGetValue(PropertyToID(name), out v) ? v is Color ? (Vector4)(Color)v : (Vector4)v : Vector4.zero; }
+        public static Color GetGlobalColor(string name) { return GetGlobalVector(name); }
     }
 
     /// <summary>Named shader values, kept by property id.</summary>
