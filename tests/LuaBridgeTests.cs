@@ -20,10 +20,17 @@ public class LuaBridgeTests
                   go.transform.position = CS.UnityEngine.Vector3(1, 2, 3)
                   box = go:AddComponent(typeof(CS.UnityEngine.BoxCollider))
                   version = CS.Framework.GameVersion('1.2.3')
-                  CS.Main.instance:Restart(nil)");
+                  CS.Main.instance:Restart(nil)
+                  bounds = CS.UnityEngine.Bounds({x = 1, y = 2, z = 3}, {x = 1, y = 1, z = 1})
+                  collectgarbage('incremental', 10, 100, 1)
+                  for i = 1, 20000 do
+                      assert((function() return go.transform.gameObject == go end)())
+                      local junk = { tostring(i) }
+                  end");
             Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("Box").transform.position);
             Assert.NotNull(GameObject.Find("Box").GetComponent<BoxCollider>());
             Assert.Equal(3, LuaManager.GetGlobal<GameVersion>("version").resourceVer);
+            Assert.Equal(new Vector3(1, 2, 3), LuaManager.GetGlobal<Bounds>("bounds").center);
             Assert.True(game.StepUntil(() => main.restart));
         }
     }

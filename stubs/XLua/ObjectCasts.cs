@@ -234,19 +234,25 @@ namespace XLua
             object o = Activator.CreateInstance(t, true);
             foreach (FieldInfo f in t.GetFields(InstanceMembers))
             {
-                if (!f.IsInitOnly && PushField(L, idx, f.Name))
+                if (!f.IsInitOnly)
                 {
-                    f.SetValue(o, GetObject(L, -1, f.FieldType));
+                    if (PushField(L, idx, f.Name))
+                    {
+                        f.SetValue(o, GetObject(L, -1, f.FieldType));
+                    }
+                    lua_pop(L, 1);
                 }
-                lua_pop(L, 1);
             }
             foreach (PropertyInfo p in t.GetProperties(InstanceMembers))
             {
-                if (p.GetSetMethod() != null && p.GetIndexParameters().Length == 0 && PushField(L, idx, p.Name))
+                if (p.GetSetMethod() != null && p.GetIndexParameters().Length == 0)
                 {
-                    p.SetValue(o, GetObject(L, -1, p.PropertyType));
+                    if (PushField(L, idx, p.Name))
+                    {
+                        p.SetValue(o, GetObject(L, -1, p.PropertyType));
+                    }
+                    lua_pop(L, 1);
                 }
-                lua_pop(L, 1);
             }
             return o;
         }

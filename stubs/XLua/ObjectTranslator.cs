@@ -493,15 +493,12 @@ return h
                     lua_settop(L, -3);
                     return;
                 }
-                lua_settop(L, -3);                                 // old userdata is being finalized: make a new one
+                lua_settop(L, -3);                                 // old userdata is being finalized: its finalizer frees its slot
             }
-            else
+            slot = AddObject(o);
+            if (cacheable)
             {
-                slot = AddObject(o);
-                if (cacheable)
-                {
-                    objectSlots[o] = slot;
-                }
+                objectSlots[o] = slot;
             }
             IntPtr p = lua_newuserdatauv(L, (UIntPtr)4, 0);
             Marshal.WriteInt32(p, slot);
