@@ -24,7 +24,7 @@ public class ResourceTests
     {
         using (Game game = new Game())
         {
-            game.Install(("ui/icons.u3d", new[] { ("sword.txt", "blade"), ("shield.txt", "oak") }));
+            game.Install(("ui/icons.u3d", new[] { ("sword.prefab", Box), ("sword.txt", "blade"), ("shield.txt", "oak") }));
             game.BootInstalled();
             BaseRequest sync = ResourceManager.LoadAsset("UI/Icons/sword.txt", typeof(TextAsset), 1.5f);
             Assert.Equal("blade", ((TextAsset)sync.asset).text);
@@ -54,7 +54,7 @@ public class ResourceTests
     {
         using (Game game = new Game())
         {
-            game.Install(("ui/icons.u3d", new[] { ("sword.txt", "blade"), ("shield.txt", "oak") }));
+            game.Install(("ui/icons.u3d", new[] { ("sword.prefab", Box), ("sword.txt", "blade"), ("shield.txt", "oak") }));
             game.BootInstalled();
             System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
             AssetLoader loader = new AssetLoader(o => seen.Add(((TextAsset)o).text));
