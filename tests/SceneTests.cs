@@ -90,6 +90,8 @@ public class SceneTests
             game.Boot();
             Transform bridge = new GameObject("Bridge").transform;
             Game.Place<DrawbridgeRotateEvent>("BridgeEvent", e => { e.rotateTarget = bridge; e.rotateSpeed = 200; });
+            Transform other = new GameObject("OtherBridge").transform;
+            Game.Place<DrawbridgeRotateEvent>("OtherBridgeEvent", e => { e.rotateTarget = other; e.rotateSpeed = 200; });
             GameObject flag = new GameObject("Flag");
             flag.SetActive(false);
             GameObject cloth = new GameObject("smdimport");
@@ -107,6 +109,7 @@ public class SceneTests
                   flags.UpdateAllFlagMaterial()");
             Assert.True(game.StepUntil(() => !DrawbridgeEvent.IsEcptoma));
             Assert.Equal(Quaternion.Euler(45, 0, 0), bridge.localRotation);
+            Assert.Equal(Quaternion.Euler(45, 0, 0), other.localRotation);
 
             Texture2D atlas = (Texture2D)skin.material.mainTexture;
             Assert.Equal((128, 64, FilterMode.Point), (atlas.width, atlas.height, atlas.filterMode));
@@ -362,6 +365,8 @@ public class SceneTests
             Assert.True(game.StepUntil(shown));
             AnimalManager.HideAnimGroup();
             Assert.True(hidden());
+            Run(game, 0.2f);
+            Assert.Equal(1f, group.animalGroup[0].GetComponent<SkinnedMeshRenderer>().material.color.a);
             AnimalManager.SetAnimalGroupState(false);
             Assert.False(group.gameObject.activeSelf);
             UnityEngine.Object.DestroyImmediate(group.gameObject);

@@ -9,7 +9,7 @@ public class SoundTests
     {
         using (Game game = new Game())
         {
-            game.Install(("sound.u3d", new[] { ("hit.wav", "RIFF") }));
+            game.Install(("sound.u3d", new[] { ("hit.wav", "RIFF"), ("source.prefab", "{\"name\":\"Source\",\"components\":[{\"type\":\"AudioSource\",\"fields\":{\"volume\":0.35}}]}") }));
             game.BootInstalled();
 
             AudioManager audio = AudioManager.instance;
@@ -33,6 +33,13 @@ public class SoundTests
             audio.StopAll(1);
             Assert.False(sound.isPlaying);
             Assert.Empty(group.sounds);
+
+            AudioObject first = audio.PlaySource(1, "Sound/Source.prefab");
+            game.StepUntil(() => first.state == SoundObjectState.Playing);
+            audio.StopAll(1);
+            AudioObject again = audio.PlaySource(1, "Sound/Source.prefab");
+            game.StepUntil(() => again.state == SoundObjectState.Playing);
+            Assert.Equal(0.175f, again.source.volume);
         }
     }
 }

@@ -300,7 +300,7 @@ namespace Framework
         {
             // Reading .material creates a per-renderer material instance, so each animal fades on
             // its own.
-            Material mat = obj.GetComponentInChildren<SkinnedMeshRenderer>().material;
+            Material mat = obj.GetComponentInChildren<SkinnedMeshRenderer>(true).material;
             Color color = mat.color;
             color.a = vaule;
             mat.color = color;

@@ -124,6 +124,7 @@ namespace Framework {
             if (source) {
                 source.Stop();
                 if (m_FromSource) {
+                    source.volume = volume;
                     ResourceManager.Recycle(source.gameObject);
                 } else {
                     Object.Destroy(source.gameObject);

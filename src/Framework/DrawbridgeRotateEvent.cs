@@ -25,7 +25,7 @@ namespace Framework
         void Update()
         {
             if (sampling) {
-                if (DrawbridgeEvent.IsEcptoma)
+                if (DrawbridgeEvent.IsEcptoma || curLocalRot != Vector3.zero)
                 {
                     curLocalRot += rotateDir * Time.deltaTime * rotateSpeed;
                     curLocalRot.x = curLocalRot.x % 360;
@@ -38,8 +38,8 @@ namespace Framework
                     { // 近似结束位置，直接让它到位，省去过渡过程
                         curLocalRot = targetLcoalRot;
                         sampling = false;
-                        // Clearing the shared flag also halts any other bridge still waiting on
-                        // it.
+                        // Clearing the shared flag leaves any other bridge already turning to
+                        // finish.
                         DrawbridgeEvent.IsEcptoma = false;
                     }
                     rotateTarget.localEulerAngles = curLocalRot;
