@@ -166,22 +166,23 @@ public class HotUpdateTests
                 game.Write("Persistent/ksfagga.sljnfoa.v6", installed + "\nmaps/town.u3d|3|00000000000000000000000000000306|" + town.Length + "|6");
                 game.WriteBundle("Persistent/Bundles/Bundles.v6", ("assetbundlemanifest", "ui/panel.u3d\nmaps/town.u3d"));
                 MuInterface.Instance.ResUrl = "http://update.example/XY_2/res/pc/";
+                game.Write("Persistent/Bundles/maps/town.u3d.v6", town.Take(100).ToArray());  // cut off when the game last closed
                 game.BootInstalled();
 
                 p.server.stallAfter = 1000;
                 int received = 0;
-                BundlesFile.Download(HotUpdatePorcessMgr.localBundles.GetInfo("maps/town.u3d")).AddDownloadDataCallback((r, n) => received += n);
                 BaseRequest bundle = ResourceManager.LoadBundleAsync("Maps/Town");
+                BundlesFile.Download(HotUpdatePorcessMgr.localBundles.GetInfo("maps/town.u3d")).AddDownloadDataCallback((r, n) => received += n);
                 Assert.True(game.StepUntil(() => received > 0));
                 // Six seconds with under 1 KB more: the request is left and made again from there.
                 Time.captureDeltaTime = 1;
                 Assert.True(game.StepUntil(() => bundle.isDone, 20));
                 Assert.Equal(2, p.server.Requests.Count);
-                Assert.Equal("XY_2/res/pc/Windows/6/Bundles/maps/town.u3d bytes=0-", p.server.Requests[0]);
+                Assert.Equal("XY_2/res/pc/Windows/6/Bundles/maps/town.u3d bytes=100-", p.server.Requests[0]);
                 Assert.StartsWith("XY_2/res/pc/Windows/6/Bundles/maps/town.u3d bytes=", p.server.Requests[1]);
                 int resumed = int.Parse(p.server.Requests[1].Split('=', '-')[1]);
-                Assert.InRange(resumed, 1, 1000);
-                Assert.Equal(town.Length, received);
+                Assert.InRange(resumed, 101, 1100);
+                Assert.Equal(town.Length - 100, received);
                 Assert.Equal(town, File.ReadAllBytes(p.Persistent("Bundles/maps/town.u3d.v6")));
                 Assert.NotNull(((AssetBundle)bundle.res).LoadAsset<TextAsset>("town"));
             }

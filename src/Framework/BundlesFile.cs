@@ -35,7 +35,8 @@ namespace Framework
                     return StreamingAssetsFile.Exists(BUNDLES_DIR + path);
                 case ResourceMode.HotUpdate:
                     // In HotUpdate mode the file counts as present when the install list contains
-                    // it for this info; otherwise it must exist under persistent data.
+                    // it for this info; otherwise it must be complete under persistent data (a part
+                    // downloaded earlier is resumed by the download).
                     Bundles.Info info = HotUpdatePorcessMgr.localBundles.GetInfo(path);
                     if (info == null)
                     {
@@ -45,7 +46,7 @@ namespace Framework
                     {
                         return true;
                     }
-                    return PersistantDataFile.Exists(info.GetRealPath());
+                    return PersistantDataFile.GetSize(info.GetRealPath()) == info.size;
                 case ResourceMode.Editor:
                     break;
             }
