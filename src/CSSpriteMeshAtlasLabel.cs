@@ -411,10 +411,5 @@ public class CSSpriteMeshAtlasLabel : MonoBehaviour
                 DestroyImmediate(mMeshFilter.sharedMesh);
             }
         }
-        if (mMeshRenderer != null && mMeshRenderer.sharedMaterial != null)
-        {
-            // The material is shared, so this clears the texture for every label that uses it.
-            mMeshRenderer.sharedMaterial.mainTexture = null;
-        }
     }
 }

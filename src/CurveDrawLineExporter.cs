@@ -42,10 +42,10 @@ public class CurveDrawLineExporter
         // The leading tab becomes part of the key that existing lines are matched against.
         worldPos = worldPos.Insert(0, "\t");
 
-        // The key is the text before the first comma, for example "\t{pathId=7". Lines are matched
-        // by prefix.
+        // The key is the text up to and including the first comma, for example "\t{pathId=7,".
+        // Lines are matched by prefix, so pathId=71 is not taken for 7.
         int index = worldPos.IndexOf(",");
-        string lineDataID = worldPos.Substring(0, index);
+        string lineDataID = worldPos.Substring(0, index + 1);
 
         int lineIndex = -1;
         for (int i = 0; i < tableLines.Length; i++)

@@ -40,10 +40,10 @@ public class CurveMeshExporter {
         // The tab prefix must match how stored lines begin, or no existing entry is found.
         worldPos = worldPos.Insert(0, "\t");
 
-        // The key is the text up to the first comma, for example "\t{position=3", and it is
-        // matched by prefix.
+        // The key is the text up to and including the first comma, for example "\t{position=3,",
+        // and it is matched by prefix, so position=31 is not taken for 3.
         int index = worldPos.IndexOf(",");
-        string lineDataID = worldPos.Substring(0, index);
+        string lineDataID = worldPos.Substring(0, index + 1);
 
         int lineIndex = -1;
         for (int i = 0; i < tableLines.Length; i++)

@@ -39,11 +39,11 @@ public class Helper01AnimCtr : MonoBehaviour
     };
 
     /// <summary>
-    /// pos is the pet's logical position; transform.position chases it. Both start equal so the
-    /// first call takes a point at once.
+    /// pos is the pet's logical position; transform.position chases it. Both start at the pet's
+    /// own position (set in Start) so the first call takes a point at once.
     /// </summary>
-    Vector3 pos = Vector3.one;
-    Vector3 targetPos = Vector3.one;
+    Vector3 pos;
+    Vector3 targetPos;
 
     /// <summary>
     /// Empty at start, so the first Update draws a path.
@@ -63,7 +63,7 @@ public class Helper01AnimCtr : MonoBehaviour
 
     void Start()
     {
-
+        pos = targetPos = transform.position;
     }
 
     void Update()

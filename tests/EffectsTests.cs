@@ -110,6 +110,7 @@ public class EffectsTests
                 alpha = a;
             }
             Assert.True(lastSpan < fullSpan / 2);
+            Assert.Equal(0f, alpha);
             Assert.Equal(-1, trail.index);
             w.Step(2);
             Assert.Empty(Graphics.drawn);
@@ -338,6 +339,7 @@ public class EffectsTests
 
             // Thorns converging on a pivot, sky-city billboards and grass at interaction points.
             Add<EffectXiFengCi>(Go("Thorns"), e => { e.mesh = new Mesh { name = "thorn" }; e.totalCount = 4; e.initPerFrame = 2; });
+            Add<EffectXiFengCi>(Go("Spikes"), e => { e.mesh = new Mesh { name = "spike" }; e.totalCount = 4; e.initPerFrame = 2; });
             Transform[] stars = { Go("Star0", null, new Vector3(0, 9, 0)).transform, Go("Star1", null, new Vector3(3, 9, 0)).transform };
             Add<EffectTianKongZhiCheng>(Go("Sky"), e =>
             {
@@ -358,6 +360,7 @@ public class EffectsTests
             Assert.Equal(new[] { 0.75f }, axe.Value.GetFloatArray("_EffectAlpha"));
             Assert.Equal(2f, Vector3.Distance(owner.transform.position, axe.Key[0].GetColumn(3)), 3);
 
+            Assert.Equal(2, EffectXiFengCiBuffer.Instance.commandBuffer.commands.Count);
             var thorns = Drawn(EffectXiFengCiBuffer.Instance.commandBuffer, "thorn");
             Assert.Equal(4, thorns.Key.Length);
             Assert.Equal(new[] { 1f, 1f, 0f, 0f }, thorns.Value.GetFloatArray("_EffectAlpha"));
@@ -378,8 +381,10 @@ public class EffectsTests
 
             GameObject.Find("Thorns").SetActive(false);
             GameObject.Find("Sky").SetActive(false);
+            GameObject.Find("Feet").SetActive(false);
             w.Step();
             Assert.DoesNotContain(Graphics.executed, c => c.Contains("thorn") || c.Contains("sky"));
+            Assert.Contains("DrawMeshInstanced grass 0 0", Graphics.executed);
         }
     }
 
@@ -583,6 +588,8 @@ public class EffectsTests
             GameObject player = Go("Player", null, new Vector3(10, 0, 10));
             GameObject pet = Go("Pet");
             Add<Helper01AnimCtr>(pet, h => { h.player = player; h.MoveSpeed = 20; });
+            GameObject nearPet = Go("NearPet", null, new Vector3(10, 2, 10));
+            Add<Helper01AnimCtr>(nearPet, h => h.player = player);
 
             w.Step();
             Assert.Equal(0.5f, take["Take 001"].speed);
@@ -606,6 +613,8 @@ public class EffectsTests
             w.Step(60);
             Assert.True(before > 10);
             Assert.True(Vector3.Distance(pet.transform.position, player.transform.position + new Vector3(0, 2, 0)) < 4f);
+            // A pet that starts at its hover spot stays within its path's reach.
+            Assert.True(Vector3.Distance(nearPet.transform.position, player.transform.position + new Vector3(0, 2, 0)) < 3f);
         }
     }
 
@@ -672,6 +681,13 @@ public class EffectsTests
 
             CurveDrawLineExporter.ExportPath(7, new List<List<Vector3>> { new List<Vector3> { Vector3.zero, new Vector3(3, 4, 0) } });
             Assert.Equal("\t{pathId=7,paths={{length=5,path={Vector3(0,0,0),Vector3(3,4,0)}},}},", File.ReadAllLines(dir + "cfg_CurveDrawLine.lua")[3]);
+
+            // An id is matched whole: exporting 51 then 5 (81 then 8) keeps both entries.
+            CurveMeshExporter.ExportPath(51, new List<Vector3> { Vector3.zero });
+            CurveMeshExporter.ExportPath(5, new List<Vector3> { Vector3.zero });
+            CurveDrawLineExporter.ExportPath(81, new List<List<Vector3>>());
+            CurveDrawLineExporter.ExportPath(8, new List<List<Vector3>>());
+            Assert.Equal(new[] { 9, 8 }, new[] { "cfg_YouHun.lua", "cfg_CurveDrawLine.lua" }.Select(f => File.ReadAllLines(dir + f).Length));
         }
     }
 
@@ -707,6 +723,7 @@ public class EffectsTests
                 e.desPos = new Vector3(10, 0, 0);
             });
             bolt.SetActive(true);
+            Assert.InRange(boltLine.GetPosition(2).x, 8.7f, 11.3f);
 
             // Tornadoes: each point jittered round its authored place; the manager keeps 1 or 2 of
             // the 3 on; the smoke turns them all off after tornadoDuration.

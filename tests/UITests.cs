@@ -177,6 +177,12 @@ public class UITests
             label.text = "1x";
             game.Step();
             Assert.Equal(Vector3.zero, label.GetComponent<MeshFilter>().sharedMesh.vertices[4]);
+            // Destroying another label on the same material leaves this one's texture.
+            CSSpriteMeshAtlasLabel second = Build<CSSpriteMeshAtlasLabel>("Second", l => { l.mat = mat; l.SpriteAtlas = atlas; l.text = "3"; });
+            game.Step();
+            UnityEngine.Object.Destroy(second.gameObject);
+            game.Step();
+            Assert.Same(texture, mat.mainTexture);
 
             CSSpriteMesh bar = Build<CSSpriteMesh>("Bar", m =>
             {

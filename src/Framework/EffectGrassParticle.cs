@@ -47,13 +47,8 @@ namespace Framework
 
         void LateUpdate()
         {
-            // Nothing is submitted when no points arrived this frame.
-            if (curIndex == 0)
-            {
-                return;
-            }
-            // Submits only the first curIndex matrices. The counter is then reset, so callers must
-            // resend points every frame.
+            // Submits only the first curIndex matrices, none when no points arrived. The counter is
+            // then reset, so callers must resend points every frame.
             EffectCommonBuffer.Instance.AddCommandBuffer(10008L, "GrassEffectBuffer", meshFilter.sharedMesh,
                 material, matrix4s, curIndex, null);
             curIndex = 0;

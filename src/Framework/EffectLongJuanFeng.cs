@@ -60,7 +60,7 @@ public class EffectLongJuanFeng : MonoBehaviour
                 // 5 points give 0.2, 0.4 and 0.6.
                 for (int j = 1; j < renders[i].positionCount - 1; j++)
                 {
-                    renders[i].SetPosition(j, GetLineRandomPoint(startPos, endPos, (float)j / (float)renders[i].positionCount, true));
+                    renders[i].SetPosition(j, GetLineRandomPoint(startPos + desPos, endPos + desPos, (float)j / (float)renders[i].positionCount, true));
                 }
             }
         }

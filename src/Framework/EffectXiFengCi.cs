@@ -74,9 +74,8 @@ namespace Framework
 
         private void Awake()
         {
-            // Time.time is used as the key in the shared buffer list; two effects woken in the
-            // same frame get the same key and overwrite each other's entry.
-            effectId = Time.time.ToString();
+            // The instance ID is the key in the shared buffer list, so each effect has its own entry.
+            effectId = GetInstanceID().ToString();
             InitData();
         }
 

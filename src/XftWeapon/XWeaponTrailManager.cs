@@ -480,8 +480,8 @@ namespace XftWeapon
                 if (material != null && colorPropertyID != 0)
                 {
                     // Alpha scales down linearly from startFadingAlpha. Once fadeT is negative it
-                    // jumps back to the starting alpha, while the trail is deactivated.
-                    float alpha = fadeT < 0f ? startFadingAlpha : startFadingAlpha * fadeT;
+                    // stays at 0, while the trail is deactivated.
+                    float alpha = fadeT < 0f ? 0f : startFadingAlpha * fadeT;
                     SetAlpha(alpha);
                 }
             }
