@@ -275,7 +275,7 @@ public class ResourceTests
             game.Write("Persistent/ewthdg.gkjh", "1.1.6.0");
             game.Write("Assets/StreamingAssets/ksfagga.sljnfoa", File.ReadAllText(game.root + "/Persistent/ksfagga.sljnfoa"));
             game.Write("Persistent/ksfagga.sljnfoa.v6", File.ReadAllText(game.root + "/Persistent/ksfagga.sljnfoa")
-                .Replace("maps/far.u3d|0|0123456789abcdef0123456789abcdef|1|5", "maps/far.u3d|0|00000000000000000000000000000006|1|6"));
+                .Replace("maps/far.u3d|0|0123456789abcdef0123456789abcdef|1|5", "maps/far.u3d|0|00000000000000000000000000000006|" + new FileInfo(game.root + "/Persistent/Bundles/maps/far.u3d").Length + "|6"));
             game.Write("Assets/StreamingAssets/nosngamt.siofna", "maps/far.u3d|q7x2");
             File.Move(game.root + "/Persistent/Bundles/maps/far.u3d", game.root + "/Persistent/Bundles/q7x2.v6");
             game.BootInstalled();
