@@ -98,7 +98,7 @@ public class CSMultiLabel : MonoBehaviour
     float GetDeltaY(int index, int maxLine)
     {
         // Centred with three lines and SpaceY 20: tmp = 2, so y is 20, 0 and -20.
-        int tmp = maxLine <= 1 ? maxLine : maxLine - 1;
+        int tmp = maxLine <= 1 ? 0 : maxLine - 1;
         if (anchorY == 0)
         {
             return tmp * SpaceY * 0.5f - index * SpaceY;

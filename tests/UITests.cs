@@ -88,6 +88,7 @@ public class UITests
             Assert.Equal(new Vector3(1, 12), lines[0].GetComponent<MeshFilter>().sharedMesh.vertices[0]);
             multi.text = "c";
             Assert.Equal(new[] { "c", "", "" }, lines.Select(l => l.text));
+            Assert.Equal(0f, lines[0].transform.localPosition.y);
         }
     }
 
