@@ -128,6 +128,10 @@ namespace Framework
             m_Infos.Clear();
             byte[] result = Framework.GZip.DecompressWithSize(bytes);
             string text = Encoding.UTF8.GetString(result);
+            if (text.Length == 0)
+            {
+                return;
+            }
             string[] texts = text.Split('\n');
             for (int i = 0; i < texts.Length; i++)
             {
