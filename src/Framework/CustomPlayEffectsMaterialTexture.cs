@@ -30,7 +30,8 @@ namespace Framework
             randomOffsetX = Random.Range(randomOffsetInit.x, randomOffsetInit.y);
             randomOffsetY = Random.Range(randomOffsetInit.x, randomOffsetInit.y);
             start = new Vector2(randomOffsetX, randomOffsetY);
-            lwPropertyBlock.SetVector(key, start);
+            lwPropertyBlock.SetVector(key,
+                new Vector4(tilingInit.x, tilingInit.y, start.x + offsetInit.x, start.y + offsetInit.y));
         }
 
         /// <summary>
