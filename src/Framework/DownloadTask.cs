@@ -144,10 +144,10 @@ namespace Framework
                         // "bytes=5000-".
                         webRequest.SetRequestHeader("Range", string.Format("bytes={0}-", currentSize));
                         yield return WaitForDownload();
-                        // Any incomplete, aborted or paused transfer loops again from the new
-                        // offset. The retry count is touched only when the size is reached but an
-                        // error is reported.
-                        if (webRequest == null || currentSize < size || isPaused)
+                        // A paused transfer loops again at once. A reported error counts against
+                        // the retry limit; an incomplete transfer without error loops again from
+                        // the new offset.
+                        if (webRequest == null || isPaused)
                         {
                             continue;
                         }
@@ -164,6 +164,10 @@ namespace Framework
                                 yield break;
                             }
                             yield return new WaitForSeconds(0.1f);
+                            continue;
+                        }
+                        else if (currentSize < size)
+                        {
                             continue;
                         }
                         else
