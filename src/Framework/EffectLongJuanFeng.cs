@@ -77,7 +77,8 @@ public class EffectLongJuanFeng : MonoBehaviour
             float nx = UnityEngine.Random.Range(-random, random);
             float nz = UnityEngine.Random.Range(-random, random);
             Vector3 sub = endPos - startPos;
-            float ny = (sub.x * (nx - p.x) + sub.z * (nz - p.z)) / sub.y + p.y;
+            float dy = Mathf.Approximately(sub.y, 0f) ? 0f : -(sub.x * nx + sub.z * nz) / sub.y;
+            float ny = p.y + Mathf.Clamp(dy, -heightLimit, heightLimit);
             return new Vector3(p.x + nx, ny, p.z + nz);
         }
 
