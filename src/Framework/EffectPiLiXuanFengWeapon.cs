@@ -63,6 +63,8 @@ namespace Framework
         /// </summary>
         public PiLiXuanFengInspectorInfo[] propertyInfo;
 
+        private Dictionary<GameObject, float> startTimes = new Dictionary<GameObject, float>();
+
         /// <summary>
         /// Its own DoTQieGeFanWei gets 2.25 times dotWeaponRange, and each piece that has one gets
         /// dotWeaponRange itself. For example, range 4 gives 9 and 4.
@@ -89,6 +91,8 @@ namespace Framework
                 Vector3 rotEular = pinfo.updateObject.transform.localEulerAngles;
 
                 float rate = pinfo.speedRate;
+
+                startTimes[pinfo.updateObject] = Time.time;
 
                 tweenTool.enabled = true;
                 //伤害范围大小控制
@@ -144,10 +148,11 @@ namespace Framework
             showObject.transform.Translate(pos, Space.World);
 
             float angle = 0f;
-            // currTime < duration holds exactly when lifeTime > 0. Otherwise angle stays 0 and
-            // startRevolutionPos is not added.
-            float currTime = duration - lifeTime;
-            if (currTime < duration)
+            // currTime is the time since the piece started. Once it reaches lifeTime, angle stays 0
+            // and startRevolutionPos is not added.
+            float startTime;
+            float currTime = startTimes.TryGetValue(showObject, out startTime) ? Time.time - startTime : duration - lifeTime;
+            if (currTime < lifeTime)
             {
                 // revolutionSpeed is in turns per second, so × 360 gives degrees.
                 // startRevolutionPos is added before the conversion to radians, so it acts in
