@@ -10,6 +10,7 @@ namespace Framework
     {
         private static List<Transform> m_flags = new List<Transform>();
         private static List<Texture2D> m_textures = new List<Texture2D>();
+        private static HashSet<Texture2D> m_atlases = new HashSet<Texture2D>();
         public static Texture2D m_logo;
 
         private static Vector2[] m_uv;
@@ -95,6 +96,12 @@ namespace Framework
             _meshRenderer.sharedMesh.uv = uvs;
 
             sourceAtlasTex.filterMode = FilterMode.Point;
+            Texture2D oldAtlas = _meshRenderer.material.mainTexture as Texture2D;
+            if (oldAtlas != null && oldAtlas != sourceAtlasTex && m_atlases.Remove(oldAtlas))
+            {
+                Object.Destroy(oldAtlas);
+            }
+            m_atlases.Add(sourceAtlasTex);
             _meshRenderer.material.mainTexture = sourceAtlasTex;
         }
 
