@@ -207,8 +207,11 @@ public class ResourceTests
             Assert.Equal(ResourceMode.Package, ResourceAsset.instance.mode);
             Assert.Equal(new[] { "ui/panel.u3d", "common.u3d" }, BundleManager.manifest.GetAllAssetBundles());
             InstantiateRequest panel = ResourceManager.InstantiateAsync("UI/Panel.prefab");
-            Assert.True(game.StepUntil(() => panel.isDone));
+            InstantiateRequest missing = ResourceManager.InstantiateAsync("UI/Panel.prefab");
+            missing.subModel = "Nothing";
+            Assert.True(game.StepUntil(() => panel.isDone && missing.isDone));
             Assert.NotNull(panel.gameObject.transform.Find("Lid"));
+            Assert.Null(missing.gameObject);
             Assert.True(Bundle("common.u3d").isDone);
         }
     }

@@ -59,11 +59,11 @@ namespace Framework
         }
 
         /// <summary>
-        /// Counts as done only once an instance exists or the load has failed.
+        /// Counts as done only once an instance exists, the load has failed, or there is nothing to instantiate.
         /// </summary>
         public override bool isDone
         {
-            get { return base.isDone && (isError || gameObject); }
+            get { return base.isDone && (isError || gameObject || !GetPrefab(((AssetTask)task).asset as GameObject)); }
         }
     }
 }
