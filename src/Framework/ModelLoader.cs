@@ -97,6 +97,8 @@ namespace Framework
             if (m_LoadingRequest.isError)
             {
                 Debug.LogErrorFormat("load {0} error:{1}", m_LoadingRequest.path, m_LoadingRequest.error);
+                m_LoadingRequest = null;
+                m_Path = null;
                 yield break;
             }
 
@@ -149,8 +151,7 @@ namespace Framework
             {
                 ObjectEx.Destroy(modelObject);
                 modelObject = null;
-                // The path is only cleared when a model existed, so a failed load keeps its path
-                // and blocks a retry of the same path.
+                // The path is only cleared when a model existed.
                 m_Path = null;
             }
         }
