@@ -197,14 +197,15 @@ public class SceneTests
             RoleShadow role = Game.Place<RoleShadow>("RoleShadow", c => Skin(c.gameObject, body));
             role.SetTarget(hero);
             Material monsterShadow = new Material(ShaderEx.Find("FGQJ/Role/RoleShadow"));
-            Game.Place<MonsterShadow>("MonsterShadow", c => { Skin(c.gameObject, body, monsterShadow); c.SetTarget(hero); });
+            MonsterShadow monster = Game.Place<MonsterShadow>("MonsterShadow", c => { Skin(c.gameObject, body, monsterShadow); c.SetTarget(hero); });
+            MonsterShadow sameKind = Game.Place<MonsterShadow>("SameKind", c => { Skin(c.gameObject, body, monsterShadow); c.SetTarget(hero); });
             MountShadow mount = Game.Place<MountShadow>("MountShadow", c =>
             {
                 Skin(c.gameObject, new Material(ShaderEx.Find("FGQJ/Role/RoleShadow")));
                 c.targetPosTrans = hero;
             });
             Material mountShadow = mount.GetComponent<SkinnedMeshRenderer>().material;
-            Func<float[]> heights = () => new[] { role.shadowMat, monsterShadow, mountShadow }.Select(m => m.GetFloat("_ShadowHeight")).ToArray();
+            Func<float[]> heights = () => new[] { role.shadowMat, monster.shadowMat, mountShadow }.Select(m => m.GetFloat("_ShadowHeight")).ToArray();
 
             game.Step(2);
             Assert.Equal("RoleShadow", role.GetComponent<SkinnedMeshRenderer>().sharedMaterials[1].name);
@@ -217,8 +218,11 @@ public class SceneTests
             Assert.Equal(new[] { -0.4f, -0.4f, -0.5f }, heights());
 
             role.Alive = false;
+            monster.Alive = false;
             game.Step(2);
             Assert.Equal(-0.403f, heights()[0], 4);
+            Assert.Equal(-0.403f, heights()[1], 4);
+            Assert.Equal(-0.4f, sameKind.shadowMat.GetFloat("_ShadowHeight"));
             role.shadowMat.SetFloat("_ShadowHeight", -2.6f);
             game.Step();
             Assert.Equal(-100f, heights()[0]);

@@ -110,9 +110,9 @@ namespace Framework
             // Temp<Material>.list is reused scratch storage; it is cleared before returning.
             List<Material> materialList = Temp<Material>.list;
 
-            // These are shared materials, so a height written to one reaches every renderer that
-            // shares it.
-            GetComponent<SkinnedMeshRenderer>().GetSharedMaterials(materialList);
+            // These are this renderer's own material instances, so a height written to one stays
+            // on this renderer.
+            materialList.AddRange(GetComponent<SkinnedMeshRenderer>().materials);
             for (int i = 0; i < materialList.Count; i++)
             {
                 Material mat = materialList[i];
