@@ -174,8 +174,9 @@ namespace Framework
             try
             {
                 // A zero-wait Poll never blocks, and the loop drains everything readable this
-                // frame. The null check stops once a callback has closed the socket.
-                while (m_Socket != null && m_Socket.Poll(0, SelectMode.SelectRead))
+                // frame. The socket check stops once a callback has closed or replaced the socket.
+                Socket socket = m_Socket;
+                while (m_Socket != null && m_Socket == socket && m_Socket.Poll(0, SelectMode.SelectRead))
                 {
                     // Readable with nothing available means the peer closed the connection.
                     if (m_Socket.Available == 0)
@@ -219,6 +220,7 @@ namespace Framework
         void DispatchPackets()
         {
             int offset = 0;
+            Socket socket = m_Socket;
             while (m_RecvLength - offset >= HeaderSize)
             {
                 int bodyLength = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(m_RecvBuffer, offset));
@@ -238,9 +240,9 @@ namespace Framework
                 offset += HeaderSize + bodyLength;
 
                 Deliver(msgId, flag, body);
-                // Close already reset the buffer, so a callback that closed the connection ends
-                // dispatch here.
-                if (m_Socket == null)
+                // Close already reset the buffer, so a callback that closed or replaced the
+                // connection ends dispatch here.
+                if (m_Socket == null || m_Socket != socket)
                     return;
             }
 
