@@ -12,14 +12,13 @@ namespace Framework
 		public static T Alloc()
 		{
 
-			if (objects.Count > 0)
+			lock(objects)
 			{
-				lock(objects)
+				if (objects.Count > 0)
 				{
 					return objects.Pop();
 				}
 			}
-			else
 			{
 				// OnAlloc runs only on newly created objects, never on ones popped from the stack.
 				T e = new T();
