@@ -77,6 +77,7 @@ namespace Framework
             // Takes the first entry of the RaycastAll array, and leaves zeros when the array is
             // empty.
             RaycastHit[] results = Physics.RaycastAll(ray, 200.0f, mask);
+            System.Array.Sort(results, (a, b) => a.distance.CompareTo(b.distance));
             for (int i = 0; i < results.Length; i++)
             {
                 RaycastHit item = results[i];
