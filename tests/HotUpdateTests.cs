@@ -132,6 +132,11 @@ public class HotUpdateTests
             Assert.True(p.StepUntil(() => p.Launched() == 6));
             Assert.DoesNotContain(p.server.Requests, r => r.Contains("/Bundles/"));
 
+            // A list that cannot be read is logged, and the start still goes on to Lua.
+            File.Delete(p.Persistent("ksfagga.sljnfoa.v6"));
+            p.Start();
+            Assert.True(p.StepUntil(() => p.Launched() != 0));
+
             // A server that fails: the launcher says so and offers to quit.
             File.Delete(p.server.Root + "/XY_2/Windows/ServerVersions.txt");
             p.Start();

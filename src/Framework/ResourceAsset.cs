@@ -224,6 +224,10 @@ namespace Framework
                 if (!string.IsNullOrEmpty(request.error))
                 {
                     Debug.LogError("Read Bundles Error From " + urlPath);
+                    if (m_resouceCallback != null)
+                    {
+                        m_resouceCallback();
+                    }
                     yield break;
                 }
                 AssetBundle bd = AssetBundle.LoadFromMemory(request.downloadHandler.data);
@@ -258,6 +262,10 @@ namespace Framework
                 if (!string.IsNullOrEmpty(request.error))
                 {
                     Debug.LogError("Read txt Error From " + bundlesPath);
+                    if (m_resouceCallback != null)
+                    {
+                        m_resouceCallback();
+                    }
                     yield break;
                 }
                 if (!InPersistentDataPath)
@@ -280,6 +288,10 @@ namespace Framework
                     if (!string.IsNullOrEmpty(request.error))
                     {
                         Debug.LogError("Read install txt Error From " + bundlesPath);
+                        if (m_resouceCallback != null)
+                        {
+                            m_resouceCallback();
+                        }
                         yield break;
                     }
                     HotUpdatePorcessMgr.installBundles.Load(request.downloadHandler.data);
