@@ -23,6 +23,7 @@ namespace Framework
             for (int j = 0; j < cnt; j++)
             {
                 Scene s = SceneManager.GetSceneAt(j);
+                if (!s.isLoaded) continue;
                 var rootGoList = s.GetRootGameObjects();
                 foreach (var rootGO in rootGoList)
                 {
