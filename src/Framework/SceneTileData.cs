@@ -1054,6 +1054,7 @@ namespace Framework {
             if (CalcBestTile(gx, gy, out tx, out ty)) {
                 gp.x = tx;
                 gp.y = ty;
+                if (m_GuidePointTiles != null) m_GuidePointTiles.Clear();
 
                 // 重新计算周边点的距离
                 for (Direction8 i = Direction8.Up; i < Direction8.Max; ++i) {
