@@ -67,6 +67,8 @@ public class IosStartGame : MonoBehaviour
             if (!string.IsNullOrEmpty(webRequest.error))
             {
                 Debug.LogError("Error: " + webRequest.error);
+                UIInit();
+                ShowMessage("获取版本配置失败，请检查网络后重试");
                 yield break;
             }
             // 获取JSON字符串
