@@ -9,7 +9,7 @@ public static class MD5Util
         try
         {
             // FileMode.Open throws on a missing file, which is caught below.
-            FileStream fs = new FileStream(@file, System.IO.FileMode.Open);
+            FileStream fs = new FileStream(@file, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             byte[] hash = new MD5CryptoServiceProvider().ComputeHash(fs);
             fs.Close();
             // Each four digest bytes form one uint, low byte first. For example, bytes 01 02 03 04
