@@ -96,26 +96,26 @@ public class MUCallback : MonoBehaviour
         LoginInfo loginInfo = new LoginInfo();
         // Missing keys leave the matching LoginInfo field at its default.
         if (userinfo.ContainsKey("userid"))
-            loginInfo.userid = userinfo["userid"].ToString();
+            loginInfo.userid = userinfo["userid"]?.ToString();
         if (userinfo.ContainsKey("name"))
-            loginInfo.name = userinfo["name"].ToString();
+            loginInfo.name = userinfo["name"]?.ToString();
         if (userinfo.ContainsKey("token"))
-            loginInfo.token = userinfo["token"].ToString();
+            loginInfo.token = userinfo["token"]?.ToString();
         if (userinfo.ContainsKey("type"))
-            loginInfo.loginType = userinfo["type"].ToString();
+            loginInfo.loginType = userinfo["type"]?.ToString();
         if (userinfo.ContainsKey("time"))
-            loginInfo.time = userinfo["time"].ToString();
+            loginInfo.time = userinfo["time"]?.ToString();
         if (userinfo.ContainsKey("ext"))
-            loginInfo.ext = userinfo["ext"].ToString();
+            loginInfo.ext = userinfo["ext"]?.ToString();
 
         if (userinfo.ContainsKey("pid"))
-            loginInfo.pid = userinfo["pid"].ToString();
+            loginInfo.pid = userinfo["pid"]?.ToString();
         if (userinfo.ContainsKey("gid"))
-            loginInfo.gid = userinfo["gid"].ToString();
+            loginInfo.gid = userinfo["gid"]?.ToString();
         if (userinfo.ContainsKey("opName"))
-            loginInfo.opName = userinfo["opName"].ToString();
+            loginInfo.opName = userinfo["opName"]?.ToString();
         if (userinfo.ContainsKey("channel"))
-            loginInfo.channel = userinfo["channel"].ToString();
+            loginInfo.channel = userinfo["channel"]?.ToString();
         return loginInfo;
     }
     public void OnAndroidLogoutAccount()

@@ -135,9 +135,9 @@ public class SdkTests
                     EventManager = { Dispatch = function(e, v) dispatched, value = e, v end }
                     CS.MuInterface.Instance:BindLoginSucListener(function(info) login = info end)");
                 GameObject receiver = GameObject.Find("(Android_Callback)");
-                receiver.SendMessage("OnAndroidLoginSuc", "{\"userid\":\"u1\",\"name\":\"Amy\",\"token\":\"t1\",\"type\":\"guest\",\"channel\":102}");
+                receiver.SendMessage("OnAndroidLoginSuc", "{\"userid\":\"u1\",\"name\":\"Amy\",\"token\":\"t1\",\"type\":\"guest\",\"channel\":102,\"ext\":null}");
                 LoginInfo info = LuaManager.GetGlobal<LoginInfo>("login");
-                Assert.Equal(new[] { "u1", "Amy", "t1", "guest", "102", null }, new[] { info.userid, info.name, info.token, info.loginType, info.channel, info.pid });
+                Assert.Equal(new[] { "u1", "Amy", "t1", "guest", "102", null, null }, new[] { info.userid, info.name, info.token, info.loginType, info.channel, info.pid, info.ext });
 
                 receiver.SendMessage("SendSession", "sess-9");
                 Assert.Equal("sess-9", main.SdkSession);
