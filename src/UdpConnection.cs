@@ -73,7 +73,28 @@ public class UdpConnection
         {
             while (true)
             {
-                byte[] data = m_Udp.Receive(ref m_RemoteIpEndPoint);
+                UdpClient udp = m_Udp;
+                if (udp == null)
+                {
+                    break;
+                }
+
+                byte[] data;
+                try
+                {
+                    data = udp.Receive(ref m_RemoteIpEndPoint);
+                }
+                catch (SocketException e)
+                {
+                    if (m_Udp != udp)
+                    {
+                        break;
+                    }
+
+                    UnityEngine.Debug.Log(e.ToString());
+                    continue;
+                }
+
                 lock (m_Packages)
                 {
                     m_Packages.Add(data);

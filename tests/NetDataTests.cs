@@ -56,6 +56,19 @@ public class NetDataTests
             DateTime end = DateTime.Now.AddSeconds(5);
             while (got.Count < 2 && DateTime.Now < end) udp.Update();
             Assert.Equal(new[] { "4", "5,6" }, got);
+
+            // A datagram to a closed port (the peer gone for a while) leaves receiving on.
+            int port = ((IPEndPoint)peer.Client.LocalEndPoint).Port;
+            peer.Close();
+            udp.Send(new byte[] { 7 });
+            System.Threading.Thread.Sleep(200);
+            using (UdpClient back = new UdpClient(new IPEndPoint(IPAddress.Loopback, port)))
+            {
+                back.Send(new byte[] { 8 }, 1, from);
+                end = DateTime.Now.AddSeconds(5);
+                while (got.Count < 3 && DateTime.Now < end) udp.Update();
+            }
+            Assert.Equal(new[] { "4", "5,6", "8" }, got);
             udp.Close();
         }
     }
