@@ -90,6 +90,18 @@ namespace XftWeapon
         {
             // Any job still in flight must finish before its arrays are disposed.
             m_Job.Complete();
+            for (int i = 0; i < m_Renderers.Count; i++)
+            {
+                var trailRenderer = m_Renderers[i];
+                trailRenderer.Destroy();
+                if (trailRenderer.weaponTrail.index != -1)
+                {
+                    trailRenderer.weaponTrail.index = -1;
+                    m_XWeaponTrailToAdd.Add(trailRenderer.weaponTrail);
+                }
+            }
+            m_Renderers.Clear();
+            m_XWeaponTrailToRemove.Clear();
             m_Datas.Dispose();
             m_PointPositions.Dispose();
             m_Points.Dispose();
