@@ -19,14 +19,12 @@ namespace Framework
 					return objects.Pop();
 				}
 			}
-			{
-				// OnAlloc runs only on newly created objects, never on ones popped from the stack.
-				T e = new T();
-				var poolObj = e as IPoolObject;
-				if(poolObj != null)
-					poolObj.OnAlloc();
-				return e;
-			}		
+			// OnAlloc runs only on newly created objects, never on ones popped from the stack.
+			T e = new T();
+			var poolObj = e as IPoolObject;
+			if(poolObj != null)
+				poolObj.OnAlloc();
+			return e;
 		}
 
 		public static void Recycle(T obj)
