@@ -3,10 +3,10 @@ using UnityEngine;
 namespace Framework
 {
     /// <summary>
-    /// One animal of an AnimalGroup (written from the group's tuning fields, missing from the first
-    /// commit). Each frame it steers by a random heading, its friends (centre, distance, speed), the
-    /// group's birth point, the food while the group is feeding and away from enemies, then turns
-    /// and speeds up no faster than the group allows.
+    /// One animal of an AnimalGroup, driven by the group's tuning fields. Each frame it steers by
+    /// a random heading, its friends (centre, distance, speed), the group's birth point, the food
+    /// while the group is feeding and away from enemies, then turns and speeds up no faster than
+    /// the group allows.
     /// </summary>
     public class Animal : MonoBehaviour
     {

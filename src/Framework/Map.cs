@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace Framework
 {
     /// <summary>
-    /// Keyed table, missing from the first commit and written from its caller
-    /// (EmojiTextHyper.RevertColorText: Add, ContainsKey, indexer).
+    /// Keyed table (EmojiTextHyper.RevertColorText: Add, ContainsKey, indexer).
     /// </summary>
     public class Map<TKey, TValue> : Dictionary<TKey, TValue>
     {

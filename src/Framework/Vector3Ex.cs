@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Framework
 {
     /// <summary>
-    /// Written from its callers (the doors and the drawbridge), missing from the first commit.
+    /// Vector helpers for the doors and the drawbridge.
     /// </summary>
     public static class Vector3Ex
     {
