@@ -96,11 +96,11 @@ namespace Framework
 
                 tweenTool.enabled = true;
                 //伤害范围大小控制
-                DoTQieGeFanWei dotFuck = pinfo.updateObject.GetComponent<DoTQieGeFanWei>();
+                DoTQieGeFanWei dotRange = pinfo.updateObject.GetComponent<DoTQieGeFanWei>();
 
-                if (dotFuck != null)
+                if (dotRange != null)
                 {
-                    dotFuck.Distance = dotWeaponRange;
+                    dotRange.Distance = dotWeaponRange;
                     DotWeaponHelper.setDoTColliderRange(BuffInstanceId, pinfo.updateObject);
                 }
 
