@@ -45,8 +45,7 @@ namespace Framework
                 return null;
 
 
-            byte[] b = (byte[])File.ReadAllBytes(path);
-            return b;
+            return File.ReadAllBytes(path);
         }
 
         public static string LoadText(string file, System.Text.Encoding encoding = null)
@@ -74,7 +73,7 @@ namespace Framework
                 Directory.CreateDirectory(subdir);
 
 
-            File.WriteAllBytes(path, (byte[])b);
+            File.WriteAllBytes(path, b);
         }
 
         public static void SaveText(string file, string txt)
