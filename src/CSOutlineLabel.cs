@@ -148,7 +148,7 @@ public class CSOutlineLabel : MonoBehaviour
         }
     }
 
-    public Color mColor2 = (Color)Color.white;
+    public Color mColor2 = Color.white;
     public void SetRightColor(int rightIndex, Color color)
     {
         this.rightIndex = rightIndex;
@@ -737,7 +737,7 @@ public class CSOutlineLabel : MonoBehaviour
                 outlinelabel.IsoutLineGO = true;
 
                 // Half the delta each way, e.g. delta (2,2) puts the four copies at (±1,±1).
-                Vector2 offsetV2 = (Vector2)(this.OutlineDelta) * 0.5f;
+                Vector2 offsetV2 = this.OutlineDelta * 0.5f;
                 if (i == 0)
                 {
                     offset.x = -offsetV2.x;

@@ -196,7 +196,7 @@ public class TopLogoTest : MonoBehaviour
         isCloning = true;
         for (int i = 0; i < count; i++)
         {
-            var clone = GameObject.Instantiate(go, go.transform.parent) as GameObject;//克隆对象 
+            var clone = GameObject.Instantiate(go, go.transform.parent);//克隆对象 
             clone.SetActive(true);
             clone.transform.localPosition = go.transform.localPosition;
             clone.transform.localRotation = Quaternion.identity;
