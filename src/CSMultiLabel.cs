@@ -110,8 +110,9 @@ public class CSMultiLabel : MonoBehaviour
         }
         else 
         {
-            // Bottom alignment stacks lines upward, so line 2 sits at 40 and line 0 is lowest.
-            return index * SpaceY;
+            // Bottom alignment stacks lines upward from 0, so the last line sits at 0 and line 0
+            // highest.
+            return (tmp - index) * SpaceY;
         }
     }
 

@@ -45,6 +45,14 @@ public class CSOutlineLabel : MonoBehaviour
         {
             if (mfontSize == value) return;
             mfontSize = value;
+            // Text already set needs its glyphs at the new size in the font texture.
+            if (!string.IsNullOrEmpty(mText))
+            {
+                if (mfontSize == 0)
+                    font.RequestCharactersInTexture(mText);
+                else
+                    font.RequestCharactersInTexture(mText, mfontSize);
+            }
             // Width depends on size and spacing, so glyph info must be re-read, not only redrawn.
             mTextChange = true;
             mIsApplyFill = true;

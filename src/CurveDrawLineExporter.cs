@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -103,7 +104,7 @@ public class CurveDrawLineExporter
         }
 
         // The length is the summed polyline distance. For example, (0,0,0) to (3,4,0) gives 5.
-        return "{" + "length=" + length + ",path={" + GetObjectPathString(posList) + "}},";
+        return "{" + "length=" + length.ToString(CultureInfo.InvariantCulture) + ",path={" + GetObjectPathString(posList) + "}},";
     }
 
     private static string GetObjectPathString(List<Vector3> posList)
@@ -111,7 +112,7 @@ public class CurveDrawLineExporter
         string arr = "";
         for (int i = 0; i < posList.Count; i++)
         {
-            arr += "Vector3(" + posList[i].x + "," + posList[i].y + "," + posList[i].z + ")";
+            arr += "Vector3(" + posList[i].x.ToString(CultureInfo.InvariantCulture) + "," + posList[i].y.ToString(CultureInfo.InvariantCulture) + "," + posList[i].z.ToString(CultureInfo.InvariantCulture) + ")";
             if (i != posList.Count - 1)
                 arr += ",";
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -84,7 +85,7 @@ public class CurveMeshExporter {
             length += Vector3.Distance(posList[j], posList[j - 1]);
         }
         // For example: {position=3,length=5,paths={{x=0,y=0,z=0},{x=3,y=4,z=0}}},
-        return "{" + "position=" + position + ",length=" + length + ",paths={" + GetObjectPathString(posList) + "}},";
+        return "{" + "position=" + position + ",length=" + length.ToString(CultureInfo.InvariantCulture) + ",paths={" + GetObjectPathString(posList) + "}},";
     }
 
     private static string GetObjectPathString(List<Vector3> posList)
@@ -92,7 +93,7 @@ public class CurveMeshExporter {
         string arr = "";
         for (int i = 0; i < posList.Count; i++)
         {
-            arr += "{x=" + posList[i].x + ",y=" + posList[i].y + ",z=" + posList[i].z + "}";
+            arr += "{x=" + posList[i].x.ToString(CultureInfo.InvariantCulture) + ",y=" + posList[i].y.ToString(CultureInfo.InvariantCulture) + ",z=" + posList[i].z.ToString(CultureInfo.InvariantCulture) + "}";
             if (i != posList.Count - 1)
                 arr += ",";
         }

@@ -135,8 +135,8 @@ public class InstallerInfoManager : MonoBehaviour
     
     public bool IsVersion(string version)
     {
-        // Matches the whole tag, ignoring case, so "v1.0.6-beta" does not count as beta.
-        return _installerLastPart.Equals(version, StringComparison.OrdinalIgnoreCase);
+        // Looks for the word in the tag, ignoring case, so "v1.0.6-beta" counts as beta.
+        return _installerLastPart.Contains(version, StringComparison.OrdinalIgnoreCase);
     }
     
     public bool IsBeta => IsVersion("beta");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -639,18 +640,29 @@ public class EffectsTests
                   local head = CS.Framework.RoleHeadBuffer.Instance
                   head.mainPlayer = hero.transform
                   head:InitRoleHead('FGQJ/Role/Head')
+                  head:Update()
+                  local first = head.commandBuffer.commands:Contains('DrawRenderer Hero FGQJ/Role/Head')
                   local skin = typeof(CS.UnityEngine.SkinnedMeshRenderer)
                   head:UpdateTargetRenderers({ hero:GetComponent(skin), CS.UnityEngine.GameObject.Find('Weapon'):GetComponent(skin) })
                   head:Update()
                   head:Update()
-                  return head.commandBuffer, head.rtGBuffer");
+                  return head.commandBuffer, head.rtGBuffer, first");
             UnityEngine.Rendering.CommandBuffer buffer = (UnityEngine.Rendering.CommandBuffer)r[0];
             RenderTexture texture = (RenderTexture)r[1];
             Assert.Equal(Screen.width, texture.width);
             Assert.Equal(new[] { "SetRenderTarget " + texture.name, "ClearRenderTarget True True " + Color.clear,
                 "SetViewProjectionMatrices", "DrawRenderer Hero FGQJ/Role/Head", "SetViewProjectionMatrices", "DrawRenderer Weapon FGQJ/Role/Head" },
                 buffer.commands);
+            // The player is drawn from the first frame; a renderer left out of the next set is no
+            // longer drawn; release gives the texture back.
+            Assert.Equal(true, r[2]);
+            Lua(@"local head = CS.Framework.RoleHeadBuffer.Instance
+                  head:UpdateTargetRenderers({ CS.UnityEngine.GameObject.Find('Weapon'):GetComponent(typeof(CS.UnityEngine.SkinnedMeshRenderer)) })
+                  head:Update()");
+            Assert.Equal(new[] { "SetRenderTarget " + texture.name, "ClearRenderTarget True True " + Color.clear,
+                "SetViewProjectionMatrices", "DrawRenderer Weapon FGQJ/Role/Head" }, buffer.commands);
             Lua("CS.Framework.RoleHeadBuffer.Instance:OnRealse()");
+            Assert.False(texture.IsCreated());
         }
     }
 
@@ -688,6 +700,15 @@ public class EffectsTests
             CurveDrawLineExporter.ExportPath(81, new List<List<Vector3>>());
             CurveDrawLineExporter.ExportPath(8, new List<List<Vector3>>());
             Assert.Equal(new[] { 9, 8 }, new[] { "cfg_YouHun.lua", "cfg_CurveDrawLine.lua" }.Select(f => File.ReadAllLines(dir + f).Length));
+
+            // On a device whose decimal mark is a comma the numbers are still written as Lua reads them.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            CurveMeshExporter.ExportPath(6, new List<Vector3> { Vector3.zero, new Vector3(0.5f, 0, 0) });
+            CurveDrawLineExporter.ExportPath(6, new List<List<Vector3>> { new List<Vector3> { new Vector3(0.5f, 0, 0) } });
+            CultureInfo.CurrentCulture = culture;
+            Assert.Contains("\t{position=6,length=0.5,paths={{x=0,y=0,z=0},{x=0.5,y=0,z=0}}},", File.ReadAllLines(dir + "cfg_YouHun.lua"));
+            Assert.Contains("\t{pathId=6,paths={{length=0,path={Vector3(0.5,0,0)}},}},", File.ReadAllLines(dir + "cfg_CurveDrawLine.lua"));
         }
     }
 

@@ -59,6 +59,7 @@ public class SdkTests
                 LuaManager.lua.DoString("CS.JAOSDKManager.Instance:InitSDK('10.1.2.3')");
                 Assert.False(File.Exists(sdk.game.root + "/InstallerInfo.txt"));
                 Assert.Equal("v1.0.6_beta", PlayerPrefs.GetString("InstallerVersion"));
+                Assert.True(InstallerInfoManager.Instance.IsBeta);
 
                 Assert.Equal(0, Errno(sdk.Ask("sdk:Activate(cb)")));
                 Assert.Equal("0", Result(sdk.Ask("sdk:Register('amy', 'pw1', '', '', cb)"), "is_bind"));

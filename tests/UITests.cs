@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Framework;
 using UnityEngine;
@@ -89,6 +90,9 @@ public class UITests
             multi.text = "c";
             Assert.Equal(new[] { "c", "", "" }, lines.Select(l => l.text));
             Assert.Equal(0f, lines[0].transform.localPosition.y);
+            multi.anchorY = 2;
+            multi.text = "ab\nc\n.";
+            Assert.Equal(new[] { 40f, 20f, 0f }, lines.Select(l => l.transform.localPosition.y));
         }
     }
 
@@ -304,7 +308,11 @@ public class UITests
             EmojiTextHyper chat = EmojiText(font, new Vector2(200, 20));
             string clicked = null;
             chat.onHrefClick = href => clicked = href;
+            // The emoji table loads on a device whose decimal mark is a comma.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             chat.text = "a[12]b<a href=go>ck</a>";
+            CultureInfo.CurrentCulture = culture;
             game.Step();
             Mesh mesh = chat.canvasRenderer.GetMesh();
             Assert.Equal(5 * 4, mesh.vertexCount);
@@ -317,6 +325,14 @@ public class UITests
             handler.OnPointerClick(new PointerEventData(null) { position = new Vector2(-100 + 40, 0) });
             Assert.Equal("go", clicked);
             Assert.Equal("", chat.OnPointerClick(new PointerEventData(null) { position = new Vector2(-100 + 20, 0) }));
+
+            // Text that wraps, with a colour tag before the emoji: the picture still replaces the tag's glyphs.
+            EmojiTextHyper wrapped = EmojiText(font, new Vector2(100, 40));
+            wrapped.text = "<color=#f00>a</color>[12]bcdefghijk";
+            game.Step();
+            mesh = wrapped.canvasRenderer.GetMesh();
+            Assert.Equal((15 - 3) * 4, mesh.vertexCount);
+            Near(new Vector2(0.25f + 0.125f / 64, 0.5f + 0.125f / 64), mesh.uv2[4]);
 
             EmojiTextHyper cut = EmojiText(font, new Vector2(100, 20));
             cut.text = "<color=#f00>ab</color>[12]cdefghij";

@@ -150,6 +150,14 @@ public class VoiceTests
             Lua("voice:SpeechDiscernByUrl('" + chat + "', function() discerned = true end)");
             Assert.True(game.StepUntil(() => LuaManager.GetGlobal<bool>("discerned")));
             Assert.Equal(chat + "#data#1200#...", Lua("return recognized")[0]);
+
+            // A refused entry tells the listener and the caller; a failed download frees playback at once.
+            Lua("n = #told voice.str_userId = '999' voice:Login('me', '1', 'room8', function(e) refused = e end)");
+            Assert.True(game.StepUntil(() => Lua("return refused")[0] != null));
+            Assert.Equal(new object[] { "1", 2L, "login false" }, Lua("return refused, #told - n, told[#told]"));
+            Lua("voice:PlayAudio('ptt://files/none', function() nofile = true end)");
+            game.Step();
+            Assert.Equal(new object[] { true, false }, Lua("return nofile, VoiceData.isAutoPlayingAudio"));
         }
     }
 }

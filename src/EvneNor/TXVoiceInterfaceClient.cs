@@ -166,10 +166,19 @@ namespace EvneNor
 
         private void OnEnterRoomComplete(int err, string errInfo)
         {
-            // On a failed entry neither the listener nor the pending response is called, and
-            // loginResponse stays set until the next successful entry.
+            // On a failed entry the listener hears the state (not in a room) and the pending
+            // response gets the error code, then is dropped.
             if (err != 0)
             {
+                if (YvVoiceListener.OnLoginListener != null)
+                {
+                    YvVoiceListener.OnLoginListener.Invoke(IsLogin);
+                }
+                if (loginResponse != null)
+                {
+                    loginResponse.Invoke(err.ToString());
+                    this.loginResponse = null;
+                }
                 return;
             }
 
@@ -418,9 +427,9 @@ namespace EvneNor
 
         private void OnDownloadFileComplete(int code, string filepath, string fileid)
         {
-            // Plays whenever a path is given, without checking code; only an empty path ends
-            // playback and frees the flag.
-            if (!string.IsNullOrEmpty(filepath))
+            // Plays a downloaded file; a failed download or an empty path ends playback and frees
+            // the flag.
+            if (code == 0 && !string.IsNullOrEmpty(filepath))
             {
                 ITMGContext.GetInstance().GetPttCtrl().PlayRecordedFile(filepath);
             }

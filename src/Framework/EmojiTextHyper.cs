@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -262,9 +263,9 @@ namespace Framework
                     {
                         string[] larray = lstr.Split('\t');
                         EmojiInfo info;
-                        info.x = float.Parse(larray[3]);
-                        info.y = float.Parse(larray[4]);
-                        info.size = float.Parse(larray[5]);
+                        info.x = float.Parse(larray[3], CultureInfo.InvariantCulture);
+                        info.y = float.Parse(larray[4], CultureInfo.InvariantCulture);
+                        info.size = float.Parse(larray[5], CultureInfo.InvariantCulture);
                         info.len = 0; //无用字段
                         EmojiIndex.Add(larray[1], info);
                     }
@@ -293,8 +294,8 @@ namespace Framework
                 {
                     mc = m_EmojiRegex.Matches(m_OutputText);
                 }
-                // Match indices are positions in m_OutputText; they only line up with vertices
-                // when no rich text tags sit before an emoji.
+                // Match indices are positions in m_OutputText, which has no rich text tags, so
+                // they count quads.
                 for (int i = 0; i < mc.Count; ++i)
                 {
                     EmojiInfo info;
@@ -358,7 +359,7 @@ namespace Framework
 
                 if (AutoLF())
                 {
-                    mc = m_EmojiRegex.Matches(m_OutputText1);
+                    mc = m_EmojiRegex.Matches(m_OutputText);
                 }
                 else
                 {
@@ -375,7 +376,8 @@ namespace Framework
                     }
                 }
             }
-            // The final mesh uses m_OutputText1, which keeps rich text tags for Unity to parse.
+            // The final mesh uses m_OutputText1, which keeps rich text tags for Unity to parse; tags
+            // make no vertices, so emoji positions are taken from m_OutputText, the text without them.
             PopulateUIVertex(toFill, EmojiPos, m_OutputText1);
             m_Text = originText;
             m_DisableFontTextureRebuiltCallback = false;

@@ -40,8 +40,10 @@ namespace Framework
                 // cleared target.
                 commandBuffer.SetRenderTarget(rtGBuffer);
                 commandBuffer.ClearRenderTarget(true, true, Color.clear, 1.0f);
-                // Submesh 0 and shader pass 0; all draws in this class use the same pair.
+                // Submesh 0 and shader pass 0; all draws in this class use the same pair. The player's
+                // renderer is held, so each Update draws it again.
                 commandBuffer.DrawRenderer(mainPlayer.GetComponent<SkinnedMeshRenderer>(), material, 0, 0);
+                RectComponent.Add(mainPlayer.GetComponent<SkinnedMeshRenderer>());
             }
             // Must use the same camera event as RemoveCommandBuffer in OnRealse, or the removal
             // there would not find this buffer.
@@ -128,9 +130,9 @@ namespace Framework
         }
 
         /// <summary>
-        /// The buffer is taken off the camera before it is disposed. The null check makes a second
-        /// call skip the buffer part, and RectComponent ends empty, so Update records nothing until
-        /// renderers are added again.
+        /// The buffer is taken off the camera before it is disposed, and the portrait texture goes
+        /// back to the pool. The null check makes a second call skip that part, and RectComponent
+        /// ends empty, so Update records nothing until renderers are added again.
         /// </summary>
         public void OnRealse()
         {
@@ -146,6 +148,7 @@ namespace Framework
                 commandBuffer.Clear();
                 commandBuffer.Dispose();
                 commandBuffer = null;
+                RenderTexture.ReleaseTemporary(rtGBuffer);
             }
             RectComponent.Clear();
         }

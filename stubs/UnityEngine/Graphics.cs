@@ -220,9 +220,12 @@ namespace UnityEngine
     {
         public int depth { get; set; }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
-        public bool Create() { return true; }
-        public void Release() { }
+        bool m_Created;
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { RenderTexture t = new RenderTexture(width, height, depthBuffer); t.Create(); return t; }
+        public static void ReleaseTemporary(RenderTexture temp) { temp.Release(); }
+        public bool Create() { m_Created = true; return true; }
+        public bool IsCreated() { return m_Created; }
+        public void Release() { m_Created = false; }
     }
 
     public class Mesh : Object
